@@ -1442,7 +1442,7 @@ namespace Talsanix.PubBill
                     {
                         newRow[NumberMc] = Convert.ToDouble(newRow[NumberMc]) - Convert.ToDouble(item[NumberMc]);
                     }
-                    gcMain.OnGridViewCellValueChanged(gcMain, new CellValueChangedEventArgs(focusRowHandle + 1, gcMain.GridView.Columns[NumberMc], string.Concat(newRow[NumberMc])));
+                    gcMain.OnGridViewCellValueChanged(gcMain, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(focusRowHandle + 1, gcMain.GridView.Columns[NumberMc], string.Concat(newRow[NumberMc])));
                     gcMain.GridView.UpdateCurrentRow();
                     gcMain.GridView.ShowEditor();
                     if (Convert.ToDouble(string.Concat(newRow[NumberMc])) == 0)
