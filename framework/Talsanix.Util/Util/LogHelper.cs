@@ -67,6 +67,11 @@ namespace Talsanix.Util
             WriteError(ex, "", logType);
         }
 
+        public void WriteError(Exception ex, string moduleName)
+        {
+            WriteError(ex, moduleName, LogType.Error);
+        }
+
         public void WriteError(Exception ex, string moduleName, LogType logType)
         {
             if (ex == null)
