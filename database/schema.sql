@@ -42,7 +42,10 @@ CREATE TABLE P_SystemTab (
     IntervalEnable int NULL DEFAULT 0,
     Interval int NULL DEFAULT 5,
     MesMainType int NULL DEFAULT 0,
-    OAUrl nvarchar(200) NULL
+    OAUrl nvarchar(200) NULL,
+    Erp_ItemInfo nvarchar(200) NULL,
+    ERP_WORDTitle nvarchar(200) NULL,
+    WORDtAGID int NULL DEFAULT 0
 )
 GO
 

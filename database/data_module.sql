@@ -1,0 +1,159 @@
+-- Talsanix seed data, part 2 (SQL Server T-SQL): demonstration modules, bills, approval flows and production rows.
+-- Loaded after data.sql; batches are split on lines that are just GO.
+
+-- ===== 菜单与权限 =====
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '02', N'基础资料', NULL, NULL)
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0201', N'物料档案', 'Talsanix.PubModuleDetailInfo.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId, BillFlag) VALUES (1, '0202', N'销售订单', 'Talsanix.PubBill.dll', 'SO01', 0)
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0203', N'物料审批', 'Talsanix.BaseAccraditation.dll', 'MAT01')
+GO
+INSERT INTO P_RoleMenuPurviewTab (RoleId, MenuId, Purview) SELECT 1, MenuId, '1' FROM P_FormMenuConfigTab WHERE PurviewId IN ('MAT01', 'SO01')
+INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, MenuId, '1' FROM P_FormMenuConfigTab WHERE PurviewId IN ('MAT01', 'SO01')
+UPDATE P_RoleTab SET EditPurview = '2,3,4,5,7,8,10,11,12,' WHERE id = 1
+GO
+
+-- ===== 模块 =====
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, MenuAddName, MenuBmpSpec, MenuDirId, modType, BillType, DefaultStepField, PrintType, MobileOrderStr, DragField)
+VALUES ('MAT01', N'物料档案', N'物料档案', 'F_MAT01', 'select * from P_MaterielTab where 1=1', 'P_MaterielTab', 'MaterielNo', 'F_MAT01', N'新增物料', '01', 'MAT01', 1, 'FlowType', 'StepCode', 0, ' order by MaterielNo', 'WorkshopDm')
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, MenuAddName, MenuDirId, modType, BillType, DefaultStepField, BillPrintType)
+VALUES ('SO01', N'销售订单', N'销售订单', 'F_SO01', 'select * from P_SaleOrderTab where 1=1', 'P_SaleOrderTab', 'so_billdocument_id', 'F_SO01', N'新增订单', 'SO01', 2, 'so_billtype', 'so_stepcode', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
+VALUES ('MES_GANTT', N'生产排程', N'生产排程', 'F_GANTT', 'select * from P_ScheduleTab where 1=1', 'P_ScheduleTab', 'AptId', 'F_GANTT', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, MenuBmpSpec, modType)
+VALUES ('2005_1', N'附件管理', N'附件管理', 'F_ATTACH', 'select * from P_AttachFileTab where 1=1', 'P_AttachFileTab', 'fileId', 'F_ATTACH', '01', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
+VALUES ('MESCS01_1', N'开工', N'开工', 'F_MESCS01', 'select * from P_ProduceCardTab where 1=1', 'P_ProduceCardTab', 'CardNo', 'F_MESCS01', 1)
+GO
+
+INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
+GO
+
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'附件', 'select * from P_AttachFileTab where 1=1', '2005_1', 'MaterielNo', 'parentId', 1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 1, 'F_MAT01', N'规格', 'select * from P_MaterielTab where 1=1', 'MAT01', 'MaterielNo', 'MaterielNo', 1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('SO01', 0, 'F_SO01', N'订单明细', 'select * from P_SaleOrderDetailTab where 1=1', 'SO01', 'so_billdocument_id', 'sd_billdocument_id', 1)
+INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
+GO
+
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 0, 0, 60, 0)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 0, 60, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_productid', N'产品编号', 1, 120, 2, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultvalue) VALUES ('BILLDETAIL_SO01', 'sd_qty', N'数量', 1, 80, 3, '1')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultvalue) VALUES ('BILLDETAIL_SO01', 'sd_price', N'单价', 1, 80, 4, '0')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'so_billdocument_id', N'订单号', 120, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'so_customer', N'客户', 150, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'StepName', N'步骤', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'ToStepName', N'流转到', 100, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'OperUser', N'审批人', 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'OperDate', N'审批时间', 130, 4)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'Remark', N'审批意见', 200, 5)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWREMIND', 'RemindUserName', N'提醒人', 80, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWREMIND', 'Remark', N'内容', 200, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWREMIND', 'CreateDate', N'时间', 130, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWSIGN', 'UserName', N'会签人', 80, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWSIGN', 'Remark', N'意见', 200, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWSIGN', 'ConfirmDate', N'确认时间', 130, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODE', 'uniqueCode', N'条码', 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'Amount', N'数量', 1, 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'GroupNo', N'分组', 1, 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'JyBillNo', N'检验单号', 1, 100, 4)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '条码', N'条码', 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '数量', N'数量', 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '分组', N'分组', 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '检验单号', N'检验单号', 100, 4)
+GO
+
+INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('MAT01', 'StepCode=-1', 'LightGreen', 1)
+INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('BILLDETAIL_F_SO01', 'sd_qty<=0', 'Pink', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, refreshflag, orderid) VALUES ('MAT01', 'Base', N'停用物料', 0, 'update P_MaterielTab set StepCode=-1 where MaterielNo=''{MaterielNo}''', 1, 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, dllpar1, dllpar2, orderid) VALUES ('MAT01', 'Base', N'扫码新增', 2, 'Talsanix.MesStart.dll', 'MAT01', '{MaterielNo}', 2)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('SO01', 'Oper', N'复制订单', 0, 'select 1', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('BILLDETAIL_SO01', 'Grid', N'清空数量', 0, 'update P_SaleOrderDetailTab set sd_qty=0 where sd_id={sd_id}', 1)
+GO
+
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MAT01', 'dm', 'select dm,mc from P_MesWorkshopTab', 'WorkshopDm', 'LEFT_MAT01', 'mc')
+GO
+
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielNo', N'物料编号', 0, 10, 10, 0, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielName', N'物料名称', 0, 10, 220, 0, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'Spec', N'规格', 0, 40, 10, 0, 0)
+INSERT INTO P_ControlLocationTab (FormKey, MenuCode, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'MAT01', 'ImageFile', N'图片', 0, 40, 220, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_SO01', 'so_billdocument_id', N'订单号', 0, 10, 10, 0, 1, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, defaultvalue) VALUES ('F_SO01', 'so_billdate', N'日期', 4, 10, 220, 0, 0, 'getdate()')
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_SO01', 'so_customer', N'客户', 0, 40, 10, 0, 0)
+INSERT INTO P_AddGroupTab (FormKey, GroupId, GroupName, GroupHeight, orderid) VALUES ('F_MAT01', 1, N'基本信息', 80, 1)
+INSERT INTO P_FormSizeTab (FormKey, width, height) VALUES ('F_MAT01', 700, 120)
+INSERT INTO P_FormSizeTab (FormKey, width, height) VALUES ('F_SO01', 800, 150)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielNo', N'物料编号', 0, 1)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielName', N'物料名称', 0, 2)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('2005_1', 1, 'sName', N'文件名', 0, 1)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_SO01', 0, 'so_customer', N'客户', 0, 1)
+INSERT INTO P_ChartParamTab (FormKey, ChartType, Title, ArgumentField, ValueField, orderid) VALUES ('F_SO01', 'Bar', N'订单数量', 'sd_productid', 'sd_qty', 1)
+GO
+
+-- ===== 审批流程 =====
+INSERT INTO P_SuggestionTab (Mix_apellation) VALUES (N'同意')
+INSERT INTO P_SuggestionTab (Mix_apellation) VALUES (N'不同意')
+GO
+
+INSERT INTO P_BaseFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('MAT01', 100, N'拟稿', N'申请')
+INSERT INTO P_BaseFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('MAT01', 200, N'部门审核', N'审核')
+INSERT INTO P_BaseFlowTab (typeCode, stepCode, stepName, stepGroup, StepCloseTip) VALUES ('MAT01', 300, N'总经理审批', N'审批', N'确定结案?')
+INSERT INTO P_BaseFlowTypeTab (MenuCode, billTypeName) VALUES ('MAT01', N'标准物料审批')
+INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser) VALUES ('MAT01', 1, 100, N'拟稿', N'申请', '', '')
+INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, remindSelect) VALUES ('MAT01', 1, 200, N'部门审核', N'审核', N'张三,', '', 100, '1')
+INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, stepClosed) VALUES ('MAT01', 1, 300, N'总经理审批', N'审批', N'{&系统管理员&},', '', 200, 1)
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 1)
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('SO01', '100', 'F_SO01', N'订单明细', -1)
+GO
+
+INSERT INTO P_BillFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('SO01', 100, N'拟稿', N'申请')
+INSERT INTO P_BillFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('SO01', 200, N'销售审核', N'审核')
+INSERT INTO P_BillFlowTypeTab (MenuCode, billTypeName) VALUES ('SO01', N'普通订单')
+INSERT INTO P_BillFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser) VALUES ('SO01', 1, 100, N'拟稿', N'申请', '', '')
+INSERT INTO P_BillFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, stepClosed) VALUES ('SO01', 1, 200, N'销售审核', N'审核', N'管理员,', '', 100, 1)
+GO
+
+-- ===== 单据 =====
+INSERT INTO P_BillConfigTab (MenuCode, FormKey, TypeName, MasterTable, DetailTable, MasterSql, DetailSql, PrimaryKey, PrimaryDetailKey, RtagidKey, BillSeq, PopupUnionCode, DetailFormKey, DirId)
+VALUES ('SO01', 'F_SO01', N'销售订单', 'P_SaleOrderTab', 'P_SaleOrderDetailTab', 'select * from P_SaleOrderTab where 1=1', 'select * from P_SaleOrderDetailTab where 1=1', 'so_billdocument_id', 'sd_billdocument_id', 'so_rtagid', 'SO', '', 'F_SO01', 'SO01')
+INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('SO', 'SO', 'yyyyMMdd', 4, '', 0)
+INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('FIXED', 'TM', 'yyMMdd', 6, '', 0)
+INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, FormKey, sourceKeyField, SourceSql, DetailSql, orderid) VALUES ('SO01', 0, N'产品', 'F_PRODUCT', 'ProductId', 'select * from P_ProductTab where 1=1', 'select * from P_ProductTab where 1=1', 1)
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductId', N'产品编号', 1, 1)
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductName', N'产品名称', 1, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductId', N'产品编号', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductName', N'产品名称', 150, 2)
+INSERT INTO P_BillBrpTab (MenuCode, RpName) VALUES ('SO01', N'标准模板')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_productid', N'产品|编号', 1, 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_qty', N'产品|数量', 1, 80, 2)
+INSERT INTO p_systembilltype (typecode, typename) VALUES ('SO01', N'销售订单单')
+GO
+
+INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P001', N'螺丝', 'M6x20', 'GB70', N'标准件', N'银色', N'紧固件')
+INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P002', N'螺母', 'M6', 'GB6170', N'标准件', N'银色', N'紧固件')
+INSERT INTO P_MaterielTab (MaterielNo, MaterielName, Spec, FlowType, StepCode) VALUES ('M0001', N'螺丝', 'M6x20', 1, 100)
+INSERT INTO P_MaterielTab (MaterielNo, MaterielName, Spec, FlowType, StepCode) VALUES ('M0002', N'螺母', 'M6', 1, 100)
+GO
+
+-- ===== 生产 =====
+INSERT INTO P_ProduceCardTab (CardNo, KeyValue, State) VALUES ('C0001', 'GD0001', 0)
+INSERT INTO P_ScheduleTab (ResourceId, Subject, Description, StartDate, EndDate, AllDay, Label, Location, PercentComplete, AptType) VALUES (1, N'GD0001 螺丝', N'一车间 1号机', '2026-01-05 08:00:00', '2026-01-05 17:00:00', 0, 0, N'一车间', 0, 0)
+GO
+
+-- ===== 设计文档 =====
+UPDATE P_SystemTab SET Erp_ItemInfo = N'Talsanix ERP 设计文档', ERP_WORDTitle = N'系统设计说明书', WORDtAGID = 0
+INSERT INTO P_ConveWordTmpTab (modid) VALUES ('MAT01')
+INSERT INTO P_WordFileSetTab (Mid, TitleFont1, TitleFontSize1, TitleFontBoid1, TitleFontColor1, TitleFont2, TitleFontSize2, TitleFontBoid2, TitleFontColor2,
+    TitleFont3, TitleFontSize3, TitleFontBoid3, TitleFontColor3, GridHeadFont, GridHeadFontSize, GridHeadFontBoid, GridHeadFontColor, TexFontItalic, TextFontSize, Textfontboid, TextfontColor)
+VALUES (0, N'Microsoft YaHei', 16, 'True', 'Black', N'Microsoft YaHei', 14, 'True', 'Black', N'Microsoft YaHei', 12, 'True', 'Black',
+    N'Microsoft YaHei', 10, 'True', 'Black', N'FangSong', 10, 'False', 'Black')
+GO
+
+-- ===== 密码 (SHAHelper.EncryptPassword 的 SHA1 值；admin 保持空密码，首次登录修改) =====
+UPDATE P_EmployeeTab SET Password = '7C4A8D09CA3762AF61E59520943DC26494F8941B' WHERE LoginAccount = 'zhangsan'
+GO
