@@ -157,3 +157,24 @@ GO
 -- ===== 密码 (SHAHelper.EncryptPassword 的 SHA1 值；admin 保持空密码，首次登录修改) =====
 UPDATE P_EmployeeTab SET Password = '7C4A8D09CA3762AF61E59520943DC26494F8941B' WHERE LoginAccount = 'zhangsan'
 GO
+
+-- ===== 各模块 DLL 的菜单 (主程序 015 从菜单打开；排在以上菜单之后，不改变已有菜单的编号) =====
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0105', N'文件管理', 'Talsanix.FileManager.dll', '2005_1')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0204', N'物料规格', 'Talsanix.PubSpec.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0205', N'物料资料', 'Talsanix.BaseInfo.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0206', N'物料明细', 'Talsanix.PubPageDetail2.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0207', N'物料导入', 'Talsanix.PubModuleExcel.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0208', N'物料新增', 'Talsanix.PubAdd.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0209', N'物料关联', 'Talsanix.PubModuleDetail3.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '03', N'销售管理', NULL, NULL)
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0301', N'订单审批', 'Talsanix.PubAccraditation.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0302', N'订单图表', 'Talsanix.PubModuleChart.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0303', N'订单模板', 'Talsanix.PubBillBrp.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0304', N'订单明细', 'Talsanix.PubPageDetail.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0305', N'明细条码录入', 'Talsanix.PubBillDetail.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0306', N'订单查看', 'Talsanix.PubBillInfo.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0307', N'产品条码', 'Talsanix.ProductBarCode.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0103', N'生产工序', 'Talsanix.Production.dll', 'MESCS01_1')
+GO
+INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, m.MenuId, '1' FROM P_FormMenuConfigTab m WHERE m.MenuStruct LIKE '____' AND NOT EXISTS (SELECT 1 FROM P_UserPurviewTab p WHERE p.EmployeeId = 1 AND p.MenuId = m.MenuId)
+GO

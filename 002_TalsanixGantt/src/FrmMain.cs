@@ -362,7 +362,7 @@ namespace Talsanix.Gantt
         private void SetMappings(SchedulerControl schedulerControl)
         {
             _dtMapping = BaseImpl.GetTableColumns(ModuleObj.MenuTable).Columns;
-            if (_dtMapping.Count < 0)
+            if (_dtMapping.Count < 13)
             {
                 MessageUtil.Show(ResourceKeys.ModuleConfigError);
                 return;

@@ -81,7 +81,7 @@ namespace Talsanix.PubPageDetail2
 
         private void BindPageData()
         {
-            TabObj = TabIntoObj.TabControlObj;
+            OnTabMainSelectedPageChanged(null, null);
             foreach (XtraTabPage pageItem in tabContainer.TabControlObj.TabPages)
             {
                 if (pageItem.Tag is GridControlEx)
@@ -298,11 +298,11 @@ namespace Talsanix.PubPageDetail2
         /// </summary>
         private void OnTabMainSelectedPageChanged(object sender, TabPageChangedEventArgs e)
         {
-            XtraTabPage topPage = this.tabContainer.TabControlObj.TabPages[this.tabContainer.TabControlObj.SelectedTabPageIndex];
-            XtraTabPage downPage = this.tabContainer.TabControlObj.SelectedTabPage;
-            TabDetail.TabControlObj.SelectedTabPage = topPage;
-            ModuleGridObj = downPage.Tag as ModuleGridEx;
-            TabIntoObj = topPage.Tag as TabControlEx;
+            XtraTabPage topPage = this.tabContainer.TabControlObj.SelectedTabPage;
+            XtraTabPage downPage = topPage == null ? null : TabDetail.TabControlObj.TabPages.Cast<XtraTabPage>().FirstOrDefault(p => (p.Tag as TabControlEx).ParentGridEx == topPage.Tag);
+            if (downPage != null) TabDetail.TabControlObj.SelectedTabPage = downPage;
+            ModuleGridObj = topPage == null || !(topPage.Tag is GridControlEx) ? null : (topPage.Tag as GridControlEx).Parent as ModuleGridEx;
+            TabIntoObj = downPage == null ? TabDetail : downPage.Tag as TabControlEx;
             TabObj = TabIntoObj.TabControlObj;
         }
     }//Class_end

@@ -242,6 +242,7 @@ namespace Talsanix.ProductPlatform
 
                     if (dr == null)
                     {
+                        WaitForm.HideForm();
                         MessageUtil.Show("工号错误！"); return;
                     }
 
@@ -250,6 +251,7 @@ namespace Talsanix.ProductPlatform
                     int result1 = LoginAfter(employeeid, out tipMsg);
                     if (result1 == -1)
                     {
+                        WaitForm.HideForm();
                         MessageUtil.Show(tipMsg);
                         return;
                     }
@@ -332,6 +334,8 @@ namespace Talsanix.ProductPlatform
                     MessageUtil.Show(ResourceKeys.LoginFault);
                     break;
             }
+            // The wait form shown for logging in and updating is hidden on every way out.
+            WaitForm.HideForm();
         }
 
         private void GetMsgParamters(string msgs)

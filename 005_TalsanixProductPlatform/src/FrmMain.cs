@@ -687,6 +687,8 @@ namespace Talsanix.ProductPlatform
             foreach (ToolButton button in panel1.Controls)
             {
                 GridRightMenuModel model = button.Tag as GridRightMenuModel;
+                // Detail-page buttons carry a GridDetailModel, not a menu: they have no rights to test.
+                if (model == null) { i++; continue; }
                 // When PrivilegeOper is longer than one character, it is a list in which each user
                 // name is followed by a comma. The button stays usable only if "UserName," appears
                 // in it. A button disabled here keeps its current image and is not grayed.
@@ -1065,6 +1067,7 @@ namespace Talsanix.ProductPlatform
             this.splitContainer2.Size = new System.Drawing.Size(1234, 501);
             this.splitContainer2.SplitterDistance = 240;
             this.splitContainer2.SplitterWidth = 20;
+            this.splitContainer2.SplitterMoved += new SplitterEventHandler(this.splitContainer2_SplitterMoved);
             this.splitContainer2.TabIndex = 3;
             // 
             // gcMain

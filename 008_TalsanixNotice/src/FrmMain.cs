@@ -49,16 +49,17 @@ namespace Talsanix.Notice
             InitializeComponent();
             this.gridView.DoubleClick += new EventHandler(this.OnGridViewDoubleClick);
             // At least two arguments are needed to take the user; the password is optional as a
-            // third. ReloadGridData later replaces the user ID and name with the configured
-            // values.
+            // third. The user goes to ERPInfo, which the first load reads; ReloadGridData later
+            // replaces the user ID and name with the configured values.
             if (args != null && args.Length > 1)
             {
-                this.mUserID = args[0];
-                this.mUserName = args[1];
+                this.mUserID = ERPInfo.Instance.UserId = args[0];
+                this.mUserName = ERPInfo.Instance.UserName = args[1];
                 this.mUserPassword = args.Length > 2 ? args[2] : null;
             }
             tsmiShowWindow.Checked = DBConfig.Instance.NoticeShowWindow;
             tsmiFlicker.Checked = DBConfig.Instance.NoticeFlicker;
+            tsmiExitByMain.Checked = DBConfig.Instance.NoticeExit;
         }
 
         protected override void Dispose(bool disposing)

@@ -183,7 +183,7 @@ namespace Talsanix.BaseAccraditation
         /// </summary>
         private void gridFlowRecord_RowStyle(object sender, RowStyleEventArgs e)
         {
-            if (e.RowHandle > 0)
+            if (e.RowHandle >= 0)
             {
                 DataRow row = gridFlowRecord.GridView.GetDataRow(e.RowHandle);
                 if (row["sh"] + "" == "审")

@@ -141,6 +141,7 @@ namespace Talsanix.layang
             gdbillid = SysModel.gdbillid;
             //当前登录人名称
             operatorname = ERPInfo.Instance.UserName;
+            int.TryParse(ERPInfo.Instance.UserId, out operatorid);
             // Without a connection, loading stops here and no slot buttons are created.
             if (!DBConfig.Instance.CreateConnection())
             {

@@ -40,7 +40,7 @@ namespace Talsanix.PhotoView
 
 		//图片类型数组
 		private string[] _imageExt = new string[] { ".bmp", ".dib", ".rle", ".emf", ".gif", ".jpg", ".jpeg", ".jpe", ".jif",
-													".pcx", ".dcx", ".pic", ".png", ".tga", ".tif", ".tiffxif", ".wmf", ".jfif" };
+													".pcx", ".dcx", ".pic", ".png", ".tga", ".tif", ".tiff", ".xif", ".wmf", ".jfif" };
 		#endregion
 
 		#region 公开字段

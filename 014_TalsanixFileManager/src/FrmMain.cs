@@ -87,7 +87,7 @@ namespace Talsanix.FileManager
         /// Codes left by btnGoBack, newest last; btnGoForward removes them from the end.
         /// </summary>
         private List<string> _backHistory = new List<string>();
-        private string[] _imageExt = { ".bmp", ".dib", ".rle", ".emf", ".gif", ".jpg", ".jpeg", ".jpe", ".jif", ".pcx", ".dcx", ".pic", ".png", ".tga", ".tif", ".tiffxif", ".wmf", ".jfif " };
+        private string[] _imageExt = { ".bmp", ".dib", ".rle", ".emf", ".gif", ".jpg", ".jpeg", ".jpe", ".jif", ".pcx", ".dcx", ".pic", ".png", ".tga", ".tif", ".tiff", ".xif", ".wmf", ".jfif" };
         #endregion
 
         #region - 初始化 -
@@ -113,7 +113,7 @@ namespace Talsanix.FileManager
                 {
                     // Without the menu row the rest of loading is skipped, so the tree and tiles
                     // stay empty.
-                    MessageUtil.Show(string.Format(ResourceKeys.NotFoundMenu, SysModelObj.ModuleCode));
+                    MessageUtil.Show(string.Format(ResourceKeys.NotFoundMenu, _attachMenuCode));
                 }
                 else
                 {
@@ -133,6 +133,7 @@ namespace Talsanix.FileManager
                     tabBottomDetail.InitTabPages(GetBottomDetailGrid());
                     SetSearchCond();
                     SetAttachEvent();
+                    InitlizeSpiltLocation();
                 }
             }
             catch (Exception ex)

@@ -281,7 +281,7 @@ namespace Talsanix.Main
         private DevExpress.XtraEditors.TextEdit txtPassword;
         private System.Windows.Forms.Button btnColse;
         private DevExpress.XtraEditors.ComboBoxEdit cbLedger;
-        private Control.AutoGridLookUp lueUserName;
+        private Talsanix.Control.AutoGridLookUp lueUserName;
         private DevExpress.XtraGrid.Views.Grid.GridView autoGridLookUpEdit1View;
         private DevExpress.XtraEditors.CheckEdit chkNotice;
         private System.Windows.Forms.Panel plTop;

@@ -145,6 +145,9 @@ namespace Talsanix.BaseInfo
                 InitializeSetting();
                 //初始化界面
                 InitializeControl();
+                InitPushOpers();
+                GetPrintOtherParam();
+                InitCommonTools();
                 //初始化上下分割条位置
                 InitializeSplitterPosition();
             }

@@ -476,7 +476,7 @@ namespace Talsanix.Production
                         tabRightDetail.SetGridDataSource(BaseImpl.GetDataTableResult(tabSql));
                     }
                         // 表头改变
-                    else if (gridmodel.Orderid != 100)
+                    else if (gridmodel.Orderid != -100)
                     {
                         tabLeftTopDetail.TabControlObj.SelectedTabPage = tabLeftTopDetail.TabControlObj.TabPages.Where(o => o.Text == gridmodel.DetailName).FirstOrDefault();
                         if (tabLeftTopDetail.TabControlObj.SelectedTabPage == null) tabLeftTopDetail.TabControlObj.SelectedTabPage = tabLeftTopDetail.TabControlObj.TabPages[0];
@@ -753,6 +753,9 @@ namespace Talsanix.Production
         /// </summary>
         private void FrmMain_Resize(object sender, EventArgs e)
         {
+            // Under Mono the designer's auto-scaling resizes the form inside InitializeComponent,
+            // before the host has set SysModel; the saved size applies once the model is there.
+            if (SysModel == null) return;
             try
             {
                 //设置大小

@@ -441,7 +441,7 @@ namespace Talsanix.MesStart
             if (args.Length > 7)
             {
                 Params = new String[10];
-                for (int i = 7; i < args.Length; i++)
+                for (int i = 7; i < args.Length && i - 7 < Params.Length; i++)
                 {
                     Params[i - 7] = args[i];
                 }
@@ -591,11 +591,13 @@ namespace Talsanix.MesStart
             if (result == 1)
             {
                 MessageUtil.Show("操作成功！");
+                this.ScanCode = barCode; this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             else
             {
                 lblTip.Text = "提示：" + baseSave.FaultMsg;
+                lblTip.Visible = true;
             }
         }
         #endregion

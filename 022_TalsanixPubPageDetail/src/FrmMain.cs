@@ -160,6 +160,7 @@ namespace Talsanix.PubPageDetail
             {
                 WaitForm.ShowForm();
                 GridView gridView = sender as GridView;
+                ModuleGridObj = gridView.GridControl.Parent == null ? null : gridView.GridControl.Parent.Parent as ModuleGridEx;
                 DataRow selectRow = gridView.GetFocusedDataRow();
                 SetDetailGridDataSource(null, selectRow);
             }

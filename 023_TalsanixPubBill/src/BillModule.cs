@@ -465,7 +465,8 @@ namespace Talsanix.PubBill
                 }
             }
             dtBill.OrderBy(BillModel.DetailOrderField);
-            if (rowItem.Table.Columns.Contains(BillModel.DetailOrderField) && dtBill.Rows.Count == 0)
+            // The new row is already added, so the first row of the bill makes the count 1.
+            if (rowItem.Table.Columns.Contains(BillModel.DetailOrderField) && dtBill.Rows.Count == 1)
             {
                 rowItem[BillModel.DetailOrderField] = 1;
             }
@@ -1162,6 +1163,7 @@ namespace Talsanix.PubBill
                             paramLst.Add(strSql1);
                             paramLst.Add(strPrintMainSql);
                         }
+                        PrintUtil.OnAfterPrint -= this.OnReportPrintAfter;
                         PrintUtil.OnAfterPrint += this.OnReportPrintAfter;
                         PrintUtil.FastReportPrint(paramLst, fileName, this._isExcPrint);
                         #endregion
@@ -1882,8 +1884,7 @@ namespace Talsanix.PubBill
                                 RefreshPrindMenu();
                                 break;
                             case 9:
-                                if (MessageUtil.Show(strMsg, MessageBoxButtons.YesNo) == DialogResult.Yes) BillSave(1, canTipMsg);
-                                result = true;
+                                result = MessageUtil.Show(strMsg, MessageBoxButtons.YesNo) == DialogResult.Yes && BillSave(1, canTipMsg);
                                 break;
                             default:
                                 MessageUtil.Show(this.BillModel.TypeName + ResourceKeys.SaveFault + "\r\n" + strMsg);
@@ -1943,7 +1944,7 @@ namespace Talsanix.PubBill
         {
             string msg = string.Empty;
             string billNo = this.lblOrderNo.Text.Trim();
-            int retCode = BillImpl.BillApply(SysModel.ModuleCode, billNo, "", 1, ref msg);
+            int retCode = BillImpl.BillApply(SysModel.ModuleCode, billNo, hintMsg, 1, ref msg);
 
             switch (retCode)
             {

@@ -115,6 +115,7 @@ namespace Talsanix.PubBillDetail
                 {
                     MessageUtil.Show(ResourceKeys.UnPurview);
                     Close();
+                    return;
                 }
 
                 InitializeSetting();
@@ -205,6 +206,8 @@ namespace Talsanix.PubBillDetail
                                                                                  SysModel.BilldocumentId,
                                                                                  SysModel.DetailId), true);
                 lbTip.Text = string.Format(ResourceKeys.BarCodeHintMsg, SysModel.CodeCount, gridBarCode.GridView.DataRowCount);
+                // The new code is selected from the reloaded grid.
+                row = gridBarCode.GridView.LocateByValue("uniqueCode", uCode);
             }
             gridBarCode.GridView.ClearSelection();
             gridBarCode.GridView.SelectRow(row);

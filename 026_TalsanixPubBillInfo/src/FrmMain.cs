@@ -68,6 +68,7 @@ namespace Talsanix.PubBillInfo
 			{
 				_isInitFinish = false;
 				InitializeSetting();
+				GetPushOpers();
 				InitializeControl();
 				InitializeSplitterPosition();
 				GetPrintOtherParam();
@@ -413,6 +414,7 @@ namespace Talsanix.PubBillInfo
 					reportPara.Add(printSql2);
 					reportPara.Add(mainPrintSql);
 				}
+				PrintUtil.OnAfterPrint -= OnReportPrintAfter;
 				PrintUtil.OnAfterPrint += OnReportPrintAfter;
 				PrintUtil.FastReportPrint(reportPara, printFile, _isExcPrint);
 			}
@@ -450,7 +452,7 @@ namespace Talsanix.PubBillInfo
 
 		private void OnGridViewFlowRecordRowStyle(object sender, RowStyleEventArgs e)
 		{
-			if (e.RowHandle > 0)
+			if (e.RowHandle >= 0)
 			{
 				DataRow dataRow = gridFlow.GridView.GetDataRow(e.RowHandle);
 				if (string.Concat(dataRow["sh"]) == "审")
@@ -488,7 +490,11 @@ namespace Talsanix.PubBillInfo
 
 		private void OnSplitterPositionChanged(object sender, EventArgs e)
 		{
-			if (_isInitFinish)
+			if (_isInitFinish && sender == splitMain)
+			{
+				IniHelper.Write($"base_spliterPositionMain_{((DynamicModel)SysModel).ModuleCode}", string.Concat(splitMain.SplitterPosition));
+			}
+			else if (_isInitFinish)
 			{
 				IniHelper.Write($"base_SplitterPositionLeft_{((DynamicModel)SysModel).ModuleCode}", string.Concat(splitLeft.SplitterPosition));
 			}

@@ -82,6 +82,7 @@ namespace Talsanix.AutoWordFile
                         {
                             MessageUtil.Show("无效的模块编号->" + Model.ModuleCode);
                             this.Close();
+                            return;
                         }
                         modelName = ModuleModel.MenuText;
                     }
@@ -92,6 +93,7 @@ namespace Talsanix.AutoWordFile
                         {
                             MessageUtil.Show("无效的模块编号->" + Model.ModuleCode);
                             this.Close();
+                            return;
                         }
                         modelName = BillModel.TypeName;
                     }
@@ -465,7 +467,7 @@ namespace Talsanix.AutoWordFile
                             dataRow.HeightType = TableRowHeightType.Exactly;
                             //定义表格数据行单元格底纹颜色
                             dataRow.RowFormat.BackColor = Color.Empty;
-                            tableDoc.Rows[x].Height = int.Parse(copy.Rows[x]["ROWHEIGHT"] + "");
+                            dataRow.Height = int.Parse(copy.Rows[x]["ROWHEIGHT"] + "");
                             for (int p = 0; p < table.Columns.Count; p++)
                             {
                                 var colunwidth = ls[p].Substring((ls[p].Length > 3 ? ls[p].Length : 3) - 3);
@@ -483,10 +485,10 @@ namespace Talsanix.AutoWordFile
                                     Spire.Doc.Fields.TextRange range = arr.GetAsOneRange();
                                     range.Text = "";
 
-                                    tableDoc.Rows[x].Cells[p].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
+                                    dataRow.Cells[p].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
                                     System.Drawing.Image TITLEIMG = System.Drawing.Image.FromStream(WebRequest.Create(copy.Rows[x]["TITLEIMG"] + "").GetResponse().GetResponseStream());
 
-                                    Spire.Doc.Fields.DocPicture imgg = tableDoc.Rows[x].Cells[p].Paragraphs[0].AppendPicture(TITLEIMG);
+                                    Spire.Doc.Fields.DocPicture imgg = dataRow.Cells[p].Paragraphs[0].AppendPicture(TITLEIMG);
                                     float width = (float)TITLEIMG.Width / (float)TITLEIMG.Height;
                                     // The picture keeps its aspect ratio and leaves a margin
                                     // inside the row. For example, ROWHEIGHT 70 and a 400x200
@@ -496,7 +498,7 @@ namespace Talsanix.AutoWordFile
                                 }
                                 if (isNumber)
                                 {
-                                    tableDoc[x, p].Width = int.Parse(colunwidth);
+                                    tableDoc[ck ? x + 1 : x, p].Width = int.Parse(colunwidth);
                                 }
                                 // Data cells use the Quote style, so they take the body text font
                                 // from the layout row.
@@ -660,6 +662,7 @@ namespace Talsanix.AutoWordFile
         private void btn_start_Click(object sender, EventArgs e)
         {
             Initialization();
+            if (!NewInitSuccess || string.IsNullOrEmpty(modelCound)) return;
             try
             {
                 //后台线程执行生成开发文档

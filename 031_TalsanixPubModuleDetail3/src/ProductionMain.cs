@@ -111,9 +111,9 @@ namespace Talsanix.PubModuleDetail3
 
                 // 初始化左侧
                 InitializeLeft();
-                // This needs SearchLeftObj, which InitializeLeft creates only when a row with
-                // orderId from -9 to -1 exists.
-                SearchLeftObj.OnDataSourceBindCallBack += OnControlObjOnDataSourceBindCallBack;
+                // InitializeLeft creates SearchLeftObj only when a row with orderId from -9 to -1
+                // exists.
+                if (SearchLeftObj != null) SearchLeftObj.OnDataSourceBindCallBack += OnControlObjOnDataSourceBindCallBack;
                 InitializePages(mg_control);
                 // Drag links, attach pages, tab header style and splitter restore all happen only
                 // for base modules with operation privilege. Other modules keep the designer
@@ -604,7 +604,7 @@ namespace Talsanix.PubModuleDetail3
                 // column, the appended condition matches no rows.
                 string where = rowItem.Table.Columns.Contains(parentUnionField)
                     ? string.Format(" and {0}='{1}'", model.UnionValue, string.Concat(rowItem[parentUnionField]).Replace("'", "''"))
-                    : "and 1<>1";
+                    : " and 1<>1";
                 searchSql = ReplaceHelper.ReplaceWhereCond(searchSql) + where;
             }
 

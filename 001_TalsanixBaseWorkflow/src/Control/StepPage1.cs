@@ -8,6 +8,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Talsanix.Workflow.Control;
 
 namespace Talsanix.BaseWorkflow.Control
 {
@@ -189,7 +190,9 @@ namespace Talsanix.BaseWorkflow.Control
             this.mMenuCode = menuCode;
             this.moduleModel = new ModuleModel(MainImpl.GetSystemdllTab(menuCode));//根据菜单代码查找 表头模型
             InitializeStepFlow();
-            InitializeMainField();
+            // InitializeStepFlow already builds the field checkboxes when there is a step.
+            if (xtraScrollableControl1.Controls.Count == 0)
+                InitializeMainField();
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using DevExpress.XtraTab;
 using Talsanix.Util;
 using Talsanix.Data;
 using System.Data.SqlClient;
+using Talsanix.Workflow.Control;
 
 namespace Talsanix.BaseWorkflow.Control
 {
@@ -483,10 +484,9 @@ namespace Talsanix.BaseWorkflow.Control
                 // Blank styles fall back to defaults: shape "1", 200 x 50, white fills, font 18
                 // normal Microsoft YaHei, left width 160, line height 40, black text.
                 flowcharTagId.EditText = !string.IsNullOrWhiteSpace(model.flowcharTagId)?model.flowcharTagId:"1";
-                // Width and height also fall back when the step has no fill colour, even if a size
-                // is stored. A value of "0" counts as unset.
-                flowcharWidth.EditText = string.IsNullOrWhiteSpace(model.FlowCharfillcolor) || model.flowcharWidth == "0" ? "200" : model.flowcharWidth;
-                flowcharHeght.EditText = string.IsNullOrWhiteSpace(model.FlowCharfillcolor) || model.flowcharHeght == "0" ? "50" : model.flowcharHeght;
+                // Width and height fall back when unset; a value of "0" counts as unset.
+                flowcharWidth.EditText = string.IsNullOrWhiteSpace(model.flowcharWidth) || model.flowcharWidth == "0" ? "200" : model.flowcharWidth;
+                flowcharHeght.EditText = string.IsNullOrWhiteSpace(model.flowcharHeght) || model.flowcharHeght == "0" ? "50" : model.flowcharHeght;
                 FlowCharfillcolor.EditText = string.IsNullOrWhiteSpace(model.FlowCharfillcolor)? "#FFFFFF" : model.FlowCharfillcolor;
                 // Stored colours go through ColorTranslator.FromHtml, so they must be HTML colour
                 // strings such as "#FFFFFF". The fallback is applied before this call.
@@ -566,9 +566,9 @@ namespace Talsanix.BaseWorkflow.Control
         /// <returns></returns>
         public bool VerifyNull()
         {
-            // Only direct children of panelControl9 are checked; controls nested inside them are
-            // not searched. The first empty required field gets focus and ends the check.
-            foreach (System.Windows.Forms.Control c in panelControl9.Controls)
+            // The step editors sit in groupBox1 inside panelControl9. The first empty required
+            // field gets focus and ends the check.
+            foreach (System.Windows.Forms.Control c in groupBox1.Controls)
             {
                 if (c is LabelTextEdit)
                 {

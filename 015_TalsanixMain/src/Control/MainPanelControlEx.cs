@@ -1148,13 +1148,13 @@ namespace Talsanix.Main.Control
 				DevExpress.XtraTab.ViewInfo.XtraTabHitInfo _tabInfo = tabMain.CalcHitInfo(tabMain.PointToClient(_pt));
 				if (_tabInfo.HitTest == DevExpress.XtraTab.ViewInfo.XtraTabHitTest.PageHeader &&_tabInfo.Page.TabIndex != 0)
 				{
-					XtraTabPage _tbp = tabMain.SelectedTabPage;
+					XtraTabPage _tbp = _tabInfo.Page;
 					string _tbpName = _tbp.Tag + "";
 					if (!string.IsNullOrWhiteSpace(_tbpName))
 					{
-						DllModule _dm = Manager.ModuleForms[_tbpName];
 						if (Manager.ModuleForms.ContainsKey(_tbpName))
 						{
+							DllModule _dm = Manager.ModuleForms[_tbpName];
 							// The module form is closed before its page and registry entry are
 							// removed.
 							Form _f = _dm.ModuleForm as Form;

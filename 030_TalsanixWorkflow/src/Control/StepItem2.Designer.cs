@@ -1,6 +1,6 @@
 namespace Talsanix.Workflow.Control
 {
-    partial class StepItem2
+    partial class StepItem1
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -43,7 +43,7 @@ namespace Talsanix.Workflow.Control
             this.PlDel.Size = new System.Drawing.Size(20, 20);
             this.PlDel.TabIndex = 5;
             // 
-            // StepItem2
+            // StepItem1
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;

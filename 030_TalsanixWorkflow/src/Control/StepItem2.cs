@@ -4,14 +4,14 @@ using System.Drawing;
 
 namespace Talsanix.Workflow.Control
 {
-    public partial class StepItem2 : UserControl
+    public partial class StepItem1 : UserControl
     {
         /// <summary>
         /// 设置点击事件
         /// </summary>
         /// <param name="before">以前选中的项</param>
         /// <param name="after">现在选中的项</param>
-        public delegate void ButtonHoverEventHandler(StepItem2 before,StepItem2 after);
+        public delegate void ButtonHoverEventHandler(StepItem1 before,StepItem1 after);
 
         #region 状态
         /// <summary>
@@ -26,7 +26,7 @@ namespace Talsanix.Workflow.Control
         /// <summary>
         /// 当前选中的项
         /// </summary>
-        private static StepItem2 mDdefaultItem;
+        private static StepItem1 mDdefaultItem;
         #endregion
 
         #region 变量
@@ -36,7 +36,7 @@ namespace Talsanix.Workflow.Control
         private ButtonHoverEventHandler hoverEvent;
         #endregion
 
-        public StepItem2()
+        public StepItem1()
         {
             InitializeComponent();
         }
@@ -61,9 +61,9 @@ namespace Talsanix.Workflow.Control
         /// 默认选中的项
         /// </summary>
         /// <param name="item"></param>
-        public void SetDefaultSelectItem(StepItem2 item)
+        public void SetDefaultSelectItem(StepItem1 item)
         {
-            // mDdefaultItem is static, so one selection is shared by every StepItem2 on screen,
+            // mDdefaultItem is static, so one selection is shared by every StepItem1 on screen,
             // apart from StepItem3. item must not be null. Only the given tile is highlighted, and
             // no hover event is raised.
             mDdefaultItem = item;
@@ -109,15 +109,15 @@ namespace Talsanix.Workflow.Control
         /// <param name="e"></param>
         private void OnStepItemClick(object sender, EventArgs e)
         {          
-            StepItem2 step = null;
-            if (sender is StepItem2)//如果是项本身
+            StepItem1 step = null;
+            if (sender is StepItem1)//如果是项本身
             {
-                step = sender as StepItem2;
+                step = sender as StepItem1;
             }
             if (sender is System.Windows.Forms.Label)//如果是Label
             {
                 // The label is a direct child of the tile, so Parent gives the tile.
-                step = (sender as System.Windows.Forms.Label).Parent as StepItem2;
+                step = (sender as System.Windows.Forms.Label).Parent as StepItem1;
             }        
             if (step != null)
             {

@@ -296,8 +296,12 @@ namespace Talsanix.Workflow.Control
             // reads mBillModel.FormKey.
             this.mBillModel = new BillModel(BillImpl.GetBillInfo(this.mMenuCode));
             InitializeStepFlow();
-            this.InitializeMainField();
-            this.InitializeDetailField();
+            // InitializeStepFlow already builds both field grids when there is a step.
+            if (xtraScrollableControl1.Controls.Count == 0 && xtraScrollableControl2.Controls.Count == 0)
+            {
+                this.InitializeMainField();
+                this.InitializeDetailField();
+            }
         }
 
         /// <summary>
@@ -397,6 +401,8 @@ namespace Talsanix.Workflow.Control
                 ltestepCloseContent.EditText = model.stepCloseContent;
                 // A null parallel step code shows as an empty box.
                 ltepStepCode.EditText = (model.pStepCode == null) ? "" : model.pStepCode.ToString();
+                lcetm_Test.EditText = model.tm_Test;
+                lcestepDivide.EditText = model.stepDivide;
                 this.SelectBillflowModel = model;
             }
         }

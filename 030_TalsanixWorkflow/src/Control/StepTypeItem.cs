@@ -62,7 +62,7 @@ namespace Talsanix.Workflow.Control
         }
         /// <summary>
         /// The selection is static and shared by all StepTypeItem tiles, separate from the
-        /// StepItem2 and StepItem3 selections. item must not be null, and no click event is raised.
+        /// StepItem1 and StepItem3 selections. item must not be null, and no click event is raised.
         /// </summary>
         public void SetDefaultSelectItem(StepTypeItem item)
         {

@@ -254,7 +254,7 @@ namespace Talsanix.Business.Impl
             return SqlHelper.ExecuteDataTable("select SubSysId,SubSysName,UseEd,SubSysTip from P_SubSystemTab order by OrderId,SubSysId");
         }
 
-        private const string MenuColumns = "MenuId,SubSysId,MenuStruct,MenuCaption,DllFileName,PurviewId,UrlParams,MouseOutImg,MouseOverImg1,menuRow";
+        private const string MenuColumns = "MenuId,SubSysId,MenuStruct,MenuCaption,DllFileName,PurviewId,UrlParams,MouseOutImg,MouseOverImg1,menuRow,MenuCaption SearchMenuCaption";
 
         /// <summary>
         /// 当前用户有权限的菜单：分组(MenuStruct 2位)全部，菜单项(4位)按用户权限；menuSql 返回菜单项的查询语句(快捷搜索用)

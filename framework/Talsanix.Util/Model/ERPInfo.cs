@@ -37,7 +37,8 @@ namespace Talsanix.Model
             UserName = string.Empty;
             Password = string.Empty;
             GroupId = string.Empty;
-            SubSysId = string.Empty;
+            // 登录时(选择子系统之前)按数字传给 Delphi_SetParams
+            SubSysId = "0";
             SubSysName = string.Empty;
             AccountBook = string.Empty;
             SkinName = string.Empty;

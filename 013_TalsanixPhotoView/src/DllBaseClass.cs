@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using Talsanix.Business;
+using Talsanix.Model;
+using Talsanix.Util;
+
+namespace Talsanix.PhotoView
+{
+    /// <summary>
+    /// 附件管理DLL结构
+    /// args[0..4] 标题、用户ID、用户名、权限、模块编码；args[5] 记录主键；args[6] 是否只读("1")；args[7] 附件目录ID
+    /// </summary>
+    public class DllBaseClass : IForm
+    {
+        private Form _subForm;
+
+        public DllBaseClass()
+        {
+        }
+
+        public DllBaseClass(string[] obj)
+        {
+            try
+            {
+                FrmMain form = new FrmMain();
+                SubForm = form;  //子窗体传递
+                form.Model = new DynamicPhotoViewModel(obj);
+            }
+            catch (Exception ex)
+            {
+                LogUtil.WriteError("Talsanix.PhotoView.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+            }
+        }
+
+        //子窗体接口
+        public Form SubForm
+        {
+            get { return _subForm; }
+            set { _subForm = value; }
+        }
+    }
+}
