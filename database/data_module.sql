@@ -175,6 +175,9 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0306', N'订单查看', 'Talsanix.PubBillInfo.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0307', N'产品条码', 'Talsanix.ProductBarCode.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0103', N'生产工序', 'Talsanix.Production.dll', 'MESCS01_1')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0104', N'确色拉样', 'Talsanix.layang.dll', 'MESCS01_1')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0308', N'订单浏览新增', 'Talsanix.PubModelAdd.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0210', N'开发设计文档', 'Talsanix.AutoWordFile.dll', 'MAT01')
 GO
 INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, m.MenuId, '1' FROM P_FormMenuConfigTab m WHERE m.MenuStruct LIKE '____' AND NOT EXISTS (SELECT 1 FROM P_UserPurviewTab p WHERE p.EmployeeId = 1 AND p.MenuId = m.MenuId)
 GO
