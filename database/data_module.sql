@@ -119,8 +119,9 @@ INSERT INTO P_BillFlowTypeStep (typeCode, billType, stepCode, stepName, stepGrou
 GO
 
 -- ===== 单据 =====
+-- 明细语句按单号取本单的明细 (新单尚无单号，不显示其它单据的明细)
 INSERT INTO P_BillConfigTab (MenuCode, FormKey, TypeName, MasterTable, DetailTable, MasterSql, DetailSql, PrimaryKey, PrimaryDetailKey, RtagidKey, BillSeq, PopupUnionCode, DetailFormKey, DirId)
-VALUES ('SO01', 'F_SO01', N'销售订单', 'P_SaleOrderTab', 'P_SaleOrderDetailTab', 'select * from P_SaleOrderTab where 1=1', 'select * from P_SaleOrderDetailTab where 1=1', 'so_billdocument_id', 'sd_billdocument_id', 'so_rtagid', 'SO', '', 'F_SO01', 'SO01')
+VALUES ('SO01', 'F_SO01', N'销售订单', 'P_SaleOrderTab', 'P_SaleOrderDetailTab', 'select * from P_SaleOrderTab where 1=1', 'select * from P_SaleOrderDetailTab where sd_billdocument_id=''{so_billdocument_id}''', 'so_billdocument_id', 'sd_billdocument_id', 'so_rtagid', 'SO', '', 'F_SO01', 'SO01')
 INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('SO', 'SO', 'yyyyMMdd', 4, '', 0)
 INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('FIXED', 'TM', 'yyMMdd', 6, '', 0)
 INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, FormKey, sourceKeyField, SourceSql, DetailSql, orderid) VALUES ('SO01', 0, N'产品', 'F_PRODUCT', 'ProductId', 'select * from P_ProductTab where 1=1', 'select * from P_ProductTab where 1=1', 1)
@@ -180,4 +181,11 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0210', N'开发设计文档', 'Talsanix.AutoWordFile.dll', 'MAT01')
 GO
 INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, m.MenuId, '1' FROM P_FormMenuConfigTab m WHERE m.MenuStruct LIKE '____' AND NOT EXISTS (SELECT 1 FROM P_UserPurviewTab p WHERE p.EmployeeId = 1 AND p.MenuId = m.MenuId)
+GO
+
+-- ===== 物料的所属车间明细页 (031 的明细页签，按物料的 WorkshopDm 显示车间) =====
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'所属车间', 'select * from P_MesWorkshopTab where 1=1', 'WorkshopDm', 'dm', 2)
+GO
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01', id, 'dm', N'车间代码', 80, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01' AND detailname = N'所属车间'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01', id, 'mc', N'车间名称', 120, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01' AND detailname = N'所属车间'
 GO

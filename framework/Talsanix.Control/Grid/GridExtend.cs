@@ -397,7 +397,7 @@ namespace Talsanix.Control
                     string value = cell.CellType == CellType.Formula ? GetFormulaValue(cell, formatter) : formatter.FormatCellValue(cell);
                     if (cell.CellType == CellType.Numeric && !DateUtil.IsCellDateFormatted(cell)) value = cell.NumericCellValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     if (!string.IsNullOrEmpty(value)) empty = false;
-                    row[c] = value;
+                    if (!string.IsNullOrEmpty(value)) row[c] = value; // 空单元格保持为空，导入数值列时不出错
                 }
                 if (!empty) table.Rows.Add(row);
             }
