@@ -189,3 +189,8 @@ GO
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01', id, 'dm', N'车间代码', 80, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01' AND detailname = N'所属车间'
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01', id, 'mc', N'车间名称', 120, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01' AND detailname = N'所属车间'
 GO
+
+-- 从主菜单打开的附件管理和物料资料：菜单的 UrlParams 接在菜单编号之后(args[6..])，给出只读标志和目录、模块和记录
+UPDATE P_FormMenuConfigTab SET UrlParams = '0~MAT01' WHERE DllFileName = 'Talsanix.FileManager.dll'
+UPDATE P_FormMenuConfigTab SET UrlParams = 'MAT01~M0001' WHERE DllFileName = 'Talsanix.BaseInfo.dll'
+GO

@@ -733,6 +733,7 @@ CREATE TABLE P_SaleOrderTab (
     so_rtagid int NOT NULL DEFAULT 0,
     so_billtype int NULL,
     so_stepcode int NULL DEFAULT 100,
+    so_stepover int NULL DEFAULT 0,
     so_printcount int NULL DEFAULT 0,
     so_remark nvarchar(500) NULL
 )
