@@ -12,6 +12,8 @@ GO
 -- ===== 系统 (framework/Talsanix.Business) =====
 UPDATE P_SystemTab SET CopyRight = N'Copyright © Talsanix', ClientName = N'演示客户', Version = '2.0.0', DefaultMainTag = 0, MemuEventType = 0,
     MacEnabled = 0, ForceUpdatePassword = 0, VerfyPasswordStrength = 0, Interval = 5, IntervalEnable = 0, MesMainType = 0, AttachOpenType = 0
+-- 帮助文档与流程图页面的地址 (本机)
+UPDATE P_SystemTab SET OAUrl = 'http://127.0.0.1'
 GO
 
 INSERT INTO P_LedgerTab (ShowName, IP, DBName) VALUES (N'演示账套', '127.0.0.1', 'Talsanix')

@@ -112,7 +112,6 @@ CREATE TABLE P_GridColumnTab (
     width int NOT NULL DEFAULT 100,
     orderid int NOT NULL DEFAULT 0,
     required int NOT NULL DEFAULT 0,
-    defaultvalue nvarchar(200) NULL,
     defaultdate nvarchar(200) NULL,
     format varchar(50) NULL,
     canCopy int NOT NULL DEFAULT 0,
@@ -735,7 +734,8 @@ CREATE TABLE P_SaleOrderTab (
     so_stepcode int NULL DEFAULT 100,
     so_stepover int NULL DEFAULT 0,
     so_printcount int NULL DEFAULT 0,
-    so_remark nvarchar(500) NULL
+    so_remark nvarchar(500) NULL,
+    brpId int NULL
 )
 GO
 

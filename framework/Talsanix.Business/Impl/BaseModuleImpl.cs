@@ -55,7 +55,7 @@ namespace Talsanix.Business.Impl
 
         #region 表格
 
-        private const string ColumnColumns = "id,GridKey,fieldname,username,FieldType,isVisible,edit,width,orderid,required,defaultvalue,defaultdate,format,canCopy,formula";
+        private const string ColumnColumns = "id,GridKey,fieldname,username,FieldType,isVisible,edit,width,orderid,required,defaultdate,format,canCopy,formula";
 
         /// <summary>
         /// 模块主表格的列

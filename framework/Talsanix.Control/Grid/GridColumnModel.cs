@@ -47,7 +47,7 @@ namespace Talsanix.Control.Model
             Width = ConfigRow.Int(row, 0, "width", "colwidth");
             OrderId = ConfigRow.Int(row, 0, "orderid", "sortid", "orderno");
             Required = ConfigRow.Bool(row, false, "isnull", "required", "isRequired", "notnull");
-            DefaultValue = ConfigRow.Str(row, "defaultvalue", "defaultdate", "default");
+            DefaultValue = ConfigRow.Str(row, "defaultdate");
             FormatString = ConfigRow.Str(row, "format", "formatstring");
             CanCopy = ConfigRow.Bool(row, false, "canCopy");
             Formula = ConfigRow.Str(row, "formula", "expression");

@@ -236,7 +236,7 @@ namespace Talsanix.Control.Model
             _isSearch = true;
             _panel = panel;
             ClearControls();
-            if (fields == null || panel == null || fields.Rows.Count == 0) return 0;
+            if (fields == null || panel == null) return 0;
             List<ControlModel> models = BuildModels(fields);
             int maxWidth = panel.Width > 100 ? panel.Width : 800;
             int x = 4, y = 4;

@@ -50,11 +50,11 @@ namespace Talsanix.Util
         }
 
         /// <summary>
-        /// 打印模板目录
+        /// 打印插件：打印 .rmf 模板的 Delphi 库(DelphiHelper 调用的库)，在程序目录中
         /// </summary>
         public static string PrintFileAbsolutelyPath
         {
-            get { return Folder("Print"); }
+            get { return AbsolutelyPath + (Environment.OSVersion.Platform == PlatformID.Unix ? "libTalsanixDelphi.so" : "TalsanixDelphi.dll"); }
         }
 
         /// <summary>

@@ -1,0 +1,159 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using Talsanix.Business.Impl;
+using Talsanix.Control;
+using Talsanix.Control.Model;
+using Talsanix.Core;
+using Talsanix.Data;
+using Talsanix.Main.Model;
+using Talsanix.Model;
+using Talsanix.PubBill.Model;
+using Talsanix.Util;
+using Xunit;
+
+namespace Talsanix.Tests
+{
+    /// <summary>
+    /// The sales order (023 销售订单) and the template bill (021 订单模板), opened from their menu rows by the main
+    /// window's opener (Manager.OpenModule), with lines taken from the source tab 产品.
+    /// </summary>
+    [Collection("Database")]
+    public class BillEntryTests
+    {
+        /// <summary>
+        /// Opens the menu row's module as the main window does, runs the test, and removes the bills it made.
+        /// </summary>
+        private static void WithModule(string dllFileName, Action<MainSession, Form, object> test)
+        {
+            string seq = SqlHelper.ExecuteDataTable("select CurrentDate+'|'+cast(CurrentNo as varchar(10)) from P_BillSeqTab where SeqCode='SO'").Rows[0][0] + "";
+            string[] bills = Bills();
+            XtraTabControl tabs = Manager.TabMain;
+            using (var s = new MainSession())
+            {
+                ERPInfo e = ERPInfo.Instance;
+                e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
+                DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
+                string menuId = menu["MenuId"] + "";
+                Form host = new Form { Size = new System.Drawing.Size(1200, 800) };
+                Manager.TabMain = new XtraTabControl { Dock = DockStyle.Fill };
+                host.Controls.Add(Manager.TabMain);
+                host.Show();
+                try
+                {
+                    Manager.OpenModule(menuId, menu["MenuCaption"] + "", dllFileName, menu["PurviewId"] + "", menu["UrlParams"] + "");
+                    Form form = Manager.ModuleForms[menuId].ModuleForm;
+                    Application.DoEvents();
+                    test(s, form, MainSession.Get<object>(form, "billModule1"));
+                }
+                finally
+                {
+                    if (Manager.ModuleForms.ContainsKey(menuId)) Manager.ModuleForms[menuId].ModuleForm.Dispose();
+                    Manager.ModuleForms.Remove(menuId);
+                    host.Dispose();
+                    Manager.TabMain = tabs;
+                    foreach (string bill in Bills().Except(bills))
+                    {
+                        foreach (string sql in new[] { "delete from P_SaleOrderDetailTab where sd_billdocument_id=@no", "delete from P_SaleOrderTab where so_billdocument_id=@no",
+                            "delete from P_FlowStateTab where KeyValue=@no", "delete from P_FlowPushTab where KeyValue=@no", "delete from P_FlowRemindTab where KeyValue=@no" })
+                            SqlHelper.ExecuteNonQuery(CommandType.Text, sql, new SqlParameter("@no", bill));
+                    }
+                    SqlHelper.ExecuteNonQuery(CommandType.Text, "update P_BillSeqTab set CurrentDate=@date,CurrentNo=@no where SeqCode='SO'",
+                        new SqlParameter("@date", seq.Split('|')[0]), new SqlParameter("@no", int.Parse(seq.Split('|')[1])));
+                }
+            }
+        }
+
+        private static string[] Bills()
+        {
+            return SqlHelper.ExecuteDataTable("select so_billdocument_id from P_SaleOrderTab").Rows.Cast<DataRow>().Select(r => r[0] + "").ToArray();
+        }
+
+        private static DataTable Lines(object bill)
+        {
+            return GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(bill, "gcMain").GridControl);
+        }
+
+        private static DataTable Saved(string billNo)
+        {
+            return SqlHelper.ExecuteDataTable("select sd_lsidx_id,sd_productid,sd_qty,sd_price from P_SaleOrderDetailTab where sd_billdocument_id=@no order by sd_lsidx_id,sd_id",
+                new SqlParameter("@no", billNo));
+        }
+
+        private static string OrderNo(object bill)
+        {
+            return MainSession.Get<LabelControl>(bill, "lblOrderNo").Text;
+        }
+
+        private static void Click(object bill, string button)
+        {
+            SimpleButton target = MainSession.Get<SimpleButton>(bill, button);
+            Assert.True(target.Visible && target.Enabled);
+            // The stand-in's buttons take no focus, so PerformClick does nothing: the click is raised as a mouse click raises it.
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private static void ClickItem(object bill, string menu, string caption)
+        {
+            MainSession.Get<PopupMenu>(bill, menu).ItemLinks.Single(l => l.Caption == caption).Item.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>The user clicks the product in the source grid, then double-clicks its line in the source detail below.</summary>
+        private static void AddFromSource(object bill, string productId)
+        {
+            XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
+            BillSourceUnionModel union = (BillSourceUnionModel)sources.SelectedTabPage.Tag;
+            GridControlEx grid = union.GridControlObj;
+            grid.GridView.FocusedRowHandle = GridExtend.DataSourceTable(grid.GridControl).Rows.Cast<DataRow>().ToList().FindIndex(r => r["ProductId"] + "" == productId);
+            MainSession.Call(bill, "OnGridViewRowCellClick", grid.GridView, null);
+            GridControlEx detail = union.GridDetailControlObj;
+            detail.GridView.FocusedRowHandle = 0;
+            MainSession.Call(bill, "OnGridDetailDoubleClick", detail.GridView, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void NewBill_IsRefusedEmpty_ThenSavedWithLinesFromItsSource_UnderTheShownNumber()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                // The header sits above the detail grid, and the source tab has loaded its products behind a search button.
+                XtraScrollableControl header = MainSession.Get<XtraScrollableControl>(bill, "pl_main_center_master");
+                Assert.True(header.Height >= 64);
+                XtraTabPage source = MainSession.Get<XtraTabControl>(bill, "xtc_left_container").TabPages.Single();
+                Assert.Equal("产品", source.Text);
+                Assert.Contains(source.Controls.OfType<PanelControl>().SelectMany(p => p.Controls.OfType<SimpleButton>()), b => b.Text == "查询(&Q)");
+                string number = OrderNo(bill);
+                Assert.StartsWith("SO" + DateTime.Now.ToString("yyyyMMdd"), number);
+
+                Click(bill, "btnBillSave");
+                Assert.Equal(new[] { ResourceKeys.BillDetailIsNotNull }, s.Messages);
+                Assert.Empty(Bills().Where(b => b == number));
+
+                AddFromSource(bill, "P001");
+                AddFromSource(bill, "P002");
+                Assert.Equal(new[] { "P001", "P002" }, Lines(bill).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray());
+                MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer").EditText = "客户甲";
+                Click(bill, "btnBillSave");
+
+                Assert.Equal("销售订单" + ResourceKeys.SaveSuccess, s.Messages.Last());
+                Assert.Equal(number, OrderNo(bill));
+                Assert.Equal("客户甲", SqlHelper.ExecuteScalar("select so_customer from P_SaleOrderTab where so_billdocument_id='" + number + "'"));
+                DataTable saved = Saved(number);
+                Assert.Equal(new[] { "P001", "P002" }, saved.Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray());
+                Assert.Equal(new[] { 1m, 1m }, saved.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["sd_qty"])).ToArray());
+                // The number is taken: the next new bill gets the following one.
+                Assert.NotEqual(number, BillImpl.GetBillNo("SO"));
+            });
+        }
+    }
+}
