@@ -16,6 +16,7 @@ using Talsanix.Core;
 using Talsanix.Data;
 using Talsanix.Main.Model;
 using Talsanix.Model;
+using Talsanix.PubBill;
 using Talsanix.PubBill.Model;
 using Talsanix.Util;
 using Xunit;
@@ -153,6 +154,147 @@ namespace Talsanix.Tests
                 Assert.Equal(new[] { 1m, 1m }, saved.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["sd_qty"])).ToArray());
                 // The number is taken: the next new bill gets the following one.
                 Assert.NotEqual(number, BillImpl.GetBillNo("SO"));
+            });
+        }
+
+        [Fact]
+        public void SaveAndSubmit_SavesTheBill_AndMovesItToItsFirstApprovalStep_Once()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                string number = OrderNo(bill);
+                AddFromSource(bill, "P001");
+                Click(bill, "btnBillApply");
+
+                Assert.Equal(new[] { ResourceKeys.BillApply, "销售订单" + ResourceKeys.ApplySuccess }, s.Messages);
+                Assert.Single(Saved(number).Rows);
+                Assert.Equal("200", SqlHelper.ExecuteScalar("select StepCode from P_FlowStateTab where FlowType=1 and ModuleCode='SO01' and KeyValue='" + number + "'") + "");
+
+                // Saving it again while it is being approved asks first, and sends it back to be submitted anew.
+                Click(bill, "btnBillApply");
+                Assert.Equal(new[] { ResourceKeys.BillApply, "单据正在审批中，保存后将退回拟稿重新审批，是否继续?", "销售订单" + ResourceKeys.ApplySuccess }, s.Messages.Skip(2));
+            });
+        }
+
+        [Fact]
+        public void CopyWholeBill_GivesANewNumber_KeepsProductsAndOrder_AndResetsTheOtherColumnsToTheirDefaults()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                string first = OrderNo(bill);
+                AddFromSource(bill, "P001");
+                AddFromSource(bill, "P002");
+                foreach (DataRow line in Lines(bill).Rows) { line["sd_qty"] = 5; line["sd_price"] = 2.5m; }
+                Click(bill, "btnBillSave");
+                Assert.True(MainSession.Get<DropDownButton>(bill, "dpCopyBill").Enabled);
+
+                ClickItem(bill, "pmBill", "复制整单信息");
+                string second = OrderNo(bill);
+                Assert.NotEqual(first, second);
+                Click(bill, "btnBillSave");
+
+                Assert.Equal("销售订单" + ResourceKeys.SaveSuccess, s.Messages.Last());
+                DataTable copy = Saved(second);
+                Assert.Equal(new[] { "1 P001 1 0", "2 P002 1 0" }, copy.Rows.Cast<DataRow>()
+                    .Select(r => r["sd_lsidx_id"] + " " + r["sd_productid"] + " " + Convert.ToDecimal(r["sd_qty"]).ToString("0") + " " + Convert.ToDecimal(r["sd_price"]).ToString("0")).ToArray());
+                Assert.Equal(5m, Convert.ToDecimal(Saved(first).Rows[0]["sd_qty"]));
+            });
+        }
+
+        [Fact]
+        public void QuickInput_AddsTheTypedProduct_RefusesAnUnknownOne_AndDeleteRemovesTheSelectedLine()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                Assert.True(MainSession.Get<PanelControl>(bill, "pl_input").Visible);
+                TextEdit input = MainSession.Get<TextEdit>(bill, "txt_input");
+                foreach (string code in new[] { "P002", "P001", "P999" })
+                {
+                    input.Text = code;
+                    Click(bill, "btn_input");
+                }
+                Assert.Equal(new[] { ResourceKeys.NotFoundKeyWord }, s.Messages);
+                DataTable lines = Lines(bill);
+                Assert.Equal(new[] { "P002", "P001" }, lines.Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray());
+
+                GridControlEx grid = MainSession.Get<GridControlEx>(bill, "gcMain");
+                grid.GridView.ClearSelection();
+                grid.GridView.FocusedRowHandle = 0;
+                grid.GridView.SelectRow(0);
+                Click(bill, "btnDelete");
+
+                Assert.Equal(string.Format(ResourceKeys.DeleteRows, 1), s.Messages.Last());
+                Assert.Equal(new[] { "1 P001" }, lines.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted).Select(r => r["sd_lsidx_id"] + " " + r["sd_productid"]).ToArray());
+            });
+        }
+
+        [Fact]
+        public void Allocation_SplitsTheFocusedLineByWorkshop_AndTheSplitLinesAreSaved()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                string number = OrderNo(bill);
+                AddFromSource(bill, "P001");
+                Lines(bill).Rows[0]["sd_qty"] = 10;
+                MainSession.OnDialog<FrmBaseSelect>(dialog =>
+                {
+                    DataTable workshops = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(dialog, "gcSelect").GridControl);
+                    Assert.Equal(new[] { "CJ01", "CJ02" }, workshops.Rows.Cast<DataRow>().Select(r => r["dm"] + "").ToArray());
+                    workshops.Rows[0]["sd_qty"] = 4;
+                    workshops.Rows[1]["sd_qty"] = 6;
+                    MainSession.Call(dialog, "OnOkClick", null, EventArgs.Empty);
+                });
+                Click(bill, "btnFP");
+
+                Assert.Equal(new[] { "P001 CJ01 4", "P001 CJ02 6" }, Lines(bill).Rows.Cast<DataRow>()
+                    .Select(r => r["sd_productid"] + " " + r["dm"] + " " + Convert.ToDecimal(r["sd_qty"]).ToString("0")).ToArray());
+                Click(bill, "btnBillSave");
+                Assert.Equal(new[] { "销售订单" + ResourceKeys.SaveSuccess }, s.Messages);
+                Assert.Equal(new[] { 4m, 6m }, Saved(number).Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["sd_qty"])).ToArray());
+            });
+        }
+
+        [Fact]
+        public void Print_SavesANewBillFirst_ThenHandsTheTemplateToTheDelphiLibrary()
+        {
+            // The print library sits in the program's folder (bin/); the tests run from their own.
+            string library = Path.GetFileName(PubUtil.PrintFileAbsolutelyPath);
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Talsanix.sln")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            if (!File.Exists(PubUtil.PrintFileAbsolutelyPath)) File.Copy(Path.Combine(root, "bin", library), PubUtil.PrintFileAbsolutelyPath);
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                string number = OrderNo(bill);
+                AddFromSource(bill, "P001");
+                ClickItem(bill, "pMprint", "销售订单");
+
+                // No missing template, and the Delphi call returns without an error message.
+                Assert.Equal(new[] { ResourceKeys.BillNotSavedAndNotPrint, "销售订单" + ResourceKeys.SaveSuccess }, s.Messages);
+                Assert.Single(Saved(number).Rows);
+            });
+        }
+
+        [Fact]
+        public void TemplateBill_ChoosingATemplate_SetsItsCaptionFieldAndColumns_AndTheBillKeepsIt()
+        {
+            WithModule("Talsanix.PubBillBrp.dll", (s, form, bill) =>
+            {
+                string number = OrderNo(bill);
+                Assert.True(MainSession.Get<PanelControl>(bill, "pl_templete").Visible);
+                ComboBoxEdit templates = MainSession.Get<ComboBoxEdit>(bill, "cb_templete");
+                templates.SelectedIndex = 0;
+                MainSession.Call(bill, "cb_templete_QueryCloseUp", templates, new CancelEventArgs());
+
+                Assert.Empty(s.Messages);
+                Assert.Equal("标准模板", form.Text);
+                Assert.Equal("1", MainSession.Get<MyControl>(bill, "ControlObj").FindControl("brpid").EditText);
+                GridControlEx grid = MainSession.Get<GridControlEx>(bill, "gcMain");
+                Assert.Equal(new[] { "sd_productid", "sd_qty" }, grid.GridView.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.FieldName).ToArray());
+
+                AddFromSource(bill, "P002");
+                Click(bill, "btnBillSave");
+                Assert.Equal("1", SqlHelper.ExecuteScalar("select brpId from P_SaleOrderTab where so_billdocument_id='" + number + "'") + "");
             });
         }
     }
