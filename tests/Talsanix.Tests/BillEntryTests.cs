@@ -295,6 +295,9 @@ namespace Talsanix.Tests
                 AddFromSource(bill, "P002");
                 Click(bill, "btnBillSave");
                 Assert.Equal("1", SqlHelper.ExecuteScalar("select brpId from P_SaleOrderTab where so_billdocument_id='" + number + "'") + "");
+                // The saved bill shows again under its template, with its line.
+                Assert.Equal("1", MainSession.Get<MyControl>(bill, "ControlObj").FindControl("brpid").EditText);
+                Assert.Equal(new[] { "P002" }, Lines(bill).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray());
             });
         }
     }
