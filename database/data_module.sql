@@ -31,6 +31,7 @@ GO
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'附件', 'select * from P_AttachFileTab where 1=1', '2005_1', 'MaterielNo', 'parentId', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 1, 'F_MAT01', N'规格', 'select * from P_MaterielTab where 1=1', 'MAT01', 'MaterielNo', 'MaterielNo', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('SO01', 0, 'F_SO01', N'订单明细', 'select * from P_SaleOrderDetailTab where 1=1', 'SO01', 'so_billdocument_id', 'sd_billdocument_id', 1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionparentfield, unionvalue, orderid) VALUES ('MESCS01_1', 0, 'F_MESCS01', N'生产记录', 'select * from P_ProduceRecordTab where 1=1', 'CardNo', 'KeyValue', 0)
 INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
 GO
 
@@ -38,6 +39,10 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'CardNo', N'卡片号', 100, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperType', N'操作', 60, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperUser', N'操作人', 80, 3 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperDate', N'操作时间', 130, 4 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 0, 0, 60, 0)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 0, 60, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_productid', N'产品编号', 1, 120, 2, 1)
@@ -82,6 +87,10 @@ INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, Contr
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielName', N'物料名称', 0, 10, 220, 0, 0, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'Spec', N'规格', 0, 40, 10, 0, 0)
 INSERT INTO P_ControlLocationTab (FormKey, MenuCode, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'MAT01', 'ImageFile', N'图片', 0, 40, 220, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MESCS01', 'CardNo', N'卡片号', 0, 10, 10, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MESCS01', 'KeyValue', N'工单号', 0, 10, 220, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MESCS01', 'State', N'状态', 0, 40, 10, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MESCS01', 'OperUser', N'操作人', 0, 40, 220, 0, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_SO01', 'so_billdocument_id', N'订单号', 0, 10, 10, 0, 1, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, defaultvalue) VALUES ('F_SO01', 'so_billdate', N'日期', 4, 10, 220, 0, 0, 'getdate()')
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_SO01', 'so_customer', N'客户', 0, 40, 10, 0, 0)
@@ -90,6 +99,7 @@ INSERT INTO P_FormSizeTab (FormKey, width, height) VALUES ('F_MAT01', 700, 120)
 INSERT INTO P_FormSizeTab (FormKey, width, height) VALUES ('F_SO01', 800, 150)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielNo', N'物料编号', 0, 1)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielName', N'物料名称', 0, 2)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MESCS01', 0, 'CardNo', N'卡片号', 0, 1)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('2005_1', 1, 'sName', N'文件名', 0, 1)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_SO01', 0, 'so_customer', N'客户', 0, 1)
 INSERT INTO P_ChartParamTab (FormKey, ChartType, Title, ArgumentField, ValueField, orderid) VALUES ('F_SO01', 'Bar', N'订单数量', 'sd_productid', 'sd_qty', 1)

@@ -25,7 +25,7 @@ namespace Talsanix.Business.Impl
         #region 卡片
 
         /// <summary>
-        /// 扫描卡片：卡片须属于当前工单；1 通过(pageIndex 为要刷新的页序号)，0 不通过(msg)
+        /// 扫描卡片：卡片须与当前记录(keyValue 为当前卡片号)属于同一工单；1 通过(pageIndex 为要刷新的页序号)，0 不通过(msg)
         /// </summary>
         public static int ScanningCheckCard(string moduleCode, string cardNo, string keyValue, object userId, object userName, int flag, ref string msg, ref string pageIndex)
         {
@@ -37,7 +37,7 @@ namespace Talsanix.Business.Impl
                     msg = "卡片[" + cardNo + "]不存在!";
                     return 0;
                 }
-                if (!string.Equals(Convert.ToString(card["KeyValue"]), keyValue, StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(Convert.ToString(card["KeyValue"]), ImplHelper.ScalarString("select KeyValue from P_ProduceCardTab where CardNo=@key", ImplHelper.P("@key", keyValue ?? "")), StringComparison.OrdinalIgnoreCase))
                 {
                     msg = "卡片[" + cardNo + "]不属于当前工单!";
                     return 0;
@@ -56,16 +56,16 @@ namespace Talsanix.Business.Impl
         }
 
         /// <summary>
-        /// 开工(1)、暂停(2)、提交(3)：按卡片当前状态检查后改状态；1 成功，0 不允许(msg)
+        /// 开工(1)、暂停(2)、提交(3)：keyValue 为当前卡片号，按卡片当前状态检查后改状态；1 成功，0 不允许(msg)
         /// </summary>
         public static int OperationCheckCard(string moduleCode, string keyValue, int operType, object userId, object userName, int flag, ref string msg, ref string pageIndex)
         {
             try
             {
-                DataRow card = ImplHelper.Row("select CardNo,State from P_ProduceCardTab where KeyValue=@key", ImplHelper.P("@key", keyValue ?? ""));
+                DataRow card = ImplHelper.Row("select CardNo,State from P_ProduceCardTab where CardNo=@key", ImplHelper.P("@key", keyValue ?? ""));
                 if (card == null)
                 {
-                    msg = "工单[" + keyValue + "]没有卡片!";
+                    msg = "卡片[" + keyValue + "]不存在!";
                     return 0;
                 }
                 int state = ImplHelper.ToInt(card["State"], 0);
@@ -76,7 +76,7 @@ namespace Talsanix.Business.Impl
                     msg = "当前状态为[" + (state >= 0 && state < names.Length ? names[state] : state.ToString()) + "]，不能执行该操作!";
                     return 0;
                 }
-                ImplHelper.Exec("update P_ProduceCardTab set State=@state,OperUser=@user,OperDate=getdate() where KeyValue=@key",
+                ImplHelper.Exec("update P_ProduceCardTab set State=@state,OperUser=@user,OperDate=getdate() where CardNo=@key",
                     ImplHelper.P("@state", operType), ImplHelper.P("@user", Convert.ToString(userName)), ImplHelper.P("@key", keyValue));
                 AddRecord(moduleCode, keyValue, Convert.ToString(card["CardNo"]), operType, userId, userName);
                 msg = operType == 1 ? "开工成功" : operType == 2 ? "暂停成功" : "提交成功";

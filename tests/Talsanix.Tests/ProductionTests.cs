@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using Talsanix.Business.Impl;
+using Talsanix.Control;
+using Talsanix.Control.Model;
+using Talsanix.Core;
+using Talsanix.Model;
+using Talsanix.Util;
+using Xunit;
+
+namespace Talsanix.Tests
+{
+    /// <summary>
+    /// 019 生产工序 (module MESCS01_1, layout F_MESCS01), opened as the main program opens it from its menu item.
+    /// </summary>
+    [Collection("Database")]
+    public class ProductionTests
+    {
+        /// <summary>The menu item's args, as Manager.OpenModule builds them: DefaultArgs, then the menu id.</summary>
+        internal static Form OpenFromMenu(string dllFileName)
+        {
+            ERPInfo e = ERPInfo.Instance;
+            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "2"; e.SubSysName = "生产管理";
+            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
+            string[] args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menu["MenuId"] + ""), menu["PurviewId"])
+                .Split('~').Concat(new[] { menu["MenuId"] + "" }).ToArray();
+            Form form = FormHelper.LoadDllForm(dllFileName, args).SubForm;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void Production_ScansTheCard_StartsPausesAndSubmitsIt_AndRefusesAnUnknownCard()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form form = OpenFromMenu("Talsanix.Production.dll"))
+                    {
+                        // The header shows the first card; its records are the lower-left page.
+                        MyControl header = MainSession.Get<MyControl>(form, "ControlObj");
+                        Assert.Equal("C0001", header.GetControlValue("CardNo"));
+                        Assert.Equal("GD0001", header.GetControlValue("KeyValue"));
+                        XtraTabPage page = MainSession.Get<TabControlEx>(form, "tabLeftBottomDetail").TabControlObj.TabPages.Cast<XtraTabPage>().Single();
+                        Assert.StartsWith("生产记录", page.Text);
+
+                        TextBox card = MainSession.Get<TextBox>(form, "textBox");
+                        LabelControl message = MainSession.Get<LabelControl>(form, "messageInfo");
+                        SimpleButton start = MainSession.Get<SimpleButton>(form, "btnStart");
+                        Action<string> scan = code => { card.Text = code; MainSession.Call(form, "Form_KeyDown", card, new KeyEventArgs(Keys.Return)); };
+
+                        scan("c9999");
+                        Assert.Equal("卡片[c9999]不存在!", message.Text);
+                        scan("C0001");
+                        start.PerformClick();
+                        Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select State from P_ProduceCardTab where CardNo='C0001'")));
+                        Assert.Equal("暂停", start.Text);
+                        start.PerformClick();
+                        Assert.Equal(2, Convert.ToInt32(SqlHelper.ExecuteScalar("select State from P_ProduceCardTab where CardNo='C0001'")));
+                        start.PerformClick();
+                        MainSession.Get<SimpleButton>(form, "btnSubmit").PerformClick();
+
+                        Assert.Equal(3, Convert.ToInt32(SqlHelper.ExecuteScalar("select State from P_ProduceCardTab where CardNo='C0001'")));
+                        // Each accepted step refreshes the records page: scan, start, pause, start, submit.
+                        DataTable records = GridExtend.DataSourceTable(((GridControlEx)page.Tag).GridControl);
+                        Assert.Equal(new[] { 0, 1, 2, 1, 3 }, records.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["OperType"])).ToArray());
+                        Assert.Empty(s.Messages);
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("update P_ProduceCardTab set State=0,OperUser=NULL,OperDate=NULL where CardNo='C0001'");
+                    SqlHelper.ExecuteNonQuery("delete from P_ProduceRecordTab");
+                }
+            }
+        }
+    }
+}
