@@ -36,7 +36,7 @@ INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, or
 GO
 
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultvalue) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2, N'''扫码物料''')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'CardNo', N'卡片号', 100, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
@@ -75,6 +75,7 @@ INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('MA
 INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('BILLDETAIL_F_SO01', 'sd_qty<=0', 'Pink', 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, refreshflag, orderid) VALUES ('MAT01', 'Base', N'停用物料', 0, 'update P_MaterielTab set StepCode=-1 where MaterielNo=''{MaterielNo}''', 1, 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, dllpar1, dllpar2, orderid) VALUES ('MAT01', 'Base', N'扫码新增', 2, 'Talsanix.MesStart.dll', 'MAT01', '{MaterielNo}', 2)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllpar1, dllpar2, orderid) VALUES ('MESCS01_1', 'Base', N'扫码新增', 0, 'MAT01', '{MaterielNo}', 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('SO01', 'Oper', N'复制订单', 0, 'select 1', 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('BILLDETAIL_SO01', 'Grid', N'清空数量', 0, 'update P_SaleOrderDetailTab set sd_qty=0 where sd_id={sd_id}', 1)
 GO

@@ -108,7 +108,8 @@ namespace Talsanix.Control
                         string dll = string.IsNullOrEmpty(menu.DllName) ? menu.MenuSql : menu.DllName;
                         List<string> args = new List<string> { menu.MenuName, ERPInfo.Instance.UserId, ERPInfo.Instance.UserName,
                             model == null || string.IsNullOrEmpty(model.Privilege) ? "1" : model.Privilege,
-                            parameters.Count > 0 ? parameters[0] : model == null ? "" : model.ModuleCode };
+                            parameters.Count > 0 ? parameters[0] : model == null ? "" : model.ModuleCode, "", "" };
+                        //args[5] 模块ID、args[6] 模块编码留空(右键菜单不是菜单项)，参数2起接在 args[7] 之后
                         args.AddRange(parameters.Skip(1));
                         IForm form = FormHelper.LoadDllForm(dll, args.ToArray());
                         if (form == null || form.SubForm == null)
