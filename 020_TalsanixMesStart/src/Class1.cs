@@ -163,7 +163,7 @@ namespace Talsanix.MesStart
         /// <param name="e"></param>
         private void OnNavigating(object sender, GeckoNavigatingEventArgs e)
         {
-            if (e.Uri != null && e.Uri.AbsoluteUri.Contains("rightid="))
+            if (e.Uri != null && ("&" + e.Uri.Query.TrimStart('?')).Contains("&rightid="))
             {
                 e.Cancel = true;
                 string popupID = string.Empty;
@@ -171,7 +171,7 @@ namespace Talsanix.MesStart
                 string[] args = e.Uri.AbsoluteUri.Split('?')[1].Split('&');
                 foreach (var item in args)
                 {
-                    if (item.Contains("rightid"))
+                    if (item.StartsWith("rightid="))
                     {
                         rightID = item.Replace("rightid=", "");
                     }
