@@ -36,7 +36,7 @@ INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, or
 GO
 
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultvalue) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2, N'''扫码物料''')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultvalue) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2, N'''新物料''')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'CardNo', N'卡片号', 100, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'

@@ -99,7 +99,7 @@ namespace Talsanix.Tests
                         Assert.StartsWith("提示：", tip);
                         Assert.Contains("MaterielNo", tip);
                         Assert.Equal(new[] { "操作成功！" }, s.Messages);
-                        Assert.Equal("扫码物料", SqlHelper.ExecuteScalar("select MaterielName from P_MaterielTab where MaterielNo='M9001'"));
+                        Assert.Equal("新物料", SqlHelper.ExecuteScalar("select MaterielName from P_MaterielTab where MaterielNo='M9001'"));
                         // The page is reloaded with the scanned code.
                         Gecko.GeckoWebBrowser browser = MainSession.Get<Gecko.GeckoWebBrowser>(MainSession.Get<ModuleWebView>(form, "moduleWebView2"), "_browser");
                         Assert.EndsWith("&backrightid=1&value=M9001", browser.Url.AbsoluteUri);
