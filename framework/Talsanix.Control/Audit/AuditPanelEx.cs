@@ -101,7 +101,7 @@ namespace Talsanix.Control
                 {
                     AccraditationModel stepModel = new AccraditationModel(step);
                     XtraTabPage page = new XtraTabPage();
-                    page.Text = ConfigRow.Str(step, "stepName", "stepname", "name");
+                    page.Text = ConfigRow.Str(step, "stepName");
                     GridControlEx grid = new GridControlEx { Dock = DockStyle.Fill, Model = model };
                     grid.SetReadOnlyColumns(columns, layoutKey);
                     grid.SetGridRowColors(BaseModuleImpl.GetBaseGridRowColors(model.ModuleCode));
@@ -133,7 +133,7 @@ namespace Talsanix.Control
                 try
                 {
                     DataRow step = grid.Tag as DataRow;
-                    string stepCode = ConfigRow.Str(step, "stepCode", "stepcode", "code");
+                    string stepCode = ConfigRow.Str(step, "stepCode");
                     string sql = ReplaceHelper.ReplaceUserInfo(_systemModel.MenuSql);
                     string stepField = _auditModel == null ? "" : _auditModel.TmpStepField + "";
                     if (ReplaceHelper.IsSelect(sql))
@@ -147,7 +147,7 @@ namespace Talsanix.Control
                     XtraTabPage page = grid.Parent as XtraTabPage;
                     if (page != null)
                     {
-                        page.Text = ConfigRow.Str(step, "stepName", "stepname", "name") + "(" + grid.GridView.DataRowCount + ")";
+                        page.Text = ConfigRow.Str(step, "stepName") + "(" + grid.GridView.DataRowCount + ")";
                         page.Appearance.Header.ForeColor = grid.GridView.DataRowCount > 0 ? Color.Red : Color.Black;
                     }
                 }

@@ -60,7 +60,7 @@ namespace Talsanix.Control
             if (steps == null) return;
             foreach (DataRow row in steps.Rows)
             {
-                cbStep.Items.Add(new StepItem(ConfigRow.Int(row, 0, "stepCode", "stepcode", "code"), ConfigRow.Str(row, "stepName", "stepname", "name")));
+                cbStep.Items.Add(new StepItem(ConfigRow.Int(row, 0, "stepCode"), ConfigRow.Str(row, "stepName")));
             }
             if (cbStep.Items.Count > 0) cbStep.SelectedIndex = 0;
         }

@@ -90,17 +90,17 @@ namespace Talsanix.Control
             if (rows == null) return;
             foreach (DataRow row in rows)
             {
-                string title = ConfigRow.Str(row, "title", "charttitle");
+                string title = ConfigRow.Str(row, "title");
                 if (!string.IsNullOrEmpty(title) && string.IsNullOrEmpty(Title)) Title = title;
-                string[] yFields = ConfigRow.Str(row, "valuefield", "yfield", "valuefields").Split(',');
-                string[] names = ConfigRow.Str(row, "seriesname", "caption").Split(',');
+                string[] yFields = ConfigRow.Str(row, "valuefield").Split(',');
+                string[] names = ConfigRow.Str(row, "seriesname").Split(',');
                 for (int i = 0; i < yFields.Length; i++)
                 {
                     if (string.IsNullOrWhiteSpace(yFields[i])) continue;
                     _settings.Add(new ChartSeriesSetting
                     {
-                        Kind = ParseChartType(ConfigRow.Str(row, "charttype", "type")),
-                        XField = ConfigRow.Str(row, "argumentfield", "xfield").Trim(),
+                        Kind = ParseChartType(ConfigRow.Str(row, "charttype")),
+                        XField = ConfigRow.Str(row, "argumentfield").Trim(),
                         YField = yFields[i].Trim(),
                         Name = i < names.Length && !string.IsNullOrWhiteSpace(names[i]) ? names[i].Trim() : yFields[i].Trim(),
                         SeriesField = ConfigRow.Str(row, "seriesfield").Trim()

@@ -4,8 +4,8 @@ namespace Talsanix.Control.Model
 {
     /// <summary>
     /// 表格列配置(一行列配置)。列名不区分大小写：
-    /// fieldname(字段), username/caption(标题), isVisible/visible(显示), edit/edited/isEdit(可编辑),
-    /// width(宽度), orderid(顺序), isnull/required(必填), defaultvalue/defaultdate(默认值), format(格式), formula(计算公式), bandname(带区)
+    /// fieldname(字段), username(标题), isVisible/visible(显示), edit(可编辑),
+    /// width(宽度), orderid(顺序), required(必填), defaultvalue/defaultdate(默认值), format(格式), formula(计算公式), bandname(带区)
     /// </summary>
     public class GridColumnModel
     {
@@ -39,19 +39,19 @@ namespace Talsanix.Control.Model
         public GridColumnModel(DataRow row, bool isEdit)
         {
             RowItem = row;
-            FieldName = ConfigRow.Str(row, "fieldname", "FieldName", "field");
-            Caption = ConfigRow.Str(row, "username", "caption", "TITLENAME", "columnname");
+            FieldName = ConfigRow.Str(row, "fieldname");
+            Caption = ConfigRow.Str(row, "username");
             if (string.IsNullOrEmpty(Caption)) Caption = FieldName;
             Visible = ConfigRow.Bool(row, true, "isVisible", "visible");
-            IsEdit = ConfigRow.Bool(row, isEdit, "edit", "edited", "isEdit");
-            Width = ConfigRow.Int(row, 0, "width", "colwidth");
-            OrderId = ConfigRow.Int(row, 0, "orderid", "sortid", "orderno");
-            Required = ConfigRow.Bool(row, false, "isnull", "required", "isRequired", "notnull");
+            IsEdit = ConfigRow.Bool(row, isEdit, "edit");
+            Width = ConfigRow.Int(row, 0, "width");
+            OrderId = ConfigRow.Int(row, 0, "orderid");
+            Required = ConfigRow.Bool(row, false, "required");
             DefaultValue = ConfigRow.Str(row, "defaultvalue", "defaultdate", "default");
-            FormatString = ConfigRow.Str(row, "format", "formatstring");
+            FormatString = ConfigRow.Str(row, "format");
             CanCopy = ConfigRow.Bool(row, false, "canCopy");
-            Formula = ConfigRow.Str(row, "formula", "expression");
-            BandName = ConfigRow.Str(row, "bandname", "band");
+            Formula = ConfigRow.Str(row, "formula");
+            BandName = ConfigRow.Str(row, "bandname");
         }
         #endregion
     }

@@ -308,7 +308,7 @@ namespace Talsanix.Control
 
         #region 行颜色
         /// <summary>
-        /// 设置行颜色：每行配置 条件(rowcond/cond，{字段}取行值) 与 颜色(rowcolor/color/forecolor，名称或 #RRGGBB 或 R,G,B)
+        /// 设置行颜色：每行配置 条件(rowcond，{字段}取行值) 与 颜色(rowcolor，名称或 #RRGGBB 或 R,G,B)
         /// </summary>
         public void SetGridRowColors(DataTable colors)
         {
@@ -317,8 +317,8 @@ namespace Talsanix.Control
             foreach (DataRow row in colors.Rows)
             {
                 if (row.RowState == DataRowState.Deleted) continue;
-                string cond = ConfigRow.Str(row, "rowcond", "cond", "colorcond", "condition", "MenuCond");
-                Color color = ParseColor(ConfigRow.Str(row, "rowcolor", "color", "forecolor", "fontcolor", "colorvalue"));
+                string cond = ConfigRow.Str(row, "rowcond");
+                Color color = ParseColor(ConfigRow.Str(row, "rowcolor"));
                 if (color != Color.Empty) _rowColors.Add(new KeyValuePair<string, Color>(cond, color));
             }
             gridControl.Refresh();

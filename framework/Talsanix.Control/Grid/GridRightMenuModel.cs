@@ -34,16 +34,16 @@ namespace Talsanix.Control.Model
         public GridRightMenuModel(DataRow row)
         {
             RowItem = row;
-            MenuId = ConfigRow.Str(row, "id", "menuid");
-            MenuName = ConfigRow.Str(row, "menuname", "menucaption", "caption");
-            MenuType = ConfigRow.Int(row, 0, "menutype", "opertype", "type");
-            MenuSql = ConfigRow.Str(row, "menusql", "opersql", "sqltext", "procname");
+            MenuId = ConfigRow.Str(row, "id");
+            MenuName = ConfigRow.Str(row, "menuname");
+            MenuType = ConfigRow.Int(row, 0, "menutype");
+            MenuSql = ConfigRow.Str(row, "menusql");
             MenuCond = ConfigRow.Str(row, "MenuCond");
-            PrivilegeOper = ConfigRow.Str(row, "privilegeoper", "privilege", "purview");
-            Refresh = ConfigRow.Bool(row, true, "refreshflag", "refresh", "isrefresh");
-            ConfirmMsg = ConfigRow.Str(row, "confirmmsg", "tipmsg");
-            DllName = ConfigRow.Str(row, "dllname", "dllfilename");
-            MultiRow = ConfigRow.Bool(row, false, "multirow", "ismulti");
+            PrivilegeOper = ConfigRow.Str(row, "privilegeoper");
+            Refresh = ConfigRow.Bool(row, true, "refreshflag");
+            ConfirmMsg = ConfigRow.Str(row, "confirmmsg");
+            DllName = ConfigRow.Str(row, "dllname");
+            MultiRow = ConfigRow.Bool(row, false, "multirow");
             DefaultImage = ConfigRow.Str(row, "DefailtImage");
             ParamList = new List<string>();
             for (int i = 1; i <= 5; i++)

@@ -71,27 +71,27 @@ namespace Talsanix.Control.Model
         /// </summary>
         public ControlModel(DataRow row) : this()
         {
-            FieldName = ConfigRow.Str(row, "fieldname", "fieldKey").Trim();
-            UserName = ConfigRow.Str(row, "username", "username1", "fieldtext", "caption");
+            FieldName = ConfigRow.Str(row, "fieldname").Trim();
+            UserName = ConfigRow.Str(row, "username");
             if (string.IsNullOrEmpty(UserName)) UserName = FieldName;
-            FieldType = ConfigRow.Int(row, TypeText, "controltype", "fieldtype");
+            FieldType = ConfigRow.Int(row, TypeText, "fieldtype");
             IsSave = ConfigRow.Bool(row, true, "issave");
-            Required = ConfigRow.Bool(row, false, "required", "isrequired", "notnull");
+            Required = ConfigRow.Bool(row, false, "required");
             // visible/edited 为 0 时显示、可编辑(与流程步骤可改字段的筛选 "visible=0 and edited=0" 一致)
             Visible = !ConfigRow.Bool(row, false, "visible");
-            ReadOnly = ConfigRow.Bool(row, false, "edited", "readonly");
-            DefaultValue = ConfigRow.Str(row, "defaultvalue", "defaultdate");
-            DataSql = ConfigRow.Str(row, "datasql", "fieldsql", "sourcesql");
+            ReadOnly = ConfigRow.Bool(row, false, "edited");
+            DefaultValue = ConfigRow.Str(row, "defaultvalue");
+            DataSql = ConfigRow.Str(row, "datasql");
             ValueField = ConfigRow.Str(row, "valuefield");
             TextField = ConfigRow.Str(row, "textfield");
-            string op = ConfigRow.Str(row, "condtype", "operator").Trim();
+            string op = ConfigRow.Str(row, "operator").Trim();
             if (op.Length > 0) Operator = op;
             RefreshSource = ConfigRow.Bool(row, false, "refreshsource");
             GroupId = ConfigRow.Str(row, "groupid");
             Left = ConfigRow.Int(row, 0, "controlleft");
             Top = ConfigRow.Int(row, 0, "controltop");
-            Width = ConfigRow.Int(row, 0, "controlwidth", "width");
-            Height = ConfigRow.Int(row, 0, "controlheight", "height");
+            Width = ConfigRow.Int(row, 0, "controlwidth");
+            Height = ConfigRow.Int(row, 0, "controlheight");
             OrderId = ConfigRow.Int(row, 0, "orderid");
         }
         #endregion

@@ -177,7 +177,7 @@ namespace Talsanix.Control.Model
             {
                 foreach (DataRow row in groups.Rows)
                 {
-                    groupList.Add(new KeyValuePair<string, string>(ConfigRow.Str(row, "groupid", "id"), ConfigRow.Str(row, "groupname", "name")));
+                    groupList.Add(new KeyValuePair<string, string>(ConfigRow.Str(row, "groupid"), ConfigRow.Str(row, "groupname")));
                 }
             }
             List<string> known = groupList.Select(g => g.Key).ToList();

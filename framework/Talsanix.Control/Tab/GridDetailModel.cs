@@ -8,7 +8,7 @@ namespace Talsanix.Control.Model
 {
     /// <summary>
     /// 明细页配置(GetBaseDetailPages 等的一行)。列名不区分大小写：
-    /// id, detailname/menuname(页名), detailsql(查询), formkey, unionmodule(明细模块), unionparentfield(父表关联字段),
+    /// id, detailname(页名), detailsql(查询), formkey, unionmodule(明细模块), unionparentfield(父表关联字段),
     /// unionvalue(明细关联字段), orderid, isreadonly, ischart, isexcel, isdrag, issearch, autorefresh, isrightvisible
     /// </summary>
     public class GridDetailModel
@@ -59,17 +59,17 @@ namespace Talsanix.Control.Model
             RowItem = row;
             GridColumns = gridColumns;
             Id = ConfigRow.Str(row, "id");
-            DetailName = ConfigRow.Str(row, "detailname", "menuname", "pagename", "AttachName", "caption");
-            DetailSql = ConfigRow.Str(row, "detailsql", "menusql", "sqltext");
+            DetailName = ConfigRow.Str(row, "detailname");
+            DetailSql = ConfigRow.Str(row, "detailsql");
             FormKey = ConfigRow.Str(row, "formkey");
             UnionModule = ConfigRow.Str(row, "unionmodule");
-            UnionParentField = ConfigRow.Str(row, "unionparentfield", "parentfield");
-            UnionValue = ConfigRow.Str(row, "unionvalue", "unionfield");
+            UnionParentField = ConfigRow.Str(row, "unionparentfield");
+            UnionValue = ConfigRow.Str(row, "unionvalue");
             Orderid = ConfigRow.Int(row, 0, "orderid");
-            IsReadOnly = ConfigRow.Bool(row, true, "isreadonly", "readonly");
+            IsReadOnly = ConfigRow.Bool(row, true, "isreadonly");
             IsChart = ConfigRow.Bool(row, false, "ischart");
             IsExcel = ConfigRow.Bool(row, false, "isexcel");
-            IsDrag = ConfigRow.Bool(row, false, "isdrag", "dragDetailEnable");
+            IsDrag = ConfigRow.Bool(row, false, "isdrag");
             IsSearch = ConfigRow.Bool(row, false, "issearch");
             AutoRefresh = ConfigRow.Bool(row, false, "autorefresh");
             IsRightVisible = ConfigRow.Bool(row, false, "isrightvisible");
