@@ -107,8 +107,8 @@ INSERT INTO P_BaseFlowTypeTab (MenuCode, billTypeName) VALUES ('MAT01', N'标准
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser) VALUES ('MAT01', 1, 100, N'拟稿', N'申请', '', '')
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, remindSelect) VALUES ('MAT01', 1, 200, N'部门审核', N'审核', N'张三,', '', 100, '1')
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, stepClosed) VALUES ('MAT01', 1, 300, N'总经理审批', N'审批', N'{&系统管理员&},', '', 200, 1)
-INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 1)
-INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('SO01', '100', 'F_SO01', N'订单明细', -1)
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, detailname, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 1)
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, detailname, orderid) VALUES ('SO01', '100', 'F_SO01', N'订单明细', -1)
 GO
 
 INSERT INTO P_BillFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('SO01', 100, N'拟稿', N'申请')

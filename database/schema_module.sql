@@ -501,7 +501,7 @@ CREATE TABLE P_AuditAttachTabTab (
     MenuCode varchar(50) NOT NULL,
     StepCode varchar(20) NOT NULL DEFAULT '',
     formKey varchar(50) NOT NULL,
-    TabName nvarchar(50) NULL,
+    detailname nvarchar(50) NULL,
     orderid int NOT NULL DEFAULT 0
 )
 GO

@@ -158,7 +158,7 @@ namespace Talsanix.Business.Impl
         /// </summary>
         public static DataTable GetAttachTabs(string moduleCode, string stepCode, string cond)
         {
-            return ImplHelper.Table("select id,MenuCode,StepCode,formKey,TabName,orderid from P_AuditAttachTabTab where MenuCode=@code and (@step='' or StepCode=@step) "
+            return ImplHelper.Table("select id,MenuCode,StepCode,formKey,detailname,orderid from P_AuditAttachTabTab where MenuCode=@code and (@step='' or StepCode=@step) "
                 + (cond ?? "") + " order by orderid,id", ImplHelper.P("@code", moduleCode ?? ""), ImplHelper.P("@step", stepCode ?? ""));
         }
 
