@@ -23,6 +23,10 @@ INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, Menu
 VALUES ('2005_1', N'附件管理', N'附件管理', 'F_ATTACH', 'select * from P_AttachFileTab where 1=1', 'P_AttachFileTab', 'fileId', 'F_ATTACH', '01', 1)
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('MESCS01_1', N'开工', N'开工', 'F_MESCS01', 'select * from P_ProduceCardTab where 1=1', 'P_ProduceCardTab', 'CardNo', 'F_MESCS01', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
+VALUES ('MES_WS', N'车间', N'车间', 'F_MES_WS', 'select * from P_MesWorkshopTab where 1=1', 'P_MesWorkshopTab', 'dm', 'F_MES_WS', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
+VALUES ('PRODUCT', N'产品', N'产品', 'F_PRODUCT', 'select * from P_ProductTab where 1=1', 'P_ProductTab', 'ProductId', 'F_PRODUCT', 1)
 GO
 
 INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
@@ -31,12 +35,22 @@ GO
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'附件', 'select * from P_AttachFileTab where 1=1', '2005_1', 'MaterielNo', 'parentId', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 1, 'F_MAT01', N'规格', 'select * from P_MaterielTab where 1=1', 'MAT01', 'MaterielNo', 'MaterielNo', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('SO01', 0, 'F_SO01', N'订单明细', 'select * from P_SaleOrderDetailTab where 1=1', 'SO01', 'so_billdocument_id', 'sd_billdocument_id', 1)
+-- 031 的左上查询表格(orderid -9..-1)和左下拖拽目标表格(orderid 小于 -9)：车间；017 的浏览新增来源表格(orderid -9..-1)：产品
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MES_WS', N'车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'WorkshopDm', 'dm', -1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MES_WS', N'拖入车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'dm', 'dm', -10)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid) VALUES ('SO01', 0, 'F_PRODUCT', N'产品', 'select * from P_ProductTab where 1=1', 'PRODUCT', -1)
+-- 022、003 从菜单打开时的主页面(菜单的 UrlParams 给出模块编码)：订单、物料，下层为其模块的明细页
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('SO01_PAGE', 0, 'F_SO01', N'销售订单', 'select * from P_SaleOrderTab where 1=1', 'SO01', 1, 0)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('MAT01_PAGE', 0, 'F_MAT01', N'物料', 'select * from P_MaterielTab where 1=1', 'MAT01', 1, 0)
 INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
 GO
 
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultvalue) VALUES ('SO01', 'so_billdocument_id', N'订单号', 120, 1, 'newid()')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultvalue) VALUES ('SO01', 'so_billdate', N'日期', 130, 2, 'getdate()')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01', 'so_customer', N'客户', 150, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 0, 0, 60, 0)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 0, 60, 1)
@@ -76,12 +90,14 @@ GO
 
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MAT01', 'dm', 'select dm,mc from P_MesWorkshopTab', 'WorkshopDm', 'LEFT_MAT01', 'mc')
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('SO01', 'so_customer', 'select distinct so_customer from P_SaleOrderTab', 'so_customer', 'LEFT_SO01', 'so_customer')
 GO
 
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielNo', N'物料编号', 0, 10, 10, 0, 0, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielName', N'物料名称', 0, 10, 220, 0, 0, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'Spec', N'规格', 0, 40, 10, 0, 0)
 INSERT INTO P_ControlLocationTab (FormKey, MenuCode, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'MAT01', 'ImageFile', N'图片', 0, 40, 220, 0, 1)
+INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_MAT01', 'WorkshopDm', N'所属车间', 0, 70, 10, 0, 0)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_SO01', 'so_billdocument_id', N'订单号', 0, 10, 10, 0, 1, 1)
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, defaultvalue) VALUES ('F_SO01', 'so_billdate', N'日期', 4, 10, 220, 0, 0, 'getdate()')
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited) VALUES ('F_SO01', 'so_customer', N'客户', 0, 40, 10, 0, 0)
@@ -92,7 +108,8 @@ INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, o
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielName', N'物料名称', 0, 2)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('2005_1', 1, 'sName', N'文件名', 0, 1)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_SO01', 0, 'so_customer', N'客户', 0, 1)
-INSERT INTO P_ChartParamTab (FormKey, ChartType, Title, ArgumentField, ValueField, orderid) VALUES ('F_SO01', 'Bar', N'订单数量', 'sd_productid', 'sd_qty', 1)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MES_WS', 0, 'mc', N'车间名称', 0, 1)
+INSERT INTO P_ChartParamTab (FormKey, ChartType, Title, ArgumentField, ValueField, orderid) VALUES ('F_SO01', 'Bar', N'订单打印次数', 'so_billdocument_id', 'so_printcount', 1)
 GO
 
 -- ===== 审批流程 =====
@@ -193,4 +210,6 @@ GO
 -- 从主菜单打开的附件管理和物料资料：菜单的 UrlParams 接在菜单编号之后(args[6..])，给出只读标志和目录、模块和记录
 UPDATE P_FormMenuConfigTab SET UrlParams = '0~MAT01' WHERE DllFileName = 'Talsanix.FileManager.dll'
 UPDATE P_FormMenuConfigTab SET UrlParams = 'MAT01~M0001' WHERE DllFileName = 'Talsanix.BaseInfo.dll'
+UPDATE P_FormMenuConfigTab SET UrlParams = 'SO01_PAGE' WHERE DllFileName = 'Talsanix.PubPageDetail.dll'
+UPDATE P_FormMenuConfigTab SET UrlParams = 'MAT01_PAGE' WHERE DllFileName = 'Talsanix.PubPageDetail2.dll'
 GO

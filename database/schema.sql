@@ -246,7 +246,7 @@ GO
 -- 附件文件
 CREATE TABLE P_AttachFileTab (
     fileId int IDENTITY(1,1) PRIMARY KEY,
-    parentId int NOT NULL,
+    parentId varchar(50) NOT NULL,
     SpeciesNo varchar(20) NULL,
     sName nvarchar(200) NOT NULL,
     FilePath nvarchar(500) NULL,

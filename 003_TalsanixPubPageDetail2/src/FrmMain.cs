@@ -124,6 +124,7 @@ namespace Talsanix.PubPageDetail2
                         // The nested tabs list the detail pages of the upper grid's own module.
                         intoTabControl.InitTabPages(GetDetails(intoTabControl.Model.ModuleCode));
                         intoTabControl.Dock = DockStyle.Fill;
+                        newTabPage.Text = gridDetailModel.DetailName;
                         newTabPage.Controls.Add(intoTabControl);
                         newTabPage.Tag = intoTabControl;
                         this.TabDetail.TabControlObj.TabPages.Add(newTabPage);

@@ -32,15 +32,15 @@ namespace Talsanix.Tests
             Assert.Equal("so_", BaseImpl.GetColumnPrefix("P_SaleOrderTab"));
 
             DataTable pages = BaseModuleImpl.GetBaseDetailPages("MAT01");
-            Assert.Equal("2005_1", pages.Rows[0]["UnionModule"]);
+            Assert.Equal("2005_1", pages.Select("orderid>=0")[0]["UnionModule"]);
             Assert.Equal(3, ReportImpl.GetReportDetailColumns("MAT01", "0").Rows.Count);
             Assert.Equal(2, BaseModuleImpl.GetBaseGridRightMenus("MAT01", ModuleType.Base).Rows.Count);
             Assert.Equal(0, BaseModuleImpl.GetBaseGridRightMenus("MAT01", ModuleType.Grid).Rows.Count);
 
             // The form's shared layout plus the module's own field; the designer filter works on it.
             DataTable location = BaseModuleImpl.GetControlLocation("F_MAT01", "MAT01");
-            Assert.Equal(4, location.Rows.Count);
-            Assert.Equal(3, location.Select("visible=0 and edited=0").Length);
+            Assert.Equal(5, location.Rows.Count);
+            Assert.Equal(4, location.Select("visible=0 and edited=0").Length);
 
             // The configured SQL of the left tree runs as it is.
             DataRow tree = BaseModuleImpl.GetBaseLeftTreeField("MES_GANTT");

@@ -94,6 +94,39 @@ namespace Talsanix.Control
         }
 
         /// <summary>
+        /// Excel 模块：主表格操作栏加导出、导入 Excel(导入的行经保存写入模块表)
+        /// </summary>
+        public void InitControls(DynamicExcelModel model)
+        {
+            InitControls((DynamicModel)model);
+            moduleGrid.CreateButton("导出Excel", delegate { moduleGrid.GridControlObj.GridControl.ToExcel(model.FormText); }, 324);
+            moduleGrid.CreateButton("导入Excel", OnImportExcelClick, 404);
+        }
+
+        private void OnImportExcelClick(object sender, EventArgs e)
+        {
+            try
+            {
+                OpenFileDialog ofd = new OpenFileDialog { Title = "选择导入文件", Filter = "Excel文件(*.xls;*.xlsx)|*.xls;*.xlsx" };
+                if (ofd.ShowDialog() != DialogResult.OK) return;
+                GridControlEx grid = moduleGrid.GridControlObj;
+                DataTable table = grid.GridControl.DataSourceTable();
+                foreach (DataRow item in grid.GridView.ToExcelDataTable(ofd.FileName, grid.GridView.Columns.ToString(','), true).Rows)
+                {
+                    DataRow row = table.NewRow();
+                    foreach (DataColumn column in item.Table.Columns)
+                        if (table.Columns.Contains(column.ColumnName) && item[column] != DBNull.Value) row[column.ColumnName] = item[column];
+                    table.Rows.Add(row);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.WriteError(ex);
+                MessageUtil.Show(ex);
+            }
+        }
+
+        /// <summary>
         /// 左树/左表
         /// </summary>
         private void InitLeft(DynamicModel model)
@@ -151,12 +184,12 @@ namespace Talsanix.Control
         }
 
         /// <summary>
-        /// 明细：取第一个有明细模块的明细页
+        /// 明细：取第一个有明细模块的明细页(orderid 为负的页配置左边和来源表格，不是明细)
         /// </summary>
         private void InitDetail(DynamicModel model, ModuleModel systemModel)
         {
             DataTable pages = BaseModuleImpl.GetBaseDetailPages(model.ModuleCode);
-            DataRow page = pages == null ? null : pages.Rows.Cast<DataRow>().FirstOrDefault(r => !string.IsNullOrEmpty(ConfigRow.Str(r, "UnionModule")));
+            DataRow page = pages == null ? null : pages.Rows.Cast<DataRow>().FirstOrDefault(r => !string.IsNullOrEmpty(ConfigRow.Str(r, "UnionModule")) && Convert.ToInt32(r["orderid"]) >= 0);
             if (page == null)
             {
                 splitMain.PanelVisibility = SplitPanelVisibility.Panel1;

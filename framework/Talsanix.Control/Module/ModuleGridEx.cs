@@ -144,7 +144,7 @@ namespace Talsanix.Control
             this.Size = new Size(600, 400);
         }
 
-        private SimpleButton CreateButton(string text, EventHandler click, int left)
+        internal SimpleButton CreateButton(string text, EventHandler click, int left)
         {
             SimpleButton button = new SimpleButton();
             button.Text = text;

@@ -23,6 +23,7 @@ namespace Talsanix.Control
         private PanelControl pl_top;
         private XtraScrollableControl pl_controls;
         private PanelControl pl_oper;
+        private PanelControl pl_button;
         private SimpleButton btnSave;
         private SimpleButton btnClose;
         private ModuleModel _systemModel;
@@ -36,12 +37,12 @@ namespace Talsanix.Control
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public MyControl ControlObj { get; private set; }
         /// <summary>
-        /// 控件区高度(含操作栏)
+        /// 控件区高度(含操作栏和保存栏)
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int ControlHeight { get; private set; }
         /// <summary>
-        /// 操作栏
+        /// 操作栏(宿主放附加操作，默认隐藏；保存、关闭在保存栏)
         /// </summary>
         public PanelControl OperatePanelControlObj { get { return pl_oper; } }
         /// <summary>
@@ -85,15 +86,17 @@ namespace Talsanix.Control
         {
             pl_top = new PanelControl { Dock = DockStyle.Top, Height = 30, Visible = false };
             pl_controls = new XtraScrollableControl { Dock = DockStyle.Fill, AutoScroll = true };
-            pl_oper = new PanelControl { Dock = DockStyle.Bottom, Height = 36 };
+            pl_oper = new PanelControl { Dock = DockStyle.Bottom, Height = 36, Visible = false };
+            pl_button = new PanelControl { Dock = DockStyle.Bottom, Height = 36 };
             btnSave = new SimpleButton { Text = "保存", Size = new Size(80, 26), Location = new Point(8, 5) };
             btnClose = new SimpleButton { Text = "关闭", Size = new Size(80, 26), Location = new Point(96, 5) };
             btnSave.Click += OnSaveClick;
             btnClose.Click += delegate { if (OnCloseCallback != null) OnCloseCallback(this, EventArgs.Empty); };
-            pl_oper.Controls.Add(btnSave);
-            pl_oper.Controls.Add(btnClose);
+            pl_button.Controls.Add(btnSave);
+            pl_button.Controls.Add(btnClose);
             this.Controls.Add(pl_controls);
             this.Controls.Add(pl_oper);
+            this.Controls.Add(pl_button);
             this.Controls.Add(pl_top);
             this.Size = new Size(600, 400);
         }
@@ -118,7 +121,7 @@ namespace Talsanix.Control
                 DataTable fields = BaseModuleImpl.GetControlLocation(systemModel.FormKey, model.ModuleCode);
                 DataTable groups = BaseModuleImpl.GetAddGroupData(systemModel.FormKey);
                 int height = ControlObj.InitControl(fields, pl_controls, groups);
-                ControlHeight = height + pl_oper.Height + (pl_top.Visible ? pl_top.Height : 0) + 8;
+                ControlHeight = height + pl_button.Height + (pl_oper.Visible ? pl_oper.Height : 0) + (pl_top.Visible ? pl_top.Height : 0) + 8;
                 LoadRecord();
                 IsView = IsView || model.IsView;
                 if (IsView) ControlObj.SetReadOnlyAllControl(true, true);

@@ -92,13 +92,18 @@ namespace Talsanix.Control
         /// </summary>
         public void InitTabPages(List<GridDetailModel> gridDetails)
         {
-            InitTabPages(gridDetails, null);
+            InitTabPages(gridDetails, null, false);
         }
 
         /// <summary>
-        /// 按明细配置生成页面；parentValue 不为空时查询页只查该父记录的明细
+        /// 按明细配置生成主页面并显示数据；parentValue 不为空时只查该父记录的明细
         /// </summary>
         public void InitTabPages(List<GridDetailModel> gridDetails, object parentValue)
+        {
+            InitTabPages(gridDetails, parentValue, true);
+        }
+
+        private void InitTabPages(List<GridDetailModel> gridDetails, object parentValue, bool load)
         {
             try
             {
@@ -106,7 +111,9 @@ namespace Talsanix.Control
                 if (gridDetails == null) return;
                 foreach (GridDetailModel detail in gridDetails)
                 {
-                    xtc_container.TabPages.Add(CreateTabPage(detail, parentValue == null ? null : parentValue + ""));
+                    XtraTabPage page = CreateTabPage(detail, parentValue == null ? null : parentValue + "");
+                    xtc_container.TabPages.Add(page);
+                    if (load) LoadTabPage(page, detail, parentValue == null ? null : parentValue + "");
                 }
             }
             catch (Exception ex)
@@ -191,6 +198,28 @@ namespace Talsanix.Control
                 page.Controls.Add(gridEx);
             }
             return page;
+        }
+
+        /// <summary>
+        /// 主页面的数据：模块表格按模块语句查询，只读表格按明细语句查询(有父记录值时加关联条件)
+        /// </summary>
+        private void LoadTabPage(XtraTabPage page, GridDetailModel detail, string parentValue)
+        {
+            GridControlEx grid = page.Tag as GridControlEx;
+            if (grid == null) return;
+            ModuleGridEx module = grid.Parent as ModuleGridEx;
+            if (module != null)
+            {
+                module.IsDetail = parentValue != null;
+                module.RefreshGrid();
+            }
+            else if (ReplaceHelper.IsSelect(detail.DetailSql))
+            {
+                grid.LastSearchSql = ReplaceHelper.ReplaceParam(detail.DetailSql);
+                if (!string.IsNullOrEmpty(detail.UnionValue) && !string.IsNullOrEmpty(parentValue))
+                    grid.LastSearchSql += string.Format(" and {0}='{1}'", detail.UnionValue, parentValue.Replace("'", "''"));
+                SetGridDataSource(page, BaseImpl.GetDataTableResult(grid.LastSearchSql));
+            }
         }
 
         /// <summary>
