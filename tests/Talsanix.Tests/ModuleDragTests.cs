@@ -39,7 +39,7 @@ namespace Talsanix.Tests
 
                         // Two materials are dragged from the module grid and dropped on it.
                         GridControlEx materials = MainSession.Get<ModuleGridEx>(main, "mg_control").GridControlObj;
-                        DataRow[] rows = GridExtend.DataSourceTable(materials.GridControl).Rows.Cast<DataRow>().ToArray();
+                        DataRow[] rows = GridExtend.DataSourceTable(materials.GridControl).Rows.Cast<DataRow>().Where(r => r["MaterielNo"] + "" == "M0001" || r["MaterielNo"] + "" == "M0002").ToArray();
                         Type dragData = typeof(GridDragGrid).Assembly.GetType("Talsanix.Control.GridDragData");
                         object data = Activator.CreateInstance(dragData, true);
                         dragData.GetField("Rows").SetValue(data, rows);
