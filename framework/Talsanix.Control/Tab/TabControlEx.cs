@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -9,6 +10,7 @@ using DevExpress.XtraTab;
 using Talsanix.Business;
 using Talsanix.Business.Impl;
 using Talsanix.Control.Model;
+using Talsanix.Core;
 using Talsanix.Data;
 using Talsanix.Model;
 using Talsanix.Util;
@@ -215,10 +217,10 @@ namespace Talsanix.Control
             }
             else if (ReplaceHelper.IsSelect(detail.DetailSql))
             {
-                grid.LastSearchSql = ReplaceHelper.ReplaceParam(detail.DetailSql);
-                if (!string.IsNullOrEmpty(detail.UnionValue) && !string.IsNullOrEmpty(parentValue))
-                    grid.LastSearchSql += string.Format(" and {0}='{1}'", detail.UnionValue, parentValue.Replace("'", "''"));
-                SetGridDataSource(page, BaseImpl.GetDataTableResult(grid.LastSearchSql));
+                string sql = ReplaceHelper.ReplaceParam(detail.DetailSql);
+                if (string.IsNullOrEmpty(detail.UnionValue) || string.IsNullOrEmpty(parentValue)) grid.LastSearchSql = sql;
+                else sql += " and " + detail.UnionValue + "=@parent";
+                SetGridDataSource(page, SqlHelper.ExecuteDataTable(sql, new SqlParameter("@parent", parentValue ?? "")));
             }
         }
 
