@@ -34,6 +34,7 @@ namespace Talsanix.Tests
                         ModuleMenu.ClickRow(orders.GridView, "so_billdocument_id", "SO-P2");
 
                         Assert.Empty(s.Messages);
+                        Assert.Equal("so_billdocument_id", MainSession.Get<ModuleGridEx>(form, "ModuleGridObj").ParmaryKey);
                         XtraTabPage lines = MainSession.Get<TabControlEx>(form, "tabContainer2").TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("订单明细"));
                         Assert.Equal(new[] { "P001", "P002" }, ModuleMenu.Values((GridControlEx)lines.Tag, "sd_productid"));
                         Assert.Equal("订单明细(2)", lines.Text);
@@ -65,6 +66,7 @@ namespace Talsanix.Tests
                         ModuleMenu.ClickRow(materials.GridView, "MaterielNo", "M0001");
 
                         Assert.Empty(s.Messages);
+                        Assert.Equal("MaterielNo", MainSession.Get<ModuleGridEx>(form, "ModuleGridObj").ParmaryKey);
                         XtraTabPage lower = MainSession.Get<TabControlEx>(form, "TabDetail").TabControlObj.TabPages.Cast<XtraTabPage>().Single();
                         Assert.Equal("物料", lower.Text);
                         XtraTabPage[] pages = ((TabControlEx)lower.Tag).TabControlObj.TabPages.Cast<XtraTabPage>().ToArray();
