@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -9,6 +10,7 @@ using DevExpress.XtraTab;
 using Talsanix.Business;
 using Talsanix.Business.Impl;
 using Talsanix.Control.Model;
+using Talsanix.Core;
 using Talsanix.Data;
 using Talsanix.Model;
 using Talsanix.Util;
@@ -92,13 +94,18 @@ namespace Talsanix.Control
         /// </summary>
         public void InitTabPages(List<GridDetailModel> gridDetails)
         {
-            InitTabPages(gridDetails, null);
+            InitTabPages(gridDetails, null, false);
         }
 
         /// <summary>
-        /// 按明细配置生成页面；parentValue 不为空时查询页只查该父记录的明细
+        /// 按明细配置生成主页面并显示数据；parentValue 不为空时只查该父记录的明细
         /// </summary>
         public void InitTabPages(List<GridDetailModel> gridDetails, object parentValue)
+        {
+            InitTabPages(gridDetails, parentValue, true);
+        }
+
+        private void InitTabPages(List<GridDetailModel> gridDetails, object parentValue, bool load)
         {
             try
             {
@@ -106,7 +113,9 @@ namespace Talsanix.Control
                 if (gridDetails == null) return;
                 foreach (GridDetailModel detail in gridDetails)
                 {
-                    xtc_container.TabPages.Add(CreateTabPage(detail, parentValue == null ? null : parentValue + ""));
+                    XtraTabPage page = CreateTabPage(detail, parentValue == null ? null : parentValue + "");
+                    xtc_container.TabPages.Add(page);
+                    if (load) LoadTabPage(page, detail, parentValue == null ? null : parentValue + "");
                 }
             }
             catch (Exception ex)
@@ -191,6 +200,28 @@ namespace Talsanix.Control
                 page.Controls.Add(gridEx);
             }
             return page;
+        }
+
+        /// <summary>
+        /// 主页面的数据：模块表格按模块语句查询，只读表格按明细语句查询(有父记录值时加关联条件)
+        /// </summary>
+        private void LoadTabPage(XtraTabPage page, GridDetailModel detail, string parentValue)
+        {
+            GridControlEx grid = page.Tag as GridControlEx;
+            if (grid == null) return;
+            ModuleGridEx module = grid.Parent as ModuleGridEx;
+            if (module != null)
+            {
+                module.IsDetail = parentValue != null;
+                module.RefreshGrid();
+            }
+            else if (ReplaceHelper.IsSelect(detail.DetailSql))
+            {
+                string sql = ReplaceHelper.ReplaceParam(detail.DetailSql);
+                if (string.IsNullOrEmpty(detail.UnionValue) || string.IsNullOrEmpty(parentValue)) grid.LastSearchSql = sql;
+                else sql += " and " + detail.UnionValue + "=@parent";
+                SetGridDataSource(page, SqlHelper.ExecuteDataTable(sql, new SqlParameter("@parent", parentValue ?? "")));
+            }
         }
 
         /// <summary>
