@@ -34,8 +34,8 @@ GO
 
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '01', N'系统设置', NULL, NULL)
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0101', N'权限设置', 'Talsanix.PubPower.dll', 'SYS_POWER')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0102', N'基础资料审批流程', 'Talsanix.BaseWorkflow.dll', 'SYS_BASEFLOW')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0103', N'单据审批流程', 'Talsanix.Workflow.dll', 'SYS_BILLFLOW')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId, UrlParams) VALUES (1, '0102', N'基础资料审批流程', 'Talsanix.BaseWorkflow.dll', 'SYS_BASEFLOW', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId, UrlParams) VALUES (1, '0103', N'单据审批流程', 'Talsanix.Workflow.dll', 'SYS_BILLFLOW', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0104', N'附件管理', 'Talsanix.PhotoView.dll', '2005_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '01', N'生产计划', NULL, NULL)
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0101', N'生产排程', 'Talsanix.Gantt.dll', 'MES_GANTT')

@@ -38,7 +38,7 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) VALUES ('MAT01', 1, 'sName', N'文件名', 200, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 0, 0, 60, 0)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 1, 0, 60, 0)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 0, 60, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_productid', N'产品编号', 1, 120, 2, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultvalue) VALUES ('BILLDETAIL_SO01', 'sd_qty', N'数量', 1, 80, 3, '1')
@@ -107,7 +107,7 @@ INSERT INTO P_BaseFlowTypeTab (MenuCode, billTypeName) VALUES ('MAT01', N'标准
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser) VALUES ('MAT01', 1, 100, N'拟稿', N'申请', '', '')
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, remindSelect) VALUES ('MAT01', 1, 200, N'部门审核', N'审核', N'张三,', '', 100, '1')
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, stepClosed) VALUES ('MAT01', 1, 300, N'总经理审批', N'审批', N'{&系统管理员&},', '', 200, 1)
-INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 1)
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, detailsql, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 'select * from P_MaterielTab where MaterielNo=''{MaterielNo}''', 1)
 INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, TabName, orderid) VALUES ('SO01', '100', 'F_SO01', N'订单明细', -1)
 GO
 
@@ -125,8 +125,8 @@ VALUES ('SO01', 'F_SO01', N'销售订单', 'P_SaleOrderTab', 'P_SaleOrderDetailT
 INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('SO', 'SO', 'yyyyMMdd', 4, '', 0)
 INSERT INTO P_BillSeqTab (SeqCode, Prefix, DateFormat, SerialLength, CurrentDate, CurrentNo) VALUES ('FIXED', 'TM', 'yyMMdd', 6, '', 0)
 INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, FormKey, sourceKeyField, SourceSql, DetailSql, orderid) VALUES ('SO01', 0, N'产品', 'F_PRODUCT', 'ProductId', 'select * from P_ProductTab where 1=1', 'select * from P_ProductTab where 1=1', 1)
-INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductId', N'产品编号', 1, 1)
-INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductName', N'产品名称', 1, 2)
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductId', N'产品编号', 0, 1)
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) VALUES (1, 'ProductName', N'产品名称', 0, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductId', N'产品编号', 100, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductName', N'产品名称', 150, 2)
 INSERT INTO P_BillBrpTab (MenuCode, RpName) VALUES ('SO01', N'标准模板')

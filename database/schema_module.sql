@@ -107,7 +107,7 @@ CREATE TABLE P_GridColumnTab (
     fieldname varchar(50) NOT NULL,
     username nvarchar(50) NULL,
     FieldType int NOT NULL DEFAULT 0,
-    isVisible bit NOT NULL DEFAULT 1,
+    isVisible bit NOT NULL DEFAULT 0,
     edit int NOT NULL DEFAULT 0,
     width int NOT NULL DEFAULT 100,
     orderid int NOT NULL DEFAULT 0,
@@ -502,6 +502,7 @@ CREATE TABLE P_AuditAttachTabTab (
     StepCode varchar(20) NOT NULL DEFAULT '',
     formKey varchar(50) NOT NULL,
     TabName nvarchar(50) NULL,
+    detailsql nvarchar(500) NULL,
     orderid int NOT NULL DEFAULT 0
 )
 GO
@@ -693,7 +694,7 @@ CREATE TABLE P_BillSourceDetailTab (
     sourceId int NOT NULL,
     fieldName varchar(50) NOT NULL,
     userName nvarchar(50) NULL,
-    isVisible bit NOT NULL DEFAULT 1,
+    isVisible bit NOT NULL DEFAULT 0,
     orderid int NOT NULL DEFAULT 0
 )
 GO

@@ -723,7 +723,7 @@ namespace Talsanix.BaseAccraditation
                         this.DialogResult = DialogResult.OK;
                     }
                     else
-                        MessageUtil.Show(ResourceKeys.ForcedFail + "\r\n" + result);  
+                        MessageUtil.Show(string.Format(ResourceKeys.ForcedFail, result));  
                 }
                 return;
             }
@@ -781,7 +781,7 @@ namespace Talsanix.BaseAccraditation
                         this.DialogResult = DialogResult.OK;
                     }
                     else
-                        MessageUtil.Show(ResourceKeys.ForcedFail + "\r\n" + result);  
+                        MessageUtil.Show(string.Format(ResourceKeys.ForcedFail, result));  
                 }
                 return;
             }

@@ -675,7 +675,7 @@ namespace Talsanix.BaseInfo
 
                     this.DialogResult = DialogResult.OK;
                 }
-                else MessageUtil.Show(ResourceKeys.ForcedFail + "\r\n" + resParam);
+                else MessageUtil.Show(string.Format(ResourceKeys.ForcedFail, resParam));
             }
         }
         #endregion

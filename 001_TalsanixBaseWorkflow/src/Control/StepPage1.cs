@@ -65,6 +65,7 @@ namespace Talsanix.BaseWorkflow.Control
                     {
                         SelectBaseflowModel = model;
                         SetFlowItem(model);
+                        SetMainFieldCheckState(model);
                     }
                     PlStep1Container.Controls.Add(InitStepFlowItem(model, i));
                     this.BaseflowModelList.Add(model);

@@ -93,6 +93,8 @@ namespace Talsanix.Workflow.Control
                     {
                         SelectBillflowModel = m;
                         SetFlowItem(m);
+                        SetMainFieldCheckState(m);
+                        SetDetailFieldCheckState(m);
                     }
 
                     PlStep1Container.Controls.Add(InitStepFlowItem(m, i));

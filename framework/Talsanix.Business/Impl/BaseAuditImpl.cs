@@ -154,11 +154,11 @@ namespace Talsanix.Business.Impl
         }
 
         /// <summary>
-        /// 审批界面的附加页签(formKey, orderid)；stepCode 为空时不按步骤过滤，cond 为调用方拼好的附加条件
+        /// 审批界面的附加页签(formKey, detailsql, orderid)；stepCode 为空时不按步骤过滤，cond 为调用方拼好的附加条件
         /// </summary>
         public static DataTable GetAttachTabs(string moduleCode, string stepCode, string cond)
         {
-            return ImplHelper.Table("select id,MenuCode,StepCode,formKey,TabName,orderid from P_AuditAttachTabTab where MenuCode=@code and (@step='' or StepCode=@step) "
+            return ImplHelper.Table("select id,MenuCode,StepCode,formKey,TabName,detailsql,orderid from P_AuditAttachTabTab where MenuCode=@code and (@step='' or StepCode=@step) "
                 + (cond ?? "") + " order by orderid,id", ImplHelper.P("@code", moduleCode ?? ""), ImplHelper.P("@step", stepCode ?? ""));
         }
 

@@ -77,19 +77,19 @@ namespace Talsanix.Control
             if (users == null) return;
             foreach (DataRow row in users.Rows)
             {
-                UserItem item = new UserItem(ConfigRow.Str(row, "UserId", "EmployeeId"), ConfigRow.Str(row, "UserName", "EmployeeName"));
+                UserItem item = new UserItem(ConfigRow.Str(row, "UserId"), ConfigRow.Str(row, "UserName"));
                 clbConfirm.Items.Add(item, operators.Contains(item.Id) || operators.Contains(item.Name));
                 clbRemind.Items.Add(item, false);
             }
         }
 
         /// <summary>
-        /// 取选中的确认人、提醒人(用户编号，逗号分隔)
+        /// 取选中的确认人、提醒人(姓名，逗号分隔，审批按姓名查找人员)
         /// </summary>
         public void GetClosingSelectOpers(ref string confirmOpers, ref string remindOpers)
         {
-            confirmOpers = string.Join(",", clbConfirm.CheckedItems.Cast<UserItem>().Select(u => u.Id).ToArray());
-            remindOpers = string.Join(",", clbRemind.CheckedItems.Cast<UserItem>().Select(u => u.Id).ToArray());
+            confirmOpers = string.Join(",", clbConfirm.CheckedItems.Cast<UserItem>().Select(u => u.Name).ToArray());
+            remindOpers = string.Join(",", clbRemind.CheckedItems.Cast<UserItem>().Select(u => u.Name).ToArray());
         }
 
         private void OnOkClick(object sender, EventArgs e)

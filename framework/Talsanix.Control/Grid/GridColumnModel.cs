@@ -42,7 +42,7 @@ namespace Talsanix.Control.Model
             FieldName = ConfigRow.Str(row, "fieldname", "FieldName", "field");
             Caption = ConfigRow.Str(row, "username", "caption", "TITLENAME", "columnname");
             if (string.IsNullOrEmpty(Caption)) Caption = FieldName;
-            Visible = ConfigRow.Bool(row, true, "isVisible", "visible");
+            Visible = !ConfigRow.Bool(row, false, "isVisible");
             IsEdit = ConfigRow.Bool(row, isEdit, "edit", "edited", "isEdit");
             Width = ConfigRow.Int(row, 0, "width", "colwidth");
             OrderId = ConfigRow.Int(row, 0, "orderid", "sortid", "orderno");
