@@ -1,0 +1,190 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Talsanix.Business.Impl;
+using Talsanix.Control;
+using Talsanix.Core;
+using Talsanix.Model;
+using Talsanix.Util;
+using Talsanix.Workflow.Control;
+using Xunit;
+
+namespace Talsanix.Tests
+{
+    /// <summary>
+    /// The approval-flow designers of 001 (base data) and 030 (bills), opened from their menu rows as the main
+    /// program's Manager.OpenModule opens them: steps with their editable fields, the scheme's steps and operators.
+    /// </summary>
+    [Collection("Database")]
+    public class WorkflowDesignerTests
+    {
+        /// <summary>Opens a part from its menu row: DefaultArgs, the menu id, then the row's UrlParams.</summary>
+        internal static Form OpenMenu(string dllFileName)
+        {
+            ERPInfo e = ERPInfo.Instance;
+            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
+            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
+            string menuId = menu["MenuId"] + "";
+            var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menuId), menu["PurviewId"]).Split('~').ToList();
+            args.Add(menuId);
+            if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
+            Form form = FormHelper.LoadDllForm(dllFileName, args.ToArray()).SubForm;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void Click(Form form, string page, string text)
+        {
+            MainSession.Get<FlowLayoutPanel>(form, page).Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        private static LabelCheckEdit[] Fields(object page, string box)
+        {
+            return MainSession.Get<System.Windows.Forms.Control>(page, box).Controls.OfType<LabelCheckEdit>().ToArray();
+        }
+
+        private static StepItem1 Step(object page, int pos)
+        {
+            return MainSession.Get<Panel>(page, "PlStep1Container").Controls.OfType<StepItem1>().Single(i => i.TabIndex == pos);
+        }
+
+        private static string Stored(string sql)
+        {
+            return SqlHelper.ExecuteScalar(sql) + "";
+        }
+
+        /// <summary>Drops the staff row of a user on the scheme step's operators, as a drag from the staff grid does.</summary>
+        private static void DropOperator(object page3, string user)
+        {
+            var view = MainSession.Get<DevExpress.XtraGrid.Views.Grid.GridView>(page3, "gridView");
+            DataRow row = ((DataTable)view.GridControl.DataSource).Rows.Cast<DataRow>().Single(r => r["employeename"] + "" == user);
+            MainSession.Call(page3, "OnDragGridCompleted2", view, new GridDragMemoArgs { GridViewSelectRows = new[] { row }, SourceGridViewObj = view });
+        }
+
+        [Fact]
+        public void BaseFlowDesigner_FromItsMenu_AddsSavesAndDeletesMaterialSteps_WithTheirSchemeStepsAndOperators()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form form = OpenMenu("Talsanix.BaseWorkflow.dll"))
+                    {
+                        var page1 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage1>(form, "mStepPage1");
+                        var page3 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage3>(form, "mStepPage3");
+                        Assert.Equal("MAT01", page1.mMenuCode);
+                        // The shown, read-only header fields are offered once each.
+                        Assert.Equal(new[] { "MaterielNo", "MaterielName", "Spec" }, Fields(page1, "xtraScrollableControl1").Select(f => f.TextEdit.Name).ToArray());
+
+                        MainSession.Get<TextBox>(form, "txtStepGroup").Text = "审批";
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
+                        Click(form, "plTool1", "新增步骤");
+                        Assert.Equal("复核", Stored("select stepName from P_BaseFlowTab where typeCode='MAT01' and stepCode=400"));
+                        Assert.Equal(4, page1.BaseflowModelList.Count);
+                        Assert.Equal(3, Fields(page1, "xtraScrollableControl1").Length);
+
+                        // Step 4 gets a field to edit.
+                        MainSession.Call(page1, "OnTitleLabelObjClick", Step(page1, 1), Step(page1, 4));
+                        Fields(page1, "xtraScrollableControl1").Single(f => f.TextEdit.Name == "MaterielName").EditText = "1";
+                        Click(form, "plTool1", "保存步骤");
+                        Assert.Equal("MaterielName", Stored("select billModifyFields from P_BaseFlowTab where typeCode='MAT01' and stepCode=400"));
+
+                        // The scheme gets the new step.
+                        MainSession.Get<Button>(form, "btnPage3").PerformClick();
+                        Click(form, "plTool3", "生成方案步骤");
+                        Assert.Equal("1", Stored("select count(*) from P_BaseFlowTypeStep where typeCode='MAT01' and billType=1 and stepCode=400"));
+
+                        // Deleting step 4 takes its scheme step too, and step 1 shows its own fields again.
+                        MainSession.Get<Button>(form, "btnPage1").PerformClick();
+                        StepItem1 step4 = Step(page1, 4);
+                        MainSession.Call(page1, "OnDeletePabelObjClick", step4.DeletePabelObj, EventArgs.Empty);
+                        Assert.Equal("0", Stored("select count(*) from P_BaseFlowTab where typeCode='MAT01' and stepCode=400"));
+                        Assert.Equal("0", Stored("select count(*) from P_BaseFlowTypeStep where typeCode='MAT01' and stepCode=400"));
+                        Assert.Equal(100, page1.SelectBaseflowModel.stepCode);
+                        Assert.All(Fields(page1, "xtraScrollableControl1"), f => Assert.Equal("0", f.EditText));
+                        Click(form, "plTool1", "保存步骤");
+                        Assert.Equal("", Stored("select billModifyFields from P_BaseFlowTab where typeCode='MAT01' and stepCode=100"));
+
+                        MainSession.Get<Button>(form, "btnPage3").PerformClick();
+                        // 管理员 is dragged onto the operators of the scheme's step 200 and saved.
+                        StepItem3 scheme200 = MainSession.Get<Panel>(page3, "PlStep2Container").Controls.OfType<StepItem3>()
+                            .Single(i => ((BaseflowTypeStepModel)i.Tag).stepCode == "200");
+                        MainSession.Call(page3, "OnBillFlowLabelObjClick", null, scheme200);
+                        DropOperator(page3, "管理员");
+                        Click(form, "plTool3", "保存步骤");
+                        Assert.Equal("张三,管理员,", Stored("select operUser from P_BaseFlowTypeStep where typeCode='MAT01' and billType=1 and stepCode=200"));
+
+                        Assert.Equal(new[] { "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!" }, s.Messages);
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_BaseFlowTab where typeCode='MAT01' and stepCode>300");
+                    SqlHelper.ExecuteNonQuery("delete from P_BaseFlowTypeStep where typeCode='MAT01' and stepCode>300");
+                    SqlHelper.ExecuteNonQuery("update P_BaseFlowTab set billModifyFields=null where typeCode='MAT01'");
+                    SqlHelper.ExecuteNonQuery("update P_BaseFlowTypeStep set operUser=N'张三,' where typeCode='MAT01' and stepCode=200");
+                }
+            }
+        }
+        [Fact]
+        public void BillFlowDesigner_FromItsMenu_OffersShownReadOnlyFields_AndAddsSavesAndDeletesOrderSteps()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form form = OpenMenu("Talsanix.Workflow.dll"))
+                    {
+                        var page1 = MainSession.Get<Talsanix.Workflow.Control.StepPage1>(form, "mStepPage1");
+                        var page3 = MainSession.Get<Talsanix.Workflow.Control.StepPage3>(form, "mStepPage3");
+                        Assert.Equal("SO01", page1.mMenuCode);
+                        // Shown, read-only fields only: the hidden detail id and the editable columns are left out.
+                        Assert.Equal(new[] { "so_billdate", "so_customer" }, Fields(page1, "xtraScrollableControl1").Select(f => f.TextEdit.Name).ToArray());
+                        Assert.Equal(new[] { "sd_lsidx_id" }, Fields(page1, "xtraScrollableControl2").Select(f => f.TextEdit.Name).ToArray());
+
+                        MainSession.Get<TextBox>(form, "txtStepGroup").Text = "审批";
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
+                        Click(form, "plTool1", "新增步骤");
+                        MainSession.Call(page1, "OnTitleLabelObjClick", Step(page1, 1), Step(page1, 3));
+                        Fields(page1, "xtraScrollableControl1").Single(f => f.TextEdit.Name == "so_customer").EditText = "1";
+                        Fields(page1, "xtraScrollableControl2").Single().EditText = "1";
+                        Click(form, "plTool1", "保存步骤");
+                        DataRow step3 = SqlHelper.ExecuteDataTable("select stepName,billModifyFields,detailModifyFields from P_BillFlowTab where typeCode='SO01' and stepCode=300").Rows[0];
+                        Assert.Equal(new object[] { "复核", "so_customer", "sd_lsidx_id" }, step3.ItemArray);
+
+                        MainSession.Get<Button>(form, "btnPage3").PerformClick();
+                        Click(form, "plTool3", "生成方案步骤");
+                        Assert.Equal("1", Stored("select count(*) from P_BillFlowTypeStep where typeCode='SO01' and billType=1 and stepCode=300"));
+
+                        MainSession.Get<Button>(form, "btnPage1").PerformClick();
+                        MainSession.Call(page1, "OnDeletePabelObjClick", Step(page1, 3).DeletePabelObj, EventArgs.Empty);
+                        Assert.Equal("0", Stored("select count(*) from P_BillFlowTab where typeCode='SO01' and stepCode=300"));
+                        Assert.Equal("0", Stored("select count(*) from P_BillFlowTypeStep where typeCode='SO01' and stepCode=300"));
+                        Assert.All(Fields(page1, "xtraScrollableControl1").Concat(Fields(page1, "xtraScrollableControl2")), f => Assert.Equal("0", f.EditText));
+                        Click(form, "plTool1", "保存步骤");
+                        Assert.Equal("", Stored("select billModifyFields+'|'+detailModifyFields from P_BillFlowTab where typeCode='SO01' and stepCode=100").Trim('|'));
+
+                        MainSession.Get<Button>(form, "btnPage3").PerformClick();
+                        StepItem3 scheme200 = MainSession.Get<Panel>(page3, "PlStep2Container").Controls.OfType<StepItem3>()
+                            .Single(i => ((BaseflowTypeStepModel)i.Tag).stepCode == "200");
+                        MainSession.Call(page3, "OnBillFlowLabelObjClick", null, scheme200);
+                        DropOperator(page3, "张三");
+                        Click(form, "plTool3", "保存步骤");
+                        Assert.Equal("管理员,张三,", Stored("select operUser from P_BillFlowTypeStep where typeCode='SO01' and billType=1 and stepCode=200"));
+
+                        Assert.Equal(new[] { "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!" }, s.Messages);
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_BillFlowTab where typeCode='SO01' and stepCode>200");
+                    SqlHelper.ExecuteNonQuery("delete from P_BillFlowTypeStep where typeCode='SO01' and stepCode>200");
+                    SqlHelper.ExecuteNonQuery("update P_BillFlowTab set billModifyFields=null,detailModifyFields=null where typeCode='SO01'");
+                    SqlHelper.ExecuteNonQuery("update P_BillFlowTypeStep set operUser=N'管理员,' where typeCode='SO01' and stepCode=200");
+                }
+            }
+        }
+    }
+}
