@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Talsanix.Control;
+using Talsanix.Control.Model;
+using Talsanix.Core;
+using Talsanix.Data;
+using Talsanix.Model;
+using Xunit;
+
+namespace Talsanix.Tests
+{
+    /// <summary>
+    /// The approval inboxes opened from their menu rows (011 for base data, 004 for bills) with their approval dialogs,
+    /// and 018's view of a record with its flow rows.
+    /// </summary>
+    [Collection("Database")]
+    public class ApprovalTests
+    {
+        private static void As(string id, string name)
+        {
+            ERPInfo.Instance.UserId = id;
+            ERPInfo.Instance.UserName = name;
+        }
+
+        /// <summary>Answers the next visible form of the named type from a timer, as a user would.</summary>
+        private static void OnForm(string typeName, Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == typeName);
+                if (form == null) return;
+                timer.Dispose();
+                answer(form);
+            };
+            timer.Start();
+        }
+
+        private static void Press(object owner, string button)
+        {
+            MainSession.Get<SimpleButton>(owner, button).PerformClick();
+        }
+
+        private static string Scalar(string sql, string key)
+        {
+            return SqlHelper.ExecuteScalar(CommandType.Text, sql, new SqlParameter("@k", key)) + "";
+        }
+
+        /// <summary>Double-clicks the record's row in the inbox's page of the step, which opens the approval dialog.</summary>
+        private static void OpenFromInbox(Form inbox, int step, string key)
+        {
+            object panel = MainSession.Get<object>(inbox, "auditPanelObj");
+            GridControlEx grid = MainSession.Get<List<GridControlEx>>(panel, "_stepGrids").Single(g => ConfigRowStep(g) == step);
+            grid.GridView.FocusedRowHandle = grid.GridView.LocateByValue("MaterielNo", key);
+            Assert.True(grid.GridView.FocusedRowHandle >= 0);
+            MainSession.Call(inbox, "GridViewDoubleEvent", grid.GridView, EventArgs.Empty);
+        }
+
+        private static int ConfigRowStep(GridControlEx grid)
+        {
+            return Convert.ToInt32(((DataRow)grid.Tag)["stepCode"]);
+        }
+
+        [Fact]
+        public void BaseApproval_FromTheInbox_ApprovesSavesRemindsReturnsAndCloses()
+        {
+            string key = "MT" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_MaterielTab(MaterielNo,MaterielName,Spec,FlowType,StepCode) values(@k,N'垫圈','M6',1,100)", new SqlParameter("@k", key));
+            SqlHelper.ExecuteNonQuery("update P_BaseFlowTab set billModifyFields='Spec' where typeCode='MAT01' and stepCode=200");
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form inbox = WorkflowDesignerTests.OpenMenu("Talsanix.BaseAccraditation.dll"))
+                    {
+                        // The draft is approved on to 张三's step.
+                        OnForm("FrmBaseAccraditation", f => Press(f, "btnAudit"));
+                        OpenFromInbox(inbox, 100, key);
+                        Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
+
+                        // 张三 changes the field his step may edit and saves it, then approves and reminds 管理员.
+                        As("2", "张三");
+                        OnForm("FrmBaseAccraditation", f =>
+                        {
+                            MyControl fields = MainSession.Get<MyControl>(f, "ControlObj");
+                            fields.FindControl("Spec").EditText = "M8";
+                            Press(f, "btnSave");
+                            OnForm("FrmRemindSelectForm", r =>
+                            {
+                                object picker = MainSession.Get<object>(r, "frmRemindSelectEx");
+                                foreach (string list in new[] { "clbConfirm", "clbRemind" })
+                                {
+                                    CheckedListBox box = MainSession.Get<CheckedListBox>(picker, list);
+                                    box.SetItemChecked(box.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "管理员"), true);
+                                }
+                                Press(picker, "btnOk");
+                            });
+                            Press(f, "btnRemindAccradit");
+                        });
+                        OpenFromInbox(inbox, 200, key);
+                        Assert.Equal("M8", Scalar("select Spec from P_MaterielTab where MaterielNo=@k", key));
+                        Assert.Equal("300", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
+                        Assert.Equal("1|管理员", Scalar("select RemindUser+'|'+RemindUserName from P_FlowRemindTab where KeyValue=@k", key));
+                        Assert.Equal("1", Scalar("select count(*) from p_systemNoticeSheet where userid='1' and messid=2 and keyvalue=@k", key));
+                        Assert.Equal("1", Scalar("select count(*) from P_BaseFlowComfirm where UserId='1' and KeyValue=@k", key));
+
+                        // 管理员 returns it to 张三's step, gets it back, and closes it.
+                        As("1", "管理员");
+                        OnForm("FrmBaseAccraditation", f =>
+                        {
+                            OnForm("FrmBackSelect", b =>
+                            {
+                                object back = MainSession.Get<object>(b, "frmBackSelectEx");
+                                ComboBox steps = MainSession.Get<ComboBox>(back, "cbStep");
+                                Assert.Equal(new[] { "拟稿", "部门审核" }, steps.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+                                steps.SelectedIndex = 1;
+                                Press(back, "btnOk");
+                            });
+                            Press(f, "btnReturnd");
+                        });
+                        OpenFromInbox(inbox, 300, key);
+                        Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
+                        As("2", "张三");
+                        OnForm("FrmBaseAccraditation", f => Press(f, "btnAudit"));
+                        OpenFromInbox(inbox, 200, key);
+                        As("1", "管理员");
+                        OnForm("FrmBaseAccraditation", f => Press(f, "btnClose"));
+                        OpenFromInbox(inbox, 300, key);
+                        Assert.Equal("-1", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
+
+                        Assert.Equal(new[] { "保存成功！", ResourceKeys.ForcedSuccess, "确定结案?", ResourceKeys.CloseSuccess }, s.Messages);
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("update P_BaseFlowTab set billModifyFields=null where typeCode='MAT01'");
+                }
+            }
+        }
+    }
+}
