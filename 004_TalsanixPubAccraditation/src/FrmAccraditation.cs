@@ -211,7 +211,7 @@ namespace Talsanix.PubAccraditation
                     this.DialogResult = DialogResult.OK;
                 }
                 else
-                    MessageUtil.Show(ResourceKeys.ForcedFail + "\r\n" + result);
+                    MessageUtil.Show(string.Format(ResourceKeys.ForcedFail, result));
             }
             catch (Exception x)
             {

@@ -143,5 +143,79 @@ namespace Talsanix.Tests
                 }
             }
         }
+        [Fact]
+        public void BillApproval_FromTheInbox_ReturnsAndApprovesASubmittedOrder()
+        {
+            string bill = "SO-A" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_SaleOrderTab(so_billdocument_id,so_customer,so_billtype,so_stepcode) values(@k,N'客户乙',1,100)", new SqlParameter("@k", bill));
+            using (var s = new MainSession())
+            {
+                using (Form inbox = WorkflowDesignerTests.OpenMenu("Talsanix.PubAccraditation.dll"))
+                {
+                    string msg = "";
+                    Func<GridControlEx> sales = () => MainSession.Get<List<GridControlEx>>(MainSession.Get<object>(inbox, "auditPanelObj"), "_stepGrids")
+                        .Single(g => Convert.ToInt32(((DataRow)g.Tag)["stepCode"]) == 200);
+                    Action open = () =>
+                    {
+                        GridView view = sales().GridView;
+                        view.FocusedRowHandle = view.LocateByValue("so_billdocument_id", bill);
+                        Assert.True(view.FocusedRowHandle >= 0);
+                        MainSession.Call(inbox, "GridViewDoubleEvent", view, EventArgs.Empty);
+                    };
+                    Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
+                    MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
+
+                    // Returned to the draft, submitted again, then approved to the end.
+                    OnForm("FrmAccraditation", f =>
+                    {
+                        OnForm("Form", b => Press(b.Controls.OfType<FrmBackSelectEx>().Single(), "btnOk"));
+                        MainSession.Get<Button>(f, "btnReturnd").PerformClick();
+                    });
+                    open();
+                    Assert.Equal("100", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
+                    Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
+                    MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
+                    OnForm("FrmAccraditation", f => MainSession.Get<Button>(f, "btnAudit").PerformClick());
+                    open();
+
+                    Assert.Equal("-1", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
+                    Assert.Equal("1", Scalar("select Finished from P_FlowStateTab where FlowType=1 and KeyValue=@k", bill));
+                    Assert.True(sales().GridView.LocateByValue("so_billdocument_id", bill) < 0);
+                    Assert.Equal(new[] { ResourceKeys.ForcedSuccess }, s.Messages);
+                }
+            }
+        }
+        [Fact]
+        public void BaseInfoView_FromItsMenu_ShowsTheRecordWithItsFlowRows_AndSaysWhyAReturnFails()
+        {
+            // The menu's record M0001 is submitted to 张三's step.
+            DynamicModel admin = new DynamicModel(new[] { "", "1", "管理员", "1", "MAT01" });
+            Assert.Equal("1", Talsanix.Business.Impl.BaseAuditImpl.Audit(admin, "100", "M0001", "", "P_BaseAudit", "F", "", "提交", "", ""));
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form view = WorkflowDesignerTests.OpenMenu("Talsanix.BaseInfo.dll"))
+                    {
+                        Assert.Equal("螺丝", MainSession.Get<MyControl>(view, "ControlObj").GetControlValue("MaterielName"));
+                        DataTable flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl);
+                        Assert.Equal(new[] { "拟稿>部门审核:提交" }, flow.Rows.Cast<DataRow>().Select(r => r["StepName"] + ">" + r["ToStepName"] + ":" + r["Remark"]).ToArray());
+
+                        // 管理员 is not the operator of 张三's step, so his return (the form's hidden 返审 button) is refused with the reason.
+                        OnForm("FrmBackSelect", b => Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk"));
+                        MainSession.Call(view, "OnReturnClick", null, EventArgs.Empty);
+                        Assert.Equal(string.Format(ResourceKeys.ForcedFail, "[管理员]不是当前步骤的审批人!"), s.Messages.Last());
+                        Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", "M0001"));
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_FlowStateTab where KeyValue='M0001'");
+                    SqlHelper.ExecuteNonQuery("delete from P_SystemTabFlowStep where KeyValue='M0001'");
+                    SqlHelper.ExecuteNonQuery("delete from P_FlowPushTab where KeyValue='M0001'");
+                    SqlHelper.ExecuteNonQuery("update P_MaterielTab set StepCode=100 where MaterielNo='M0001'");
+                }
+            }
+        }
     }
 }

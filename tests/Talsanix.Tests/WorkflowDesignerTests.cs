@@ -78,6 +78,10 @@ namespace Talsanix.Tests
                         // The shown, read-only header fields are offered once each.
                         Assert.Equal(new[] { "MaterielNo", "MaterielName", "Spec" }, Fields(page1, "xtraScrollableControl1").Select(f => f.TextEdit.Name).ToArray());
 
+                        // A step needs its group and name.
+                        Click(form, "plTool1", "新增步骤");
+                        Assert.Equal(new[] { "请输入步骤分组和步骤名称!" }, s.Messages);
+                        Assert.Equal(3, page1.BaseflowModelList.Count);
                         MainSession.Get<TextBox>(form, "txtStepGroup").Text = "审批";
                         MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
                         Click(form, "plTool1", "新增步骤");
@@ -116,7 +120,7 @@ namespace Talsanix.Tests
                         Click(form, "plTool3", "保存步骤");
                         Assert.Equal("张三,管理员,", Stored("select operUser from P_BaseFlowTypeStep where typeCode='MAT01' and billType=1 and stepCode=200"));
 
-                        Assert.Equal(new[] { "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!" }, s.Messages);
+                        Assert.Equal(new[] { "请输入步骤分组和步骤名称!", "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!" }, s.Messages);
                     }
                 }
                 finally
