@@ -4,7 +4,7 @@ namespace Talsanix.Control.Model
 {
     /// <summary>
     /// 表格列配置(一行列配置)。列名不区分大小写：
-    /// fieldname(字段), username/caption(标题), isVisible/visible(显示), edit/edited/isEdit(可编辑),
+    /// fieldname(字段), username/caption(标题), isVisible(1 隐藏，0 或空显示), edit/edited/isEdit(可编辑),
     /// width(宽度), orderid(顺序), isnull/required(必填), defaultvalue/defaultdate(默认值), format(格式), formula(计算公式), bandname(带区)
     /// </summary>
     public class GridColumnModel
