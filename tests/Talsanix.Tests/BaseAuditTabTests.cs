@@ -59,7 +59,7 @@ namespace Talsanix.Tests
                         MainSession.Call(form, "GridViewDoubleEvent", pending.GridView, EventArgs.Empty);
 
                         Assert.Empty(s.Messages);
-                        Assert.Equal(new[] { "物料信息" }, tabs);
+                        Assert.Equal(new[] { "物料信息(1)" }, tabs);
                     }
                 }
                 finally
