@@ -183,7 +183,7 @@ namespace Talsanix.Control
                     if (gridColumns.Any(c => c.FieldName.Equals(model.FieldName, StringComparison.OrdinalIgnoreCase))) continue;
                     GridColumn column = CreateColumn();
                     column.FieldName = model.FieldName;
-                    column.Name = "col_" + model.FieldName;
+                    column.Name = model.FieldName;
                     column.Caption = model.Caption;
                     column.Tag = model;
                     if (model.Width > 0) column.Width = model.Width;

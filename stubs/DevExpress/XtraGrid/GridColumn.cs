@@ -118,7 +118,7 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>Adds a visible column bound to the field, with the caption given.</summary>
         public GridColumn AddVisible(string fieldName, string caption)
         {
-            GridColumn c = new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName };
+            GridColumn c = new GridColumn { FieldName = fieldName, Caption = caption, Name = fieldName };
             list.Add(c);
             c.View = view;
             c.Visible = true;

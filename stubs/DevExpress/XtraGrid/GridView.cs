@@ -179,7 +179,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (props == null) return;
             int i = 0;
             foreach (PropertyDescriptor p in props)
-                Columns.AddSilently(new GridColumn { FieldName = p.Name, Name = "col" + p.Name, VisibleIndex = i++ });
+                Columns.AddSilently(new GridColumn { FieldName = p.Name, Name = p.Name, VisibleIndex = i++ });
             OnColumnsChanged();
         }
 
