@@ -150,7 +150,7 @@ namespace Talsanix.Data
         public const string NotSelectedFile = "请选择文件！";
         public const string SelectedFileClass = "请选择文件分类！";
         public const string UnableSelectedNode = "不能选择该节点！";
-        public const string UnableSelectedLastNode = "不能选择最后一级节点！";
+        public const string UnableSelectedLastNode = "只能选择最后一级节点！";
         public const string AttachParmaryKeyIsNull = "附件关联的主键为空！";
         public const string UnionFileExt = "只有图片文件才能设为记录的图片！";
         public const string LockFileTip = "确定要锁定选中的{0}个文件吗？";
