@@ -20,7 +20,7 @@ VALUES ('SO01', N'销售订单', N'销售订单', 'F_SO01', 'select * from P_Sal
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('MES_GANTT', N'生产排程', N'生产排程', 'F_GANTT', 'select * from P_ScheduleTab where 1=1', 'P_ScheduleTab', 'AptId', 'F_GANTT', 1)
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, MenuBmpSpec, modType)
-VALUES ('2005_1', N'附件管理', N'附件管理', 'F_ATTACH', 'select * from P_AttachFileTab where 1=1', 'P_AttachFileTab', 'fileId', 'F_ATTACH', '01', 1)
+VALUES ('2005_1', N'附件管理', N'附件管理', 'F_ATTACH', 'select *,LockFlag A1 from P_AttachFileTab where 1=1', 'P_AttachFileTab', 'fileId', 'F_ATTACH', '01', 1)
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('MESCS01_1', N'开工', N'开工', 'F_MESCS01', 'select * from P_ProduceCardTab where 1=1', 'P_ProduceCardTab', 'CardNo', 'F_MESCS01', 1)
 GO
@@ -92,6 +92,7 @@ INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, o
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_MAT01', 0, 'MaterielName', N'物料名称', 0, 2)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('2005_1', 1, 'sName', N'文件名', 0, 1)
 INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_SO01', 0, 'so_customer', N'客户', 0, 1)
+INSERT INTO P_QueryFieldTab (CondKey, IsFixed, fieldname, username, FieldType, orderid) VALUES ('F_GANTT', 0, 'Subject', N'任务', 0, 1)
 INSERT INTO P_ChartParamTab (FormKey, ChartType, Title, ArgumentField, ValueField, orderid) VALUES ('F_SO01', 'Bar', N'订单数量', 'sd_productid', 'sd_qty', 1)
 GO
 
@@ -178,7 +179,7 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0103', N'生产工序', 'Talsanix.Production.dll', 'MESCS01_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0104', N'确色拉样', 'Talsanix.layang.dll', 'MESCS01_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0308', N'订单浏览新增', 'Talsanix.PubModelAdd.dll', 'SO01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0210', N'开发设计文档', 'Talsanix.AutoWordFile.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId, UrlParams) VALUES (1, '0210', N'开发设计文档', 'Talsanix.AutoWordFile.dll', 'MAT01', 'MAT01~单表')
 GO
 INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, m.MenuId, '1' FROM P_FormMenuConfigTab m WHERE m.MenuStruct LIKE '____' AND NOT EXISTS (SELECT 1 FROM P_UserPurviewTab p WHERE p.EmployeeId = 1 AND p.MenuId = m.MenuId)
 GO

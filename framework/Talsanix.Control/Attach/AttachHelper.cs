@@ -115,15 +115,18 @@ namespace Talsanix.Util
             List<string> columns = SqlHelper.ExecuteDataTable("select * from P_AttachFileTab where 1=0").Columns.Cast<DataColumn>().Select(c => c.ColumnName.ToLower()).ToList();
             foreach (string file in files)
             {
-                string relative = Path.Combine(directoryId ?? "0", Guid.NewGuid().ToString("N") + Path.GetExtension(file));
+                // 服务器上以文件名存放(预览按临时目录+文件名取)，重名时加序号，如 a.jpg、a(1).jpg
+                string relative = Path.GetFileName(file);
+                for (int n = 1; File.Exists(Path.Combine(AttachRoot, relative)); n++)
+                    relative = Path.GetFileNameWithoutExtension(file) + "(" + n + ")" + Path.GetExtension(file);
                 string target = Path.Combine(AttachRoot, relative);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                Directory.CreateDirectory(AttachRoot);
                 File.Copy(file, target, true);
                 Dictionary<string, object> values = new Dictionary<string, object>
                 {
                     { "parentId", string.IsNullOrEmpty(directoryId) ? "0" : directoryId },
                     { "SpeciesNo", speciesNo ?? "" },
-                    { "sName", Path.GetFileName(file) },
+                    { "sName", relative },
                     { "FilePath", relative.Replace('\\', '/') },
                     { "LockFlag", 0 }
                 };
@@ -143,7 +146,7 @@ namespace Talsanix.Util
 
         #region 下载
         /// <summary>
-        /// 下载一个附件(附件目录下的完整路径)到本地临时目录(保持相对路径)，用于预览
+        /// 下载一个附件(附件目录下的完整路径)到本地临时目录(临时目录+文件名)，用于预览
         /// </summary>
         public static void DownLoadFile(IntPtr handle, string serverFile)
         {
@@ -160,7 +163,7 @@ namespace Talsanix.Util
                 {
                     relative = serverFile.StartsWith(root, StringComparison.OrdinalIgnoreCase) ? serverFile.Substring(root.Length).TrimStart('/', '\\') : Path.GetFileName(serverFile);
                 }
-                string target = TempRoot.TrimEnd('/', '\\') + Path.DirectorySeparatorChar + relative;
+                string target = TempRoot.TrimEnd('/', '\\') + Path.DirectorySeparatorChar + Path.GetFileName(relative);
                 if (!File.Exists(serverFile))
                 {
                     MessageUtil.Show(ResourceKeys.FileNotFound);
