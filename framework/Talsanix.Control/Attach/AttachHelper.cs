@@ -41,7 +41,13 @@ namespace Talsanix.Util
         public static void DefWndProc(Message m)
         {
             EventHandler handler = m.Msg == WM_ATTACH_UPLOAD ? OnUploadSuccess : m.Msg == WM_ATTACH_DOWNLOAD ? OnDownLoadSuccess : m.Msg == WM_ATTACH_DELETE ? OnDeleteSuccess : null;
-            if (handler != null) handler(m, EventArgs.Empty);
+            if (handler == null) return;
+            // 已关闭的窗体仍挂着事件(窗体只加不减)，跳过它们
+            foreach (EventHandler h in handler.GetInvocationList())
+            {
+                System.Windows.Forms.Control target = h.Target as System.Windows.Forms.Control;
+                if (target == null || !target.IsDisposed) h(m, EventArgs.Empty);
+            }
         }
 
         /// <summary>
