@@ -196,9 +196,8 @@ namespace Talsanix.Util
             if (fbd.ShowDialog() != DialogResult.OK) return;
             try
             {
-                int count = DownLoadFiles(fileKeys, fbd.SelectedPath);
-                if (count > 0) Notify(handle, WM_ATTACH_DOWNLOAD);
-                else MessageUtil.Show(ResourceKeys.NotFindMatchFile);
+                // 下载成功消息只用于预览下载(窗体收到后预览该文件)，下载到目录不发
+                if (DownLoadFiles(fileKeys, fbd.SelectedPath) == 0) MessageUtil.Show(ResourceKeys.NotFindMatchFile);
             }
             catch (Exception ex)
             {
