@@ -34,7 +34,7 @@ namespace Talsanix.Tests
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == typeName);
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == typeName);
                 if (form == null) return;
                 timer.Dispose();
                 answer(form);
