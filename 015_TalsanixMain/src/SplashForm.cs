@@ -36,7 +36,7 @@ namespace Talsanix.Main
         {
             if (_instance != null && !_instance.IsDisposed)
             {
-                _instance.Close();
+                _instance.Dispose();
             }
             _instance = null;
         }

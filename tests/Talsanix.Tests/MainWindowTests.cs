@@ -34,7 +34,7 @@ namespace Talsanix.Tests
             _db = db;
         }
 
-        private static MainPanelControlEx ShowMain(out FrmMain main)
+        internal static MainPanelControlEx ShowMain(out FrmMain main)
         {
             ERPInfo e = ERPInfo.Instance;
             e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理"; e.AccountBook = "演示账套";
@@ -167,10 +167,17 @@ namespace Talsanix.Tests
                 MainSession.OnDialog<FrmSwap>(f => f.AcceptButton.PerformClick());
                 FieldInfo restarting = typeof(Manager).GetField("Restarting", BindingFlags.Static | BindingFlags.NonPublic);
                 FieldInfo needLogin = typeof(Manager).GetField("NeedLogin", BindingFlags.Static | BindingFlags.NonPublic);
+                System.Windows.Forms.Timer swap = new System.Windows.Forms.Timer { Interval = 100 };
+                swap.Tick += (sender, e) => { swap.Dispose(); MainSession.Call(panel, "OnSwapUserClick", null, EventArgs.Empty); };
+                System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 10000 };
+                guard.Tick += (sender, e) => { guard.Dispose(); throw new TimeoutException("The main window's loop did not end."); };
                 try
                 {
-                    MainSession.Call(panel, "OnSwapUserClick", null, EventArgs.Empty);
-                    Application.DoEvents();
+                    // As Program.Main runs it: the main window's loop ends, and Program shows FrmLogin again.
+                    swap.Start();
+                    guard.Start();
+                    Application.Run(main);
+                    guard.Dispose();
 
                     Assert.True(main.IsDisposed);
                     Assert.True((bool)restarting.GetValue(null));

@@ -780,7 +780,7 @@ namespace Talsanix.Main.Control
 				Manager.TabMain = tabMain;
 				// Shortcut labels carry their DataRow and open from its own columns rather than
 				// the string tag.
-				Manager.OpenModule(r["LMenuId"]+"", r["DllShowCaption"]+"", r["ObjDll"]+"", r["LinkModeTag"]+"",r["PurviewId"]+"");
+				Manager.OpenModule(r["LMenuId"]+"", r["DllShowCaption"]+"", r["ObjDll"]+"", r["PurviewId"]+"",r["LinkModeTag"]+"");
 			}
 		}
 		/// <summary>

@@ -33,8 +33,19 @@ namespace Talsanix.Main.View
         {
             LogUtil.WriteDebug("", "切换用户", "切换用户", "系统登录");
             DialogResult = DialogResult.OK;
-            Close();
-            Manager.ReStartMain(false);
+        }
+
+        /// <summary>
+        /// 确定后，对话框返回时关闭主界面重新登录
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            DialogResult result = base.ShowDialog();
+            if (result == DialogResult.OK)
+            {
+                Manager.ReStartMain(false);
+            }
+            return result;
         }
     }
 }
