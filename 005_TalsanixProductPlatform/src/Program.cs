@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using Talsanix.Control;
 using Talsanix.Core;
+using Talsanix.Data;
 
 namespace Talsanix.ProductPlatform
 {
@@ -25,7 +27,12 @@ namespace Talsanix.ProductPlatform
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            DBConfig.Instance.CreateConnection();
+            // 登录窗体加载时即读取数据库：连接失败时如主程序一样提示，不再打开登录
+            if (!DBConfig.Instance.CreateConnection())
+            {
+                MessageUtil.Show(ResourceKeys.ServerAddressFault);
+                return;
+            }
             if (new FrmLogin().ShowDialog() != DialogResult.OK)
             {
                 return;
