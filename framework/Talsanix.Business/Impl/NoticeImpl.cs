@@ -55,23 +55,14 @@ namespace Talsanix.Business.Impl
         #region 处理
 
         /// <summary>
-        /// 标记消息已处理：single 为 true 时只处理这一条，否则处理该用户同一模块同一记录的全部消息
+        /// 标记给定的这一条消息已处理(普通消息“已阅”时 single 为 true，审批、变更界面关闭后为 false)
         /// </summary>
         public static void UpeNoticeData(DataRow rowItem, bool single)
         {
             try
             {
                 if (rowItem == null) return;
-                if (single)
-                {
-                    ImplHelper.Exec("update p_systemNoticeSheet set flag=1,HandleDate=getdate() where id=@id", ImplHelper.P("@id", rowItem["id"]));
-                }
-                else
-                {
-                    ImplHelper.Exec("update p_systemNoticeSheet set flag=1,HandleDate=getdate() where userid=@user and moduleid=@module and keyvalue=@key and flag=0",
-                        ImplHelper.P("@user", Convert.ToString(ERPInfo.Instance.UserId)), ImplHelper.P("@module", Convert.ToString(rowItem["moduleid"])),
-                        ImplHelper.P("@key", Convert.ToString(rowItem["keyvalue"])));
-                }
+                ImplHelper.Exec("update p_systemNoticeSheet set flag=1,HandleDate=getdate() where id=@id", ImplHelper.P("@id", rowItem["id"]));
             }
             catch (Exception ex)
             {
