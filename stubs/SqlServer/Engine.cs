@@ -9,7 +9,9 @@ using Microsoft.Data.Sqlite;
 
 namespace SqlServerStub
 {
-    public class Session { public object LastIdentity; }
+    public class Session { public object LastIdentity; public bool FmtOnly, Browse; }
+    /// <summary>Where a result column comes from (browse mode): its base table and column, null for an expression.</summary>
+    public class BaseColumn { public string Table, Column; public bool Key, Identity; }
     public class Var { public SqlType Type; public object Value; }
     class ReturnSignal : Exception { public int Value; }
 
@@ -204,6 +206,7 @@ namespace SqlServerStub
                         break;
                     }
                 case NoCountStmt nc: ctx.NoCount = nc.On; break;
+                case OptionStmt o: if (o.Name == "FMTONLY") ctx.S.FmtOnly = o.On; else ctx.S.Browse = o.On; break;
                 case NopStmt _: break;
                 case SqlStmt q: Plain(q.T, ctx); break;
             }
@@ -216,8 +219,9 @@ namespace SqlServerStub
             string first = t[0].U, second = t.Count > 1 ? t[1].U : "";
             if (first == "SELECT")
             {
-                var rows = Query(t, ctx, out var names, out var types);
-                ctx.W.ColMetadata(names, types);
+                var rows = Query(t, ctx, out var names, out var types, out var bases);
+                ctx.W.ColMetadata(names, types, bases);
+                if (ctx.S.FmtOnly) rows.Clear();
                 foreach (var r in rows) ctx.W.Row(types, r);
                 ctx.W.Done(ctx.DoneToken, ctx.NoCount ? 0x01 : 0x11, 0xC1, rows.Count);
                 ctx.RowCount = rows.Count;
@@ -344,8 +348,12 @@ namespace SqlServerStub
         }
 
         /// <summary>Runs a SELECT; names and SQL Server types come from declared columns, the select list, or the values.</summary>
-        List<object[]> Query(List<Token> t, Ctx ctx, out List<string> names, out List<SqlType> types)
+        List<object[]> Query(List<Token> t, Ctx ctx, out List<string> names, out List<SqlType> types) => Query(t, ctx, out names, out types, out _);
+
+        /// <summary>In browse mode (SET NO_BROWSETABLE ON) also gives each column's base table, column and key flags.</summary>
+        List<object[]> Query(List<Token> t, Ctx ctx, out List<string> names, out List<SqlType> types, out List<BaseColumn> bases)
         {
+            bases = null;
             var tr = new Translator(ctx); string sql = tr.Translate(t);
             var rows = new List<object[]>(); int n; var decl = new List<SqlType>();
             names = new List<string>();
@@ -359,6 +367,9 @@ namespace SqlServerStub
                     SqlType d = null; try { d = SqlType.Decode(r.GetDataTypeName(i)); } catch (Exception) { }
                     decl.Add(d);
                 }
+                if (ctx.S.Browse)
+                    bases = r.GetSchemaTable().Rows.Cast<System.Data.DataRow>().Select(x => x["BaseTableName"] is string tb && tb.Length > 0 && x["BaseColumnName"] is string cn
+                        ? new BaseColumn { Table = tb, Column = cn, Key = x["IsKey"] is bool k && k, Identity = x["IsAutoIncrement"] is bool a && a } : new BaseColumn()).ToList();
                 while (r.Read()) { var row = new object[n]; r.GetValues(row); rows.Add(row); }
             }
             var items = Translator.SelectItems(t, out _);

@@ -106,6 +106,8 @@ namespace SqlServerStub
     public class ExecStmt : Stmt { public string RetVar, Proc; public List<(string Param, List<Token> Expr, bool Output)> Args = new List<(string, List<Token>, bool)>(); }
     public class CreateProcStmt : Stmt { public string Name, Text; public bool Function; }
     public class NoCountStmt : Stmt { public bool On; }
+    /// <summary>SET FMTONLY / SET NO_BROWSETABLE: what SqlCommandBuilder asks before reading a query's key and base-table information.</summary>
+    public class OptionStmt : Stmt { public string Name; public bool On; }
     public class NopStmt : Stmt { }
     #endregion
 
@@ -171,6 +173,7 @@ namespace SqlServerStub
                         var ext = Extent();
                         if (ext.Count > 1 && ext[1].Kind == Tk.Var)
                             return new SetStmt { Name = ext[1].Text.ToLowerInvariant(), Op = ext[2].Text, Expr = ext.Skip(3).ToList() };
+                        if (ext.Count > 2 && (ext[1].Is("FMTONLY") || ext[1].Is("NO_BROWSETABLE"))) return new OptionStmt { Name = ext[1].U, On = ext[2].Is("ON") };
                         return ext.Count > 2 && ext[1].Is("NOCOUNT") ? new NoCountStmt { On = ext[2].Is("ON") } : (Stmt)new NopStmt();
                     }
                 case "SELECT":

@@ -170,10 +170,27 @@ namespace SqlServerStub
             }
         }
 
-        public void ColMetadata(IList<string> names, IList<SqlType> types)
+        /// <summary>COLMETADATA; with base columns (browse mode) also TABNAME and COLINFO, which give SqlCommandBuilder the key and base table.</summary>
+        public void ColMetadata(IList<string> names, IList<SqlType> types, IList<BaseColumn> bases = null)
         {
             B(0x81); U16(names.Count);
-            for (int i = 0; i < names.Count; i++) { I32(0); U16(0x0009); TypeInfo(types[i]); BVarChar(names[i]); }
+            // flags: 0x01 nullable, 0x08 updatability unknown (0 read-only for an expression), 0x10 identity
+            for (int i = 0; i < names.Count; i++) { I32(0); U16(bases == null ? 0x0009 : bases[i].Table == null ? 0x0001 : bases[i].Identity ? 0x0018 : 0x0009); TypeInfo(types[i]); BVarChar(names[i]); }
+            if (bases == null) return;
+            var tables = new List<string>();
+            foreach (var b in bases) if (b.Table != null && !tables.Exists(x => x.Equals(b.Table, StringComparison.OrdinalIgnoreCase))) tables.Add(b.Table);
+            var tn = new TokenWriter();
+            foreach (var t in tables) { tn.B(1); tn.USVarChar(t); }
+            B(0xA4); U16(tn.Length); Bytes(tn.ToArray());
+            var ci = new TokenWriter();
+            for (int i = 0; i < bases.Count; i++)
+            {
+                var b = bases[i]; bool other = b.Table != null && !b.Column.Equals(names[i], StringComparison.OrdinalIgnoreCase);
+                ci.B(i + 1); ci.B(b.Table == null ? 0 : tables.FindIndex(x => x.Equals(b.Table, StringComparison.OrdinalIgnoreCase)) + 1);
+                ci.B((b.Table == null ? 0x04 : 0) | (b.Key ? 0x08 : 0) | (other ? 0x20 : 0)); // EXPRESSION, KEY, DIFFERENT_NAME
+                if (other) ci.BVarChar(b.Column);
+            }
+            B(0xA5); U16(ci.Length); Bytes(ci.ToArray());
         }
 
         /// <summary>Writes one value in the form its type's TYPE_INFO announced; the value is already converted (see Values.To).</summary>
