@@ -16,7 +16,8 @@ namespace SqlServerStub
 
     public class Translator
     {
-        const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
+        // datetime keeps 1/300 s, as SQL Server does: the milliseconds read back through TDS compare equal to those stored
+        const string Now = "strftime('%Y-%m-%d %H:%M:%S','now','localtime') || printf('.%03d', cast(round(min(round(cast(substr(strftime('%f','now'),4,3) as integer) * 0.3), 299) / 0.3) as integer))";
         readonly ITypeScope scope;
         public readonly HashSet<string> Vars = new HashSet<string>();
         List<string> tables;
