@@ -150,6 +150,11 @@ CREATE TABLE P_GridRightMenuTab (
     dllpar3 nvarchar(200) NULL,
     dllpar4 nvarchar(200) NULL,
     dllpar5 nvarchar(200) NULL,
+    dllpar6 nvarchar(2000) NULL,
+    dllpar7 nvarchar(2000) NULL,
+    dllpar8 nvarchar(2000) NULL,
+    dllpar9 nvarchar(2000) NULL,
+    dllpar10 nvarchar(2000) NULL,
     orderid int NOT NULL DEFAULT 0
 )
 GO
@@ -790,6 +795,33 @@ CREATE TABLE P_ProductBarCodeTab (
     CreateUser nvarchar(50) NULL,
     CreateDate datetime NULL
 )
+GO
+
+-- 生成明细行的产品条码(028 的“生成条码”)：按数量每件一个条码；本行已有条码时返回提示，成功返回 1
+CREATE PROCEDURE P_CreateProductBarCode
+    @MenuCode varchar(50),
+    @BillNo varchar(50),
+    @DetailId varchar(50),
+    @ProductId varchar(50),
+    @Qty decimal(18,2)
+AS
+BEGIN
+    DECLARE @i int, @n int
+    IF EXISTS (SELECT 1 FROM P_ProductBarCodeTab WHERE MenuCode = @MenuCode AND BilldocumentId = @BillNo AND DetailId = @DetailId)
+    BEGIN
+        SELECT N'本行条码已生成!'
+        RETURN 0
+    END
+    SET @n = @Qty
+    SET @i = 1
+    WHILE @i <= @n
+    BEGIN
+        INSERT INTO P_ProductBarCodeTab (MenuCode, BilldocumentId, DetailId, uniqueCode, ProductId, SerialNumber, Amount, CreateDate)
+        VALUES (@MenuCode, @BillNo, @DetailId, @BillNo + '-' + @DetailId + '-' + CAST(@i AS varchar(10)), @ProductId, CAST(@i AS varchar(10)), 1, GETDATE())
+        SET @i = @i + 1
+    END
+    SELECT 1
+END
 GO
 
 -- 物料(演示基础资料，需审批)

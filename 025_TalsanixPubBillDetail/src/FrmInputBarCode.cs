@@ -288,13 +288,13 @@ namespace Talsanix.PubBillDetail
                 var parts = barCode.Split('&');
                 if (parts.Length > 1)
                 {
-                    txt_Count.Text = parts[1];
+                    txt_Count.EditText = parts[1];
                 }
                 AddUniqueCode(parts[0], txt_Count.EditText.Trim(), "", "");
                 txt_input.EditText = "";
                 // The count goes back to 1 after every scan, so a quantity taken from one scan
                 // does not carry over to the next code.
-                txt_Count.Text = "1";
+                txt_Count.EditText = "1";
             }
         }
 

@@ -47,16 +47,11 @@ namespace Talsanix.Business.Impl
         }
 
         /// <summary>
-        /// 通过 SqlDataAdapter 填充(带主键信息，便于表格保存)
+        /// 查询的 SqlDataAdapter：表格绑定时填充并生成保存命令(AdapterObj.Update 保存表格)
         /// </summary>
-        public static DataTable GetAdapterResult(string sql)
+        public static SqlDataAdapter GetAdapterResult(string sql)
         {
-            using (SqlDataAdapter adapter = SqlHelper.ExecuteAdapter(CommandType.Text, sql))
-            {
-                DataTable dt = new DataTable();
-                adapter.Fill(dt);
-                return dt;
-            }
+            return SqlHelper.ExecuteAdapter(CommandType.Text, sql);
         }
 
         /// <summary>

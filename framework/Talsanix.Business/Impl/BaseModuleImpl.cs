@@ -91,7 +91,7 @@ namespace Talsanix.Business.Impl
                 ImplHelper.P("@key", colorKey ?? ""));
         }
 
-        private const string MenuColumns = "id,MenuKey,ModuleType,menuname,menutype,menusql,MenuCond,privilegeoper,refreshflag,confirmmsg,dllname,multirow,DefailtImage,dllpar1,dllpar2,dllpar3,dllpar4,dllpar5,orderid";
+        private const string MenuColumns = "id,MenuKey,ModuleType,menuname,menutype,menusql,MenuCond,privilegeoper,refreshflag,confirmmsg,dllname,multirow,DefailtImage,dllpar1,dllpar2,dllpar3,dllpar4,dllpar5,dllpar6,dllpar7,dllpar8,dllpar9,dllpar10,orderid";
 
         /// <summary>
         /// 右键菜单(全部类型)

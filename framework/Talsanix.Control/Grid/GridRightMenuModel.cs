@@ -25,7 +25,7 @@ namespace Talsanix.Control.Model
         public bool MultiRow { get; set; }
         public string DefaultImage { get; set; }
         /// <summary>
-        /// 参数列表(dllpar1..dllpar5)，应用前事件可替换
+        /// 参数列表(dllpar1..dllpar10)，应用前事件可替换
         /// </summary>
         public List<string> ParamList { get; set; }
         #endregion
@@ -46,7 +46,7 @@ namespace Talsanix.Control.Model
             MultiRow = ConfigRow.Bool(row, false, "multirow", "ismulti");
             DefaultImage = ConfigRow.Str(row, "DefailtImage");
             ParamList = new List<string>();
-            for (int i = 1; i <= 5; i++)
+            for (int i = 1; i <= 10; i++)
             {
                 if (ConfigRow.Has(row, "dllpar" + i)) ParamList.Add(ConfigRow.Str(row, "dllpar" + i));
             }

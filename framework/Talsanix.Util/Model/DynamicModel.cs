@@ -351,8 +351,8 @@ namespace Talsanix.Model
             BilldocumentId = Arg(8);
             DetailId = Arg(9);
             ProductId = Arg(10);
-            int count;
-            CodeCount = int.TryParse(Arg(11).Trim(), out count) ? count : 0;
+            decimal count;
+            CodeCount = decimal.TryParse(Arg(11).Trim(), out count) ? (int)count : 0;
             IsView = Arg(12) == "1";
             IsEdit = Arg(13) == "1";
         }
