@@ -152,5 +152,83 @@ namespace Talsanix.Tests
                 }
             }
         }
+        [Fact]
+        public void RecordAdd_FromTheMaterialsDetailGrid_OpensANewRecord_AsksForARequiredField_ThenSaves()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form form = OpenModule("Talsanix.PubModuleDetail3.dll"))
+                    {
+                        TabControlEx tabs = MainSession.Get<TabControlEx>(MainSession.Get<object>(form, "productionMain1"), "tcButtom");
+                        GridControlEx workshops = (GridControlEx)tabs.TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("所属车间")).Tag;
+                        string title = null; string[] askedFirst = null;
+                        OnPopup("Talsanix.PubAdd.FrmMain", popup =>
+                        {
+                            title = popup.Text;
+                            ModulePanelEx panel = MainSession.Get<ModulePanelEx>(popup, "ModuleAddControl");
+                            panel.ControlObj.FindControl("MaterielNo").EditText = "M0100";
+                            MainSession.Call(panel, "OnSaveClick", null, EventArgs.Empty);
+                            askedFirst = s.Messages.ToArray();
+                            panel.ControlObj.FindControl("MaterielName").EditText = "垫圈";
+                            MainSession.Call(panel, "OnSaveClick", null, EventArgs.Empty);
+                        });
+                        workshops.GridControl.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "新增物料").PerformClick();
+
+                        // A new record: no record id in the title, nothing read into the fields.
+                        Assert.Equal("新增物料", title);
+                        Assert.Single(askedFirst);
+                        Assert.Contains("物料名称", askedFirst[0]);
+                        Assert.Equal("垫圈", SqlHelper.ExecuteScalar("select MaterielName from P_MaterielTab where MaterielNo='M0100'") + "");
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_MaterielTab where MaterielNo='M0100'");
+                }
+            }
+        }
+
+        [Fact]
+        public void BillView_FromTheNotifiersMessage_ShowsTheBillsLinesAndFlowRecord_AndReturnsTheBill()
+        {
+            using (var s = new MainSession())
+            {
+                object bill; string billNo;
+                using (Form form = SaveBill(3, out bill, out billNo))
+                {
+                    MainSession.Call(bill, "OnBillApplyClick", null, EventArgs.Empty);
+                    Assert.Equal(200, Convert.ToInt32(SqlHelper.ExecuteScalar("select StepCode from P_FlowStateTab where FlowType=1 and KeyValue='" + billNo + "'")));
+                }
+                s.Messages.Clear();
+                // The change message the flow sends a reminded user (FlowEngine's reminds) for the submitted bill.
+                SqlHelper.ExecuteNonQuery("insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
+                    + " values('1',2,'Talsanix.PubAccraditation.dll',N'销售订单','SO01','200','" + billNo + "',N'有变更',N'有变更',N'管理员',0,getdate(),0)");
+                string[] lines = null, flow = null, captions = null;
+                OnPopup("Talsanix.PubBillInfo.FrmBackSelect", back => MainSession.Call(MainSession.Get<object>(back, "frmBackSelectEx"), "OnOkClick", null, EventArgs.Empty));
+                OnPopup("Talsanix.PubBillInfo.FrmMain", view =>
+                {
+                    GridControlEx detail = MainSession.Get<GridControlEx>(view, "gridBillInfo");
+                    lines = GridExtend.DataSourceTable(detail.GridControl).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray();
+                    captions = new[] { "sd_productid", "sd_qty" }.Select(f => detail.GridView.Columns.ColumnByFieldName(f).Caption).ToArray();
+                    flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl).Rows.Cast<DataRow>().Select(r => r["ToStepName"] + "").ToArray();
+                    MainSession.Call(view, "OnReturnClick", null, EventArgs.Empty);
+                });
+                // The notifier's double-click on the message (its window is not shown here: under Xvfb it waits on the tray).
+                using (Form notifier = new Talsanix.Notice.FrmMain(new[] { "1", "管理员" }))
+                {
+                    DataRow message = NoticeImpl.GetNoticeData2("1").Rows.Cast<DataRow>().Single(r => r["keyvalue"] + "" == billNo && r["messid"] + "" == "2");
+                    MainSession.Call(notifier, "OpenAuditControl", message);
+                }
+
+                Assert.Equal(new[] { "P001" }, lines);
+                Assert.Equal(new[] { "产品编号", "数量" }, captions);
+                Assert.Equal(new[] { "销售审核" }, flow);
+                Assert.Equal(new[] { ResourceKeys.ConfimAuditFailAndReturnBill, ResourceKeys.ForcedSuccess }, s.Messages);
+                Assert.Equal(100, Convert.ToInt32(SqlHelper.ExecuteScalar("select StepCode from P_FlowStateTab where FlowType=1 and KeyValue='" + billNo + "'")));
+                Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_BillTabFlowStep where KeyValue='" + billNo + "' and AuditType='R'")));
+            }
+        }
     }
 }
