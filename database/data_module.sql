@@ -24,7 +24,7 @@ VALUES ('2005_1', N'附件管理', N'附件管理', 'F_ATTACH', 'select * from P
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('MESCS01_1', N'开工', N'开工', 'F_MESCS01', 'select * from P_ProduceCardTab where 1=1', 'P_ProduceCardTab', 'CardNo', 'F_MESCS01', 1)
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
-VALUES ('PBC01', N'产品条码', N'产品条码', 'F_PBC01', 'select * from P_ProductBarCodeTab where DetailId=''{sd_id}''', 'P_ProductBarCodeTab', 'id', 'F_PBC01', 1)
+VALUES ('PBC01', N'产品条码', N'产品条码', 'F_PBC01', 'select * from wms_productBarcode where mxid=''{sd_id}''', 'wms_productBarcode', 'id', 'F_PBC01', 1)
 GO
 
 INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
@@ -33,7 +33,7 @@ GO
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'附件', 'select * from P_AttachFileTab where 1=1', '2005_1', 'MaterielNo', 'parentId', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 1, 'F_MAT01', N'规格', 'select * from P_MaterielTab where 1=1', 'MAT01', 'MaterielNo', 'MaterielNo', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('SO01', 0, 'F_SO01', N'订单明细', 'select * from P_SaleOrderDetailTab where 1=1', 'SO01', 'so_billdocument_id', 'sd_billdocument_id', 1)
-INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('PBC01', 0, 'F_PBC01', N'条码', 'select * from P_ProductBarCodeTab where 1=1', 'PBC01', 'sd_id', 'DetailId', 1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('PBC01', 0, 'F_PBC01', N'条码', 'select * from wms_productBarcode where 1=1', 'PBC01', 'sd_id', 'mxid', 1)
 INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
 GO
 
@@ -90,7 +90,7 @@ GO
 
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MAT01', 'dm', 'select dm,mc from P_MesWorkshopTab', 'WorkshopDm', 'LEFT_MAT01', 'mc')
-INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('PBC01', 'sd_id', '', 'DetailId', 'LEFT_PBC01', 'sd_productid')
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('PBC01', 'sd_id', '', 'mxid', 'LEFT_PBC01', 'sd_productid')
 GO
 
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielNo', N'物料编号', 0, 10, 10, 0, 0, 1)

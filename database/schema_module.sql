@@ -780,12 +780,12 @@ CREATE TABLE P_ProductTab (
 )
 GO
 
--- 明细条码
-CREATE TABLE P_ProductBarCodeTab (
+-- 明细条码 (025 的条码预览按 modid/primaryKey/mxid 读这张表)
+CREATE TABLE wms_productBarcode (
     id int IDENTITY(1,1) PRIMARY KEY,
-    MenuCode varchar(50) NULL,
-    BilldocumentId varchar(50) NOT NULL,
-    DetailId varchar(50) NOT NULL,
+    modid varchar(50) NULL,
+    primaryKey varchar(50) NOT NULL,
+    mxid varchar(50) NOT NULL,
     uniqueCode varchar(100) NOT NULL,
     ProductId varchar(50) NULL,
     SerialNumber varchar(50) NULL,
@@ -807,7 +807,7 @@ CREATE PROCEDURE P_CreateProductBarCode
 AS
 BEGIN
     DECLARE @i int, @n int
-    IF EXISTS (SELECT 1 FROM P_ProductBarCodeTab WHERE MenuCode = @MenuCode AND BilldocumentId = @BillNo AND DetailId = @DetailId)
+    IF EXISTS (SELECT 1 FROM wms_productBarcode WHERE modid = @MenuCode AND primaryKey = @BillNo AND mxid = @DetailId)
     BEGIN
         SELECT N'本行条码已生成!'
         RETURN 0
@@ -816,7 +816,7 @@ BEGIN
     SET @i = 1
     WHILE @i <= @n
     BEGIN
-        INSERT INTO P_ProductBarCodeTab (MenuCode, BilldocumentId, DetailId, uniqueCode, ProductId, SerialNumber, Amount, CreateDate)
+        INSERT INTO wms_productBarcode (modid, primaryKey, mxid, uniqueCode, ProductId, SerialNumber, Amount, CreateDate)
         VALUES (@MenuCode, @BillNo, @DetailId, @BillNo + '-' + @DetailId + '-' + CAST(@i AS varchar(10)), @ProductId, CAST(@i AS varchar(10)), 1, GETDATE())
         SET @i = @i + 1
     END

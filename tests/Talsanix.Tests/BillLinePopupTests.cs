@@ -108,7 +108,7 @@ namespace Talsanix.Tests
                     Assert.Equal(new[] { "成功!", "本行条码已生成!", ResourceKeys.SaveSuccess }, s.Messages);
                     Assert.Equal(Enumerable.Range(1, 3).Select(i => billNo + "-" + lineId + "-" + i).ToArray(), codes);
                     Assert.Equal(5m, saved);
-                    DataTable stored = SqlHelper.ExecuteDataTable("select Amount,GroupNo from P_ProductBarCodeTab where BilldocumentId='" + billNo + "' order by id");
+                    DataTable stored = SqlHelper.ExecuteDataTable("select Amount,GroupNo from wms_productBarcode where primaryKey='" + billNo + "' order by id");
                     Assert.Equal(new[] { 5m, 1m, 1m }, stored.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Amount"])).ToArray());
                     Assert.Equal("G2", stored.Rows[1]["GroupNo"] + "");
                 }
@@ -145,7 +145,7 @@ namespace Talsanix.Tests
                     // The line's quantity 3 is the limit: the fourth code is refused.
                     Assert.Equal(new[] { ResourceKeys.InputCountGTR, ResourceKeys.IsSaveApplyData }, s.Messages);
                     Assert.Equal(new[] { "A100", "A101", "A102" }, codes.Rows.Cast<DataRow>().Select(r => r["uniqueCode"] + "").ToArray());
-                    DataTable stored = SqlHelper.ExecuteDataTable("select uniqueCode,Amount,GroupNo,ProductId from P_ProductBarCodeTab where BilldocumentId='" + billNo + "' order by id");
+                    DataTable stored = SqlHelper.ExecuteDataTable("select uniqueCode,Amount,GroupNo,ProductId from wms_productBarcode where primaryKey='" + billNo + "' order by id");
                     Assert.Equal(new[] { 2m, 1m, 1m }, stored.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Amount"])).ToArray());
                     Assert.Equal("G1", stored.Rows[1]["GroupNo"] + "");
                     Assert.Equal("P001", stored.Rows[0]["ProductId"] + "");

@@ -291,7 +291,7 @@ namespace Talsanix.Business.Impl
         /// </summary>
         public static DataTable GetProductBarCodeData(object moduleCode, object billId, object detailId)
         {
-            return ImplHelper.Table("select id,uniqueCode,ProductId,SerialNumber,Amount,GroupNo,JyBillNo,CreateUser,CreateDate from P_ProductBarCodeTab where MenuCode=@code and BilldocumentId=@bill and DetailId=@detail order by id",
+            return ImplHelper.Table("select id,uniqueCode,ProductId,SerialNumber,Amount,GroupNo,JyBillNo,CreateUser,CreateDate from wms_productBarcode where modid=@code and primaryKey=@bill and mxid=@detail order by id",
                 ImplHelper.P("@code", Convert.ToString(moduleCode)), ImplHelper.P("@bill", Convert.ToString(billId)), ImplHelper.P("@detail", Convert.ToString(detailId)));
         }
 
@@ -302,11 +302,11 @@ namespace Talsanix.Business.Impl
             string serialNumber, string amount, string groupNo, string jyBillNo)
         {
             if (string.IsNullOrWhiteSpace(uniqueCode)) return 0;
-            if (ImplHelper.ScalarInt("select count(*) from P_ProductBarCodeTab where uniqueCode=@code", ImplHelper.P("@code", uniqueCode.Trim())) > 0)
+            if (ImplHelper.ScalarInt("select count(*) from wms_productBarcode where uniqueCode=@code", ImplHelper.P("@code", uniqueCode.Trim())) > 0)
                 throw new Exception("条码重复(ix_uniqueCode):" + uniqueCode);
             decimal qty;
             decimal.TryParse(amount, out qty);
-            return ImplHelper.Exec("insert into P_ProductBarCodeTab(MenuCode,BilldocumentId,DetailId,uniqueCode,ProductId,SerialNumber,Amount,GroupNo,JyBillNo,CreateUser,CreateDate) values(@menu,@bill,@detail,@code,@product,@serial,@amount,@group,@jy,@user,getdate())",
+            return ImplHelper.Exec("insert into wms_productBarcode(modid,primaryKey,mxid,uniqueCode,ProductId,SerialNumber,Amount,GroupNo,JyBillNo,CreateUser,CreateDate) values(@menu,@bill,@detail,@code,@product,@serial,@amount,@group,@jy,@user,getdate())",
                 ImplHelper.P("@menu", Convert.ToString(parentModule)), ImplHelper.P("@bill", Convert.ToString(billId)), ImplHelper.P("@detail", Convert.ToString(detailId)),
                 ImplHelper.P("@code", uniqueCode.Trim()), ImplHelper.P("@product", Convert.ToString(productId)), ImplHelper.P("@serial", serialNumber ?? ""),
                 ImplHelper.P("@amount", qty), ImplHelper.P("@group", groupNo ?? ""), ImplHelper.P("@jy", jyBillNo ?? ""), ImplHelper.P("@user", Convert.ToString(ERPInfo.Instance.UserName)));
@@ -324,7 +324,7 @@ namespace Talsanix.Business.Impl
                 if (row.RowState != DataRowState.Modified) continue;
                 decimal qty;
                 decimal.TryParse(Convert.ToString(row["Amount"]), out qty);
-                ImplHelper.Exec("update P_ProductBarCodeTab set Amount=@amount,GroupNo=@group,JyBillNo=@jy where id=@id",
+                ImplHelper.Exec("update wms_productBarcode set Amount=@amount,GroupNo=@group,JyBillNo=@jy where id=@id",
                     ImplHelper.P("@amount", qty), ImplHelper.P("@group", Convert.ToString(row["GroupNo"])), ImplHelper.P("@jy", Convert.ToString(row["JyBillNo"])),
                     ImplHelper.P("@id", ImplHelper.ToInt(row["id"], 0)));
             }
@@ -336,7 +336,7 @@ namespace Talsanix.Business.Impl
         public static int DeleteProductBarCodeData(string moduleCode, object billId, object detailId, DataRow row)
         {
             if (row == null) return 0;
-            return ImplHelper.Exec("delete from P_ProductBarCodeTab where id=@id and BilldocumentId=@bill and DetailId=@detail",
+            return ImplHelper.Exec("delete from wms_productBarcode where id=@id and primaryKey=@bill and mxid=@detail",
                 ImplHelper.P("@id", ImplHelper.ToInt(row["id"], 0)), ImplHelper.P("@bill", Convert.ToString(billId)), ImplHelper.P("@detail", Convert.ToString(detailId)));
         }
 

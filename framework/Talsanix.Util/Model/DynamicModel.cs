@@ -341,7 +341,7 @@ namespace Talsanix.Model
 
     /// <summary>
     /// 明细条码录入：args[7] 上级单据模块编码 args[8] 单据号 args[9] 明细ID args[10] 产品编号
-    /// args[11] 条码数量 args[12] 只读("1") args[13] 可修改("1")
+    /// args[11] 条码数量 args[12] 可录入("1"：添加、删除、导入、扫码) args[13] 不可保存("1")
     /// </summary>
     public class DynamicBillInputBarModel : DynamicModuleModel
     {
