@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -75,10 +76,40 @@ namespace Talsanix.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Takes the bill data back as it was: the bills made in the test go with their lines, barcodes, flow and
+        /// messages, and the numbering counters are restored.
+        /// </summary>
+        private sealed class BillData : IDisposable
+        {
+            private readonly DataTable _seq = SqlHelper.ExecuteDataTable("select SeqCode,CurrentDate,CurrentNo from P_BillSeqTab");
+            private readonly string[] _bills = Bills();
+
+            private static string[] Bills()
+            {
+                return SqlHelper.ExecuteDataTable("select so_billdocument_id from P_SaleOrderTab").Rows.Cast<DataRow>().Select(r => r[0] + "").ToArray();
+            }
+
+            public void Dispose()
+            {
+                foreach (string bill in Bills().Except(_bills))
+                {
+                    foreach (string delete in new[] { "delete from P_SaleOrderDetailTab where sd_billdocument_id=@key", "delete from P_SaleOrderTab where so_billdocument_id=@key",
+                        "delete from wms_productBarcode where primaryKey=@key", "delete from P_FlowStateTab where KeyValue=@key", "delete from P_BillTabFlowStep where KeyValue=@key",
+                        "delete from P_FlowPushTab where KeyValue=@key", "delete from p_systemNoticeSheet where keyvalue=@key" })
+                        SqlHelper.ExecuteNonQuery(CommandType.Text, delete, new SqlParameter("@key", bill));
+                }
+                foreach (DataRow r in _seq.Rows)
+                    SqlHelper.ExecuteNonQuery(CommandType.Text, "update P_BillSeqTab set CurrentDate=@date,CurrentNo=@no where SeqCode=@code",
+                        new SqlParameter("@date", r["CurrentDate"]), new SqlParameter("@no", r["CurrentNo"]), new SqlParameter("@code", r["SeqCode"]));
+            }
+        }
+
         [Fact]
         public void ProductBarCode_FromTheBillsTools_GeneratesTheLinesBarcodes_AndSavesTheirEdits()
         {
             using (var s = new MainSession())
+            using (new BillData())
             {
                 object bill; string billNo;
                 using (Form form = SaveBill(3, out bill, out billNo))
@@ -119,6 +150,7 @@ namespace Talsanix.Tests
         public void BillLineBarcodes_FromTheLinesRightMenu_TakeAScannedCount_StopAtTheLinesQuantity_AndSaveEdits()
         {
             using (var s = new MainSession())
+            using (new BillData())
             {
                 object bill; string billNo;
                 using (Form form = SaveBill(3, out bill, out billNo))
@@ -152,6 +184,7 @@ namespace Talsanix.Tests
                 }
             }
         }
+
         [Fact]
         public void RecordAdd_FromTheMaterialsDetailGrid_OpensANewRecord_AsksForARequiredField_ThenSaves()
         {
@@ -194,6 +227,7 @@ namespace Talsanix.Tests
         public void BillView_FromTheNotifiersMessage_ShowsTheBillsLinesAndFlowRecord_AndReturnsTheBill()
         {
             using (var s = new MainSession())
+            using (new BillData())
             {
                 object bill; string billNo;
                 using (Form form = SaveBill(3, out bill, out billNo))
