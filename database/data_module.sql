@@ -29,6 +29,8 @@ INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, Menu
 VALUES ('MES_WS', N'车间', N'车间', 'F_MES_WS', 'select * from P_MesWorkshopTab where 1=1', 'P_MesWorkshopTab', 'dm', 'F_MES_WS', 1)
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('PRODUCT', N'产品', N'产品', 'F_PRODUCT', 'select * from P_ProductTab where 1=1', 'P_ProductTab', 'ProductId', 'F_PRODUCT', 1)
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
+VALUES ('PBC01', N'产品条码', N'产品条码', 'F_PBC01', 'select * from wms_productBarcode where mxid=''{sd_id}''', 'wms_productBarcode', 'id', 'F_PBC01', 1)
 GO
 
 INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
@@ -45,6 +47,7 @@ INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, deta
 -- 022、003 从菜单打开时的主页面(菜单的 UrlParams 给出模块编码)：订单、物料，下层为其模块的明细页
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('SO01_PAGE', 0, 'F_SO01', N'销售订单', 'select * from P_SaleOrderTab where 1=1', 'SO01', 1, 0)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('MAT01_PAGE', 0, 'F_MAT01', N'物料', 'select * from P_MaterielTab where 1=1', 'MAT01', 1, 0)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('PBC01', 0, 'F_PBC01', N'条码', 'select * from wms_productBarcode where 1=1', 'PBC01', 'sd_id', 'mxid', 1)
 INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
 GO
 
@@ -67,8 +70,8 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid,
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01FP', 'dm', N'车间代码', 80, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01FP', 'mc', N'车间名称', 120, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('SO01FP', 'sd_qty', N'分配数量', 1, 80, 3)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'so_billdocument_id', N'订单号', 120, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'so_customer', N'客户', 150, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'sd_productid', N'产品编号', 120, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'sd_qty', N'数量', 80, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'StepName', N'步骤', 100, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'ToStepName', N'流转到', 100, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'OperUser', N'审批人', 80, 3)
@@ -88,6 +91,12 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '数量', N'数量', 80, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '分组', N'分组', 80, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '检验单号', N'检验单号', 100, 4)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_lsidx_id', N'序号', 60, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_productid', N'产品编号', 100, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_qty', N'数量', 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'uniqueCode', N'条码', 0, 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'Amount', N'数量', 1, 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'GroupNo', N'分组', 1, 80, 3)
 GO
 
 INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('MAT01', 'StepCode=-1', 'LightGreen', 1)
@@ -95,13 +104,19 @@ INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('BI
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, refreshflag, orderid) VALUES ('MAT01', 'Base', N'停用物料', 0, 'update P_MaterielTab set StepCode=-1 where MaterielNo=''{MaterielNo}''', 1, 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, dllpar1, dllpar2, orderid) VALUES ('MAT01', 'Base', N'扫码新增', 2, 'Talsanix.MesStart.dll', 'MAT01', '{MaterielNo}', 2)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllpar1, dllpar2, orderid) VALUES ('MESCS01_1', 'Base', N'扫码新增', 0, 'MAT01', '{MaterielNo}', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, orderid) VALUES ('F_MAT01', 'None', N'新增物料', 2, 'Talsanix.PubAdd.dll', 0, 'MAT01', 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('SO01', 'Oper', N'复制订单', 0, 'select 1', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, dllpar2, dllpar3, dllpar4, dllpar5, dllpar6, dllpar7, dllpar8, orderid)
+VALUES ('SO01', 'Oper', N'产品条码', 2, 'Talsanix.ProductBarCode.dll', 0, 'SO01', '{so_billdocument_id}', 'PBC01', '1', '0', '', 'exec P_CreateProductBarCode ''SO01'', ''{sd_billdocument_id}'', ''{sd_id}'', ''{sd_productid}'', {sd_qty}', 'select 1', 2)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('BILLDETAIL_SO01', 'Grid', N'清空数量', 0, 'update P_SaleOrderDetailTab set sd_qty=0 where sd_id={sd_id}', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, dllpar2, dllpar3, dllpar4, dllpar5, dllpar6, dllpar7, dllpar8, orderid)
+VALUES ('BILLDETAIL_SO01', 'Grid', N'条码录入', 2, 'Talsanix.PubBillDetail.dll', 0, 'SO01', 'SO01', '{sd_billdocument_id}', '{sd_id}', '{sd_productid}', '{sd_qty}', '1', '0', 2)
 GO
 
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MAT01', 'dm', 'select dm,mc from P_MesWorkshopTab', 'WorkshopDm', 'LEFT_MAT01', 'mc')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('SO01', 'so_customer', 'select distinct so_customer from P_SaleOrderTab', 'so_customer', 'LEFT_SO01', 'so_customer')
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('PBC01', 'sd_id', '', 'mxid', 'LEFT_PBC01', 'sd_productid')
 GO
 
 INSERT INTO P_ControlLocationTab (FormKey, fieldname, username, FieldType, ControlTop, ControlLeft, visible, edited, required) VALUES ('F_MAT01', 'MaterielNo', N'物料编号', 0, 10, 10, 0, 0, 1)
@@ -206,16 +221,12 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0205', N'物料资料', 'Talsanix.BaseInfo.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0206', N'物料明细', 'Talsanix.PubPageDetail2.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0207', N'物料导入', 'Talsanix.PubModuleExcel.dll', 'MAT01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0208', N'物料新增', 'Talsanix.PubAdd.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0209', N'物料关联', 'Talsanix.PubModuleDetail3.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '03', N'销售管理', NULL, NULL)
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0301', N'订单审批', 'Talsanix.PubAccraditation.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0302', N'订单图表', 'Talsanix.PubModuleChart.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0303', N'订单模板', 'Talsanix.PubBillBrp.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0304', N'订单明细', 'Talsanix.PubPageDetail.dll', 'SO01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0305', N'明细条码录入', 'Talsanix.PubBillDetail.dll', 'SO01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0306', N'订单查看', 'Talsanix.PubBillInfo.dll', 'SO01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0307', N'产品条码', 'Talsanix.ProductBarCode.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0103', N'生产工序', 'Talsanix.Production.dll', 'MESCS01_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0104', N'确色拉样', 'Talsanix.layang.dll', 'MESCS01_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0308', N'订单浏览新增', 'Talsanix.PubModelAdd.dll', 'SO01')

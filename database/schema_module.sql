@@ -149,6 +149,9 @@ CREATE TABLE P_GridRightMenuTab (
     dllpar3 nvarchar(200) NULL,
     dllpar4 nvarchar(200) NULL,
     dllpar5 nvarchar(200) NULL,
+    dllpar6 nvarchar(2000) NULL,
+    dllpar7 nvarchar(2000) NULL,
+    dllpar8 nvarchar(2000) NULL,
     orderid int NOT NULL DEFAULT 0
 )
 GO
@@ -776,12 +779,12 @@ CREATE TABLE P_ProductTab (
 )
 GO
 
--- 明细条码
-CREATE TABLE P_ProductBarCodeTab (
+-- 明细条码 (025 的条码预览按 modid/primaryKey/mxid 读这张表)
+CREATE TABLE wms_productBarcode (
     id int IDENTITY(1,1) PRIMARY KEY,
-    MenuCode varchar(50) NULL,
-    BilldocumentId varchar(50) NOT NULL,
-    DetailId varchar(50) NOT NULL,
+    modid varchar(50) NULL,
+    primaryKey varchar(50) NOT NULL,
+    mxid varchar(50) NOT NULL,
     uniqueCode varchar(100) NOT NULL,
     ProductId varchar(50) NULL,
     SerialNumber varchar(50) NULL,
@@ -791,6 +794,33 @@ CREATE TABLE P_ProductBarCodeTab (
     CreateUser nvarchar(50) NULL,
     CreateDate datetime NULL
 )
+GO
+
+-- 生成明细行的产品条码(028 的“生成条码”)：按数量每件一个条码；本行已有条码时返回提示，成功返回 1
+CREATE PROCEDURE P_CreateProductBarCode
+    @MenuCode varchar(50),
+    @BillNo varchar(50),
+    @DetailId varchar(50),
+    @ProductId varchar(50),
+    @Qty decimal(18,2)
+AS
+BEGIN
+    DECLARE @i int, @n int
+    IF EXISTS (SELECT 1 FROM wms_productBarcode WHERE modid = @MenuCode AND primaryKey = @BillNo AND mxid = @DetailId)
+    BEGIN
+        SELECT N'本行条码已生成!'
+        RETURN 0
+    END
+    SET @n = @Qty
+    SET @i = 1
+    WHILE @i <= @n
+    BEGIN
+        INSERT INTO wms_productBarcode (modid, primaryKey, mxid, uniqueCode, ProductId, SerialNumber, Amount, CreateDate)
+        VALUES (@MenuCode, @BillNo, @DetailId, @BillNo + '-' + @DetailId + '-' + CAST(@i AS varchar(10)), @ProductId, CAST(@i AS varchar(10)), 1, GETDATE())
+        SET @i = @i + 1
+    END
+    SELECT 1
+END
 GO
 
 -- 物料(演示基础资料，需审批)

@@ -21,7 +21,7 @@ namespace Talsanix.Tests
         {
             // 物料新增 (029) takes its module code from args[4] alone, with no override further on.
             SqlHelper.ExecuteNonQuery(System.Data.CommandType.Text, "insert into P_GalleryTab (EmployeeId, grouptagid, DllShowCaption, LMenuId, ObjDll, LinkModeTag, PurviewId, OrderId)"
-                + " select 1, 1, MenuCaption, MenuId, DllFileName, '', PurviewId, 2 from P_FormMenuConfigTab where MenuCaption=@caption", new SqlParameter("@caption", "物料新增"));
+                + " select 1, 1, @caption, MenuId, 'Talsanix.PubAdd.dll', '', PurviewId, 2 from P_FormMenuConfigTab where MenuCaption=N'物料档案'", new SqlParameter("@caption", "物料新增"));
             try
             {
                 using (var s = new MainSession())

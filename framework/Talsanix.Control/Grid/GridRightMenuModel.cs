@@ -7,7 +7,7 @@ namespace Talsanix.Control.Model
     /// 右键菜单配置(GetBaseGridRightMenus 的一行)。列名不区分大小写：
     /// id, menuname, menutype(0/空 执行SQL, 1 存储过程(内容为完整语句时按SQL), 2 打开模块dllname, 3 打开网址), menusql(SQL/存储过程/网址),
     /// MenuCond(可用条件，{字段}取行值), privilegeoper(所需权限位), refreshflag(执行后刷新),
-    /// confirmmsg(执行前确认), dllname, dllpar1..dllpar5(参数，{字段}取行值), multirow(对每个选中行执行)
+    /// confirmmsg(执行前确认), dllname, dllpar1..dllpar8(参数，{字段}取行值), multirow(对每个选中行执行)
     /// </summary>
     public class GridRightMenuModel
     {
@@ -25,7 +25,7 @@ namespace Talsanix.Control.Model
         public bool MultiRow { get; set; }
         public string DefaultImage { get; set; }
         /// <summary>
-        /// 参数列表(dllpar1..dllpar5)，应用前事件可替换
+        /// 参数列表(dllpar1..dllpar8)，应用前事件可替换
         /// </summary>
         public List<string> ParamList { get; set; }
         #endregion
@@ -46,7 +46,7 @@ namespace Talsanix.Control.Model
             MultiRow = ConfigRow.Bool(row, false, "multirow");
             DefaultImage = ConfigRow.Str(row, "DefailtImage");
             ParamList = new List<string>();
-            for (int i = 1; i <= 5; i++)
+            for (int i = 1; i <= 8; i++)
             {
                 if (ConfigRow.Has(row, "dllpar" + i)) ParamList.Add(ConfigRow.Str(row, "dllpar" + i));
             }

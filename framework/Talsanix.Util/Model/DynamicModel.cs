@@ -341,7 +341,7 @@ namespace Talsanix.Model
 
     /// <summary>
     /// 明细条码录入：args[7] 上级单据模块编码 args[8] 单据号 args[9] 明细ID args[10] 产品编号
-    /// args[11] 条码数量 args[12] 只读("1") args[13] 可修改("1")
+    /// args[11] 条码数量 args[12] 可录入("1"：添加、删除、导入、扫码) args[13] 不可保存("1")
     /// </summary>
     public class DynamicBillInputBarModel : DynamicModuleModel
     {
@@ -351,8 +351,8 @@ namespace Talsanix.Model
             BilldocumentId = Arg(8);
             DetailId = Arg(9);
             ProductId = Arg(10);
-            int count;
-            CodeCount = int.TryParse(Arg(11).Trim(), out count) ? count : 0;
+            decimal count;
+            CodeCount = decimal.TryParse(Arg(11).Trim(), out count) ? (int)count : 0;
             IsView = Arg(12) == "1";
             IsEdit = Arg(13) == "1";
         }
