@@ -77,7 +77,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form inbox = WorkflowDesignerTests.OpenMenu("Talsanix.BaseAccraditation.dll"))
+                    using (Form inbox = ModuleMenu.Open("Talsanix.BaseAccraditation.dll"))
                     {
                         // The draft is approved on to 张三's step.
                         OnForm("FrmBaseAccraditation", f => Press(f, "btnAudit"));
@@ -150,7 +150,7 @@ namespace Talsanix.Tests
             SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_SaleOrderTab(so_billdocument_id,so_customer,so_billtype,so_stepcode) values(@k,N'客户乙',1,100)", new SqlParameter("@k", bill));
             using (var s = new MainSession())
             {
-                using (Form inbox = WorkflowDesignerTests.OpenMenu("Talsanix.PubAccraditation.dll"))
+                using (Form inbox = ModuleMenu.Open("Talsanix.PubAccraditation.dll"))
                 {
                     string msg = "";
                     Func<GridControlEx> sales = () => MainSession.Get<List<GridControlEx>>(MainSession.Get<object>(inbox, "auditPanelObj"), "_stepGrids")
@@ -195,7 +195,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form view = WorkflowDesignerTests.OpenMenu("Talsanix.BaseInfo.dll"))
+                    using (Form view = ModuleMenu.Open("Talsanix.BaseInfo.dll"))
                     {
                         Assert.Equal("螺丝", MainSession.Get<MyControl>(view, "ControlObj").GetControlValue("MaterielName"));
                         DataTable flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl);

@@ -24,7 +24,7 @@ namespace Talsanix.Tests
         public void MenuItem_GivesTheModuleAndItsKind_AndTheStartStopsAtTheHiddenSettings()
         {
             using (var s = new MainSession())
-            using (Form form = PhotoViewTests.OpenMenu("Talsanix.AutoWordFile.dll"))
+            using (Form form = ModuleMenu.Open("Talsanix.AutoWordFile.dll"))
             {
                 try
                 {

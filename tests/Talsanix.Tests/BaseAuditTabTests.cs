@@ -28,16 +28,8 @@ namespace Talsanix.Tests
                 SqlHelper.ExecuteNonQuery("update P_MaterielTab set StepCode=200 where MaterielNo='M0001'");
                 try
                 {
-                    ERPInfo e = ERPInfo.Instance;
-                    e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-                    DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId from P_FormMenuConfigTab where DllFileName='Talsanix.BaseAccraditation.dll'").Rows[0];
-                    string menuId = menu["MenuId"] + "";
-                    var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menuId), menu["PurviewId"]).Split('~').ToList();
-                    args.Add(menuId);
-                    using (Form form = FormHelper.LoadDllForm("Talsanix.BaseAccraditation.dll", args.ToArray()).SubForm)
+                    using (Form form = ModuleMenu.Open("Talsanix.BaseAccraditation.dll"))
                     {
-                        form.Show();
-                        Application.DoEvents();
                         AuditPanelEx panel = MainSession.Get<AuditPanelEx>(form, "auditPanelObj");
                         XtraTabControl steps = MainSession.Get<XtraTabControl>(panel, "xtc_audit");
                         // Each step's page lists the records standing at that step, its name followed by their count.

@@ -73,7 +73,7 @@ namespace Talsanix.Tests
             }
         }
 
-        private static string[] Bills()
+        internal static string[] Bills()
         {
             return SqlHelper.ExecuteDataTable("select so_billdocument_id from P_SaleOrderTab").Rows.Cast<DataRow>().Select(r => r[0] + "").ToArray();
         }

@@ -24,25 +24,10 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class BillLinePopupTests
     {
-        private static Form OpenModule(string dllFileName)
-        {
-            ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
-            string menuId = menu["MenuId"] + "";
-            var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menuId) + "", menu["PurviewId"]).Split('~').ToList();
-            args.Add(menuId);
-            if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
-            Form form = FormHelper.LoadDllForm(dllFileName, args.ToArray()).SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         /// <summary>Opens the sale order from its menu item, types one line of P001 and saves it as a user does.</summary>
         private static Form SaveBill(decimal qty, out object bill, out string billNo)
         {
-            Form form = OpenModule("Talsanix.PubBill.dll");
+            Form form = ModuleMenu.Open("Talsanix.PubBill.dll");
             bill = MainSession.Get<object>(form, "billModule1");
             DataTable lines = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(bill, "gcMain").GridControl);
             DataRow row = lines.NewRow();
@@ -83,16 +68,11 @@ namespace Talsanix.Tests
         private sealed class BillData : IDisposable
         {
             private readonly DataTable _seq = SqlHelper.ExecuteDataTable("select SeqCode,CurrentDate,CurrentNo from P_BillSeqTab");
-            private readonly string[] _bills = Bills();
-
-            private static string[] Bills()
-            {
-                return SqlHelper.ExecuteDataTable("select so_billdocument_id from P_SaleOrderTab").Rows.Cast<DataRow>().Select(r => r[0] + "").ToArray();
-            }
+            private readonly string[] _bills = BillEntryTests.Bills();
 
             public void Dispose()
             {
-                foreach (string bill in Bills().Except(_bills))
+                foreach (string bill in BillEntryTests.Bills().Except(_bills))
                 {
                     foreach (string delete in new[] { "delete from P_SaleOrderDetailTab where sd_billdocument_id=@key", "delete from P_SaleOrderTab where so_billdocument_id=@key",
                         "delete from wms_productBarcode where primaryKey=@key", "delete from P_FlowStateTab where KeyValue=@key", "delete from P_BillTabFlowStep where KeyValue=@key",
@@ -192,7 +172,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form form = OpenModule("Talsanix.PubModuleDetail3.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.PubModuleDetail3.dll"))
                     {
                         TabControlEx tabs = MainSession.Get<TabControlEx>(MainSession.Get<object>(form, "productionMain1"), "tcButtom");
                         GridControlEx workshops = (GridControlEx)tabs.TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("所属车间")).Tag;

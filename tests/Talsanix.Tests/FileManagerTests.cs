@@ -21,7 +21,7 @@ namespace Talsanix.Tests
     {
         private static Form Open(out string[] names)
         {
-            Form form = PhotoViewTests.OpenMenu("Talsanix.FileManager.dll");
+            Form form = ModuleMenu.Open("Talsanix.FileManager.dll");
             string[] files = { PhotoViewTests.NewPicture(), PhotoViewTests.NewPicture() };
             AttachHelper.UpLoadFiles(MainSession.Get<int>(form, "_directoryId") + "", "0101", files);
             foreach (string file in files) File.Delete(file);
@@ -135,7 +135,7 @@ namespace Talsanix.Tests
                     try
                     {
                         Tile(form, names[1]).AttachControlSelect();
-                        PhotoViewTests.OnFolderDialog(folder);
+                        ModuleMenu.OnFolderDialog(folder);
                         Menu(form, Tile(form, names[0]), "下载附件");
 
                         Assert.Equal(names.OrderBy(n => n), Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));

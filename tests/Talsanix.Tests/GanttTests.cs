@@ -27,7 +27,7 @@ namespace Talsanix.Tests
         public void Appointment_IsCreatedEditedAndDeleted_InTheScheduleTable()
         {
             using (var s = new MainSession())
-            using (Form form = PhotoViewTests.OpenMenu("Talsanix.Gantt.dll"))
+            using (Form form = ModuleMenu.Open("Talsanix.Gantt.dll"))
             {
                 try
                 {
@@ -67,7 +67,7 @@ namespace Talsanix.Tests
         public void ScheduleSearch_MovesTheScheduleToTheFirstAppointmentWhoseTaskMatches()
         {
             using (var s = new MainSession())
-            using (Form form = PhotoViewTests.OpenMenu("Talsanix.Gantt.dll"))
+            using (Form form = ModuleMenu.Open("Talsanix.Gantt.dll"))
             {
                 MainSession.Get<DevExpress.XtraTab.XtraTabControl>(form, "xtraTabControl1").SelectedTabPageIndex = 1;
                 System.Windows.Forms.Control bar = MainSession.Get<System.Windows.Forms.Control>(form, "pl_top");

@@ -41,7 +41,7 @@ namespace Talsanix.Tests
                 try
                 {
                     string menuId = SqlHelper.ExecuteScalar("select MenuId from P_FormMenuConfigTab where DllFileName='Talsanix.MesStart.dll'") + "";
-                    using (var form = (MesStartForm)ProductionTests.OpenFromMenu("Talsanix.MesStart.dll"))
+                    using (var form = (MesStartForm)ModuleMenu.Open("Talsanix.MesStart.dll"))
                     {
                         Assert.Equal("MESCS01_1", form.SysModel.ModuleCode);
                         Assert.Equal(menuId, form.SysModel.ModuleId + "");
@@ -51,7 +51,7 @@ namespace Talsanix.Tests
 
                     // 扫码新增 on a material row opens it as a dialog for module MAT01.
                     DynamicModel model = null;
-                    using (Form materials = ProductionTests.OpenFromMenu("Talsanix.PubModuleDetail3.dll"))
+                    using (Form materials = ModuleMenu.Open("Talsanix.PubModuleDetail3.dll"))
                     {
                         GridControlEx grid = MainSession.Get<ModuleGridEx>(MainSession.Get<object>(materials, "productionMain1"), "mg_control").GridControlObj;
                         grid.GridView.FocusedRowHandle = grid.GridView.LocateByValue("MaterielNo", "M0001");
@@ -76,7 +76,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (var form = (MesStartForm)ProductionTests.OpenFromMenu("Talsanix.MesStart.dll"))
+                    using (var form = (MesStartForm)ModuleMenu.Open("Talsanix.MesStart.dll"))
                     {
                         Reconnect();
                         // The right menus that Load reads behind the hidden settings.

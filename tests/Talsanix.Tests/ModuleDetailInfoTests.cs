@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -96,24 +98,32 @@ namespace Talsanix.Tests
     }
 
     /// <summary>
-    /// Opens a part's module form as the main program's Manager.OpenModule does from a menu item: DefaultArgs of the
-    /// menu's caption, the administrator, his rights and the module code, then the menu id and the menu's UrlParams.
+    /// Opens a part's module form as the main window's menu row does (Manager.OpenModule), for the administrator in the
+    /// row's subsystem: DefaultArgs of the menu's caption, the user, his rights and the module code, then the menu id and
+    /// the menu's UrlParams.
     /// </summary>
     internal static class ModuleMenu
     {
         public static Form Open(string dllFileName)
         {
+            Form form = FormHelper.LoadDllForm(dllFileName, Args(dllFileName)).SubForm;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Puts the administrator in the menu row's subsystem and gives the args that Manager.OpenModule gives the part.</summary>
+        public static string[] Args(string dllFileName)
+        {
+            DataRow menu = SqlHelper.ExecuteDataTable("select m.MenuId,m.MenuCaption,m.PurviewId,m.UrlParams,s.SubSysId,s.SubSysName from P_FormMenuConfigTab m"
+                + " join P_SubSystemTab s on s.SubSysId=m.SubSysId where m.DllFileName=@dll", new SqlParameter("@dll", dllFileName)).Rows[0];
             ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
+            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = menu["SubSysId"] + ""; e.SubSysName = menu["SubSysName"] + "";
             string privilege = BaseImpl.GetUserPurviewsByMenuId(menu["MenuId"] + "") + "";
             var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, privilege, menu["PurviewId"]).Split('~').ToList();
             args.Add(menu["MenuId"] + "");
             if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
-            Form form = FormHelper.LoadDllForm(dllFileName, args.ToArray()).SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
+            return args.ToArray();
         }
 
         public static string[] Values(GridControlEx grid, string field)
@@ -134,6 +144,18 @@ namespace Talsanix.Tests
         /// <summary>Answers the next open or save dialog (Mono's file dialog form) with the given path, as a user would.</summary>
         public static void OnFileDialog(string path)
         {
+            OnDialog(dialog => MainSession.Get<ComboBox>(dialog, "fileNameComboBox").Text = path, "openSaveButton");
+        }
+
+        /// <summary>Answers the next folder dialog (Mono's dialog form) with the given folder, as a user would.</summary>
+        public static void OnFolderDialog(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            OnDialog(dialog => ((FolderBrowserDialog)dialog).SelectedPath = folder, "okButton");
+        }
+
+        private static void OnDialog(Action<object> answer, string button)
+        {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
@@ -141,8 +163,8 @@ namespace Talsanix.Tests
                 if (dialogForm == null) return;
                 timer.Dispose();
                 object dialog = MainSession.Get<object>(dialogForm, "owner");
-                MainSession.Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                MainSession.Get<Button>(dialog, "openSaveButton").PerformClick();
+                answer(dialog);
+                MainSession.Get<Button>(dialog, button).PerformClick();
             };
             timer.Start();
         }

@@ -22,34 +22,12 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class ModuleFormTests
     {
-        private static string[] MenuArgs(string dllFileName)
-        {
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
-            string menuId = menu["MenuId"] + "";
-            string privilege = BaseImpl.GetUserPurviewsByMenuId(menuId) + "";
-            var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], ERPInfo.Instance.UserId, ERPInfo.Instance.UserName, privilege, menu["PurviewId"]).Split('~').ToList();
-            args.Add(menuId);
-            if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
-            return args.ToArray();
-        }
-
-        private static Form OpenModule(string dllFileName)
-        {
-            ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-            IForm module = FormHelper.LoadDllForm(dllFileName, MenuArgs(dllFileName));
-            Form form = module.SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void LoadDllForm_LoadsAPartByItsFileName_AndGivesNullForAMissingFile()
         {
             using (new MainSession())
             {
-                string[] args = MenuArgs("Talsanix.PubModuleDetail3.dll");
+                string[] args = ModuleMenu.Args("Talsanix.PubModuleDetail3.dll");
                 IForm module = FormHelper.LoadDllForm("Talsanix.PubModuleDetail3.dll", args);
                 using (Form form = module.SubForm)
                 {
@@ -66,7 +44,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form form = OpenModule("Talsanix.PubModuleDetail3.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.PubModuleDetail3.dll"))
                     {
                         ModuleGridEx module = MainSession.Get<ModuleGridEx>(MainSession.Get<object>(form, "productionMain1"), "mg_control");
                         GridControlEx grid = module.GridControlObj;
@@ -104,7 +82,7 @@ namespace Talsanix.Tests
                 SqlHelper.ExecuteNonQuery("update P_MaterielTab set WorkshopDm='CJ02' where MaterielNo='M0002'");
                 try
                 {
-                    using (Form form = OpenModule("Talsanix.PubModuleDetail3.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.PubModuleDetail3.dll"))
                     {
                         object main = MainSession.Get<object>(form, "productionMain1");
                         GridControlEx grid = MainSession.Get<ModuleGridEx>(main, "mg_control").GridControlObj;
@@ -137,7 +115,7 @@ namespace Talsanix.Tests
                 SqlHelper.ExecuteNonQuery("update P_BillConfigTab set CanImport=1 where MenuCode='SO01'");
                 try
                 {
-                    using (Form form = OpenModule("Talsanix.PubBill.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.PubBill.dll"))
                     {
                         object bill = MainSession.Get<object>(form, "billModule1");
                         GridControlEx grid = MainSession.Get<GridControlEx>(bill, "gcMain");
@@ -152,7 +130,7 @@ namespace Talsanix.Tests
                             lines.Rows.Add(row);
                         }
 
-                        OnFileDialog(file);
+                        ModuleMenu.OnFileDialog(file);
                         item("导出Excel文件").PerformClick();
 
                         Assert.True(File.Exists(file));
@@ -161,7 +139,7 @@ namespace Talsanix.Tests
                         DataTable sheet = GridExtend.ReadExcel(file);
                         Assert.Equal(new[] { "序号", "产品编号", "数量", "单价" }, sheet.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
 
-                        OnFileDialog(file);
+                        ModuleMenu.OnFileDialog(file);
                         item("导入Excel文件").PerformClick();
 
                         DataTable shown = GridExtend.DataSourceTable(grid.GridControl);
@@ -179,22 +157,6 @@ namespace Talsanix.Tests
                     if (File.Exists(file)) File.Delete(file);
                 }
             }
-        }
-
-        /// <summary>Answers the next open or save dialog (Mono's file dialog form) with the given path, as a user would.</summary>
-        private static void OnFileDialog(string path)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                Form dialogForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
-                if (dialogForm == null) return;
-                timer.Dispose();
-                object dialog = MainSession.Get<object>(dialogForm, "owner");
-                MainSession.Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                MainSession.Get<Button>(dialog, "openSaveButton").PerformClick();
-            };
-            timer.Start();
         }
     }
 }

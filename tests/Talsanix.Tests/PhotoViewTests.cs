@@ -22,21 +22,6 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class PhotoViewTests
     {
-        /// <summary>DefaultArgs of the menu's caption, the administrator, his rights and the module code, then the menu id and the menu's UrlParams.</summary>
-        internal static Form OpenMenu(string dllFileName)
-        {
-            ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
-            var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menu["MenuId"] + ""), menu["PurviewId"]).Split('~').ToList();
-            args.Add(menu["MenuId"] + "");
-            if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
-            Form form = FormHelper.LoadDllForm(dllFileName, args.ToArray()).SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         internal static void Pump()
         {
             for (int i = 0; i < 5; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -84,7 +69,7 @@ namespace Talsanix.Tests
         /// <summary>Opens 013 with one picture uploaded to the leaf category 0101, selected in the grid.</summary>
         private static Form OpenWithPicture(out string name)
         {
-            Form form = OpenMenu("Talsanix.PhotoView.dll");
+            Form form = ModuleMenu.Open("Talsanix.PhotoView.dll");
             string file = NewPicture();
             AttachHelper.UpLoadFiles(MainSession.Get<int>(form, "_directoryId") + "", "0101", new[] { file });
             File.Delete(file);
@@ -101,7 +86,7 @@ namespace Talsanix.Tests
             int maxId = MaxFileId();
             string file = NewPicture();
             using (var s = new MainSession())
-            using (Form form = OpenMenu("Talsanix.PhotoView.dll"))
+            using (Form form = ModuleMenu.Open("Talsanix.PhotoView.dll"))
             {
                 try
                 {
@@ -111,7 +96,7 @@ namespace Talsanix.Tests
                     Assert.Equal(new[] { ResourceKeys.UnableSelectedLastNode }, s.Messages);
 
                     Tree(form).SelectedNode = Tree(form).Nodes.Find("0101", true)[0];
-                    OnFileDialog(file);
+                    ModuleMenu.OnFileDialog(file);
                     upload.PerformClick();
                     Pump();
 
@@ -213,7 +198,7 @@ namespace Talsanix.Tests
                 {
                     try
                     {
-                        OnFolderDialog(folder);
+                        ModuleMenu.OnFolderDialog(folder);
                         Menu(form, "下载附件");
 
                         Assert.True(File.Exists(Path.Combine(folder, name)));
@@ -255,34 +240,6 @@ namespace Talsanix.Tests
                     }
                 }
             }
-        }
-
-        /// <summary>Answers the next open dialog (Mono's dialog form) with the given file, as a user would.</summary>
-        internal static void OnFileDialog(string file)
-        {
-            OnDialog(dialog => MainSession.Get<ComboBox>(dialog, "fileNameComboBox").Text = file, "openSaveButton");
-        }
-
-        /// <summary>Answers the next folder dialog (Mono's dialog form) with the given folder, as a user would.</summary>
-        internal static void OnFolderDialog(string folder)
-        {
-            Directory.CreateDirectory(folder);
-            OnDialog(dialog => ((FolderBrowserDialog)dialog).SelectedPath = folder, "okButton");
-        }
-
-        private static void OnDialog(Action<object> answer, string button)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                Form dialogForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
-                if (dialogForm == null) return;
-                timer.Dispose();
-                object dialog = MainSession.Get<object>(dialogForm, "owner");
-                answer(dialog);
-                MainSession.Get<Button>(dialog, button).PerformClick();
-            };
-            timer.Start();
         }
     }
 }

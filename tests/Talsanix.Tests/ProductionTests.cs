@@ -20,20 +20,6 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class ProductionTests
     {
-        /// <summary>The menu item's args, as Manager.OpenModule builds them: DefaultArgs, then the menu id.</summary>
-        internal static Form OpenFromMenu(string dllFileName)
-        {
-            ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "2"; e.SubSysName = "生产管理";
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
-            string[] args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menu["MenuId"] + ""), menu["PurviewId"])
-                .Split('~').Concat(new[] { menu["MenuId"] + "" }).ToArray();
-            Form form = FormHelper.LoadDllForm(dllFileName, args).SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void Production_ScansTheCard_StartsPausesAndSubmitsIt_AndRefusesAnUnknownCard()
         {
@@ -41,7 +27,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form form = OpenFromMenu("Talsanix.Production.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.Production.dll"))
                     {
                         // The header shows the first card; its records are the lower-left page.
                         MyControl header = MainSession.Get<MyControl>(form, "ControlObj");

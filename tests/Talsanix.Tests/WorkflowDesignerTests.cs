@@ -19,22 +19,6 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class WorkflowDesignerTests
     {
-        /// <summary>Opens a part from its menu row: DefaultArgs, the menu id, then the row's UrlParams.</summary>
-        internal static Form OpenMenu(string dllFileName)
-        {
-            ERPInfo e = ERPInfo.Instance;
-            e.UserId = "1"; e.UserName = "管理员"; e.SubSysId = "1"; e.SubSysName = "系统管理";
-            DataRow menu = SqlHelper.ExecuteDataTable("select MenuId,MenuCaption,PurviewId,UrlParams from P_FormMenuConfigTab where DllFileName='" + dllFileName + "'").Rows[0];
-            string menuId = menu["MenuId"] + "";
-            var args = string.Format(ModuleArgs.DefaultArgs, menu["MenuCaption"], e.UserId, e.UserName, BaseImpl.GetUserPurviewsByMenuId(menuId), menu["PurviewId"]).Split('~').ToList();
-            args.Add(menuId);
-            if (!string.IsNullOrEmpty(menu["UrlParams"] + "")) args.AddRange((menu["UrlParams"] + "").Split('~'));
-            Form form = FormHelper.LoadDllForm(dllFileName, args.ToArray()).SubForm;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         private static void Click(Form form, string page, string text)
         {
             MainSession.Get<FlowLayoutPanel>(form, page).Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
@@ -70,7 +54,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form form = OpenMenu("Talsanix.BaseWorkflow.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.BaseWorkflow.dll"))
                     {
                         var page1 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage1>(form, "mStepPage1");
                         var page3 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage3>(form, "mStepPage3");
@@ -139,7 +123,7 @@ namespace Talsanix.Tests
             {
                 try
                 {
-                    using (Form form = OpenMenu("Talsanix.Workflow.dll"))
+                    using (Form form = ModuleMenu.Open("Talsanix.Workflow.dll"))
                     {
                         var page1 = MainSession.Get<Talsanix.Workflow.Control.StepPage1>(form, "mStepPage1");
                         var page3 = MainSession.Get<Talsanix.Workflow.Control.StepPage3>(form, "mStepPage3");
