@@ -4,45 +4,36 @@ using System.Data;
 namespace Talsanix.Control
 {
     /// <summary>
-    /// 配置行读取：按列名(不区分大小写，可给多个候选名)读取配置表的值，列不存在时返回默认值
+    /// 配置行读取：按列名(不区分大小写)读取配置表的值，列不存在时返回默认值
     /// </summary>
     internal static class ConfigRow
     {
         #region 读取
         /// <summary>
-        /// 取第一个存在的列的值(字符串)
+        /// 列的值(字符串)
         /// </summary>
-        public static string Str(DataRow row, params string[] names)
+        public static string Str(DataRow row, string name)
         {
             if (row == null) return "";
-            foreach (string name in names)
-            {
-                int index = row.Table.Columns.IndexOf(name);
-                if (index >= 0) return Convert.ToString(row[index]);
-            }
-            return "";
+            int index = row.Table.Columns.IndexOf(name);
+            return index >= 0 ? Convert.ToString(row[index]) : "";
         }
 
         /// <summary>
-        /// 是否存在其中一列
+        /// 是否存在该列
         /// </summary>
-        public static bool Has(DataRow row, params string[] names)
+        public static bool Has(DataRow row, string name)
         {
-            if (row == null) return false;
-            foreach (string name in names)
-            {
-                if (row.Table.Columns.IndexOf(name) >= 0) return true;
-            }
-            return false;
+            return row != null && row.Table.Columns.IndexOf(name) >= 0;
         }
 
         /// <summary>
         /// 布尔值：1/true/是 为真；列不存在时为默认值
         /// </summary>
-        public static bool Bool(DataRow row, bool def, params string[] names)
+        public static bool Bool(DataRow row, bool def, string name)
         {
-            if (!Has(row, names)) return def;
-            string value = Str(row, names).Trim();
+            if (!Has(row, name)) return def;
+            string value = Str(row, name).Trim();
             if (value.Length == 0) return def;
             return value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase) || value == "是" || value == "Y" || value == "y";
         }
@@ -50,9 +41,9 @@ namespace Talsanix.Control
         /// <summary>
         /// 整数值
         /// </summary>
-        public static int Int(DataRow row, int def, params string[] names)
+        public static int Int(DataRow row, int def, string name)
         {
-            string value = Str(row, names).Trim();
+            string value = Str(row, name).Trim();
             int result;
             if (int.TryParse(value, out result)) return result;
             decimal dec;

@@ -29,13 +29,13 @@ namespace Talsanix.Util
         public static extern void LoadDelphiDll(string dllPath);
 
         /// <summary>
-        /// 打印：模板目录、插件路径、模板文件、主语句、从语句、打印方式
+        /// 打印：打印插件、插件路径、模板文件、主语句、从语句、打印方式
         /// </summary>
         [DllImport(DelphiDll, EntryPoint = "LoadDelphiDll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern void LoadDelphiDll(string printPath, string dllPath, string fileName, string sql, string sql1, int printType);
 
         /// <summary>
-        /// 打印：模板目录、插件路径、模板文件、主语句、从语句、打印方式、第三语句
+        /// 打印：打印插件、插件路径、模板文件、主语句、从语句、打印方式、第三语句
         /// </summary>
         [DllImport(DelphiDll, EntryPoint = "LoadDelphiDll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern void LoadDelphiDll(string printPath, string dllPath, string fileName, string sql, string sql1, int printType, string sql2);
