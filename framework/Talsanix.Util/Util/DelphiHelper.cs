@@ -8,7 +8,7 @@ namespace Talsanix.Util
     /// </summary>
     public static class DelphiHelper
     {
-        private const string DelphiDll = "TalsanixDelphi.dll";
+        internal const string DelphiDll = "TalsanixDelphi.dll";
 
         /// <summary>
         /// 初始化 Delphi 端的数据库连接，返回 0 表示失败

@@ -54,7 +54,7 @@ namespace Talsanix.Util
         /// </summary>
         public static string PrintFileAbsolutelyPath
         {
-            get { return AbsolutelyPath + (Environment.OSVersion.Platform == PlatformID.Unix ? "libTalsanixDelphi.so" : "TalsanixDelphi.dll"); }
+            get { return AbsolutelyPath + (Environment.OSVersion.Platform == PlatformID.Unix ? "lib" + Path.GetFileNameWithoutExtension(DelphiHelper.DelphiDll) + ".so" : DelphiHelper.DelphiDll); }
         }
 
         /// <summary>
