@@ -62,14 +62,14 @@ INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderi
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperType', N'操作', 60, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperUser', N'操作人', 80, 3 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MESCS01_1', id, 'OperDate', N'操作时间', 130, 4 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MESCS01_1'
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 1, 0, 60, 0)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 0, 60, 1, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_productid', N'产品编号', 1, 120, 2, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultdate) VALUES ('BILLDETAIL_SO01', 'sd_qty', N'数量', 1, 80, 3, '1')
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultdate) VALUES ('BILLDETAIL_SO01', 'sd_price', N'单价', 1, 80, 4, '0')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, isVisible, edit, width, orderid) VALUES ('BILLDETAIL_SO01', 'sd_id', N'明细ID', 1, 1, 60, 0)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_lsidx_id', N'序号', 1, 60, 1, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, canCopy) VALUES ('BILLDETAIL_SO01', 'sd_productid', N'产品编号', 0, 120, 2, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultdate) VALUES ('BILLDETAIL_SO01', 'sd_qty', N'数量', 0, 80, 3, '1')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid, defaultdate) VALUES ('BILLDETAIL_SO01', 'sd_price', N'单价', 0, 80, 4, '0')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01FP', 'dm', N'车间代码', 80, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01FP', 'mc', N'车间名称', 120, 2)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('SO01FP', 'sd_qty', N'分配数量', 1, 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('SO01FP', 'sd_qty', N'分配数量', 0, 80, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'sd_productid', N'产品编号', 120, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SPAREBILL_SO01', 'sd_qty', N'数量', 80, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWRECORD', 'StepName', N'步骤', 100, 1)
@@ -84,9 +84,9 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWSIGN', 'Remark', N'意见', 200, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('FLOWSIGN', 'ConfirmDate', N'确认时间', 130, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODE', 'uniqueCode', N'条码', 150, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'Amount', N'数量', 1, 80, 2)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'GroupNo', N'分组', 1, 80, 3)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'JyBillNo', N'检验单号', 1, 100, 4)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'Amount', N'数量', 0, 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'GroupNo', N'分组', 0, 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODE', 'JyBillNo', N'检验单号', 0, 100, 4)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '条码', N'条码', 150, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '数量', N'数量', 80, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '分组', N'分组', 80, 3)
@@ -94,9 +94,9 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_lsidx_id', N'序号', 60, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_productid', N'产品编号', 100, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_qty', N'数量', 80, 3)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'uniqueCode', N'条码', 0, 150, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'Amount', N'数量', 1, 80, 2)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'GroupNo', N'分组', 1, 80, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'uniqueCode', N'条码', 1, 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'Amount', N'数量', 0, 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('PBC01', 'GroupNo', N'分组', 0, 80, 3)
 GO
 
 INSERT INTO P_GridRowColorTab (ColorKey, rowcond, rowcolor, orderid) VALUES ('MAT01', 'StepCode=-1', 'LightGreen', 1)
@@ -186,8 +186,8 @@ INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, ord
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductId', N'产品编号', 100, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SOURCE_1', 'ProductName', N'产品名称', 150, 2)
 INSERT INTO P_BillBrpTab (MenuCode, RpName) VALUES ('SO01', N'标准模板')
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_productid', N'产品|编号', 1, 100, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_qty', N'产品|数量', 1, 80, 2)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_productid', N'产品|编号', 0, 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_qty', N'产品|数量', 0, 80, 2)
 INSERT INTO p_systembilltype (typecode, typename) VALUES ('SO01', N'销售订单单')
 GO
 

@@ -86,7 +86,7 @@ namespace Talsanix.PubBill
                 RecordPrimaryField = string.IsNullOrEmpty(module.ParmaryKey) ? BaseImpl.GetBasePrimaryKey(mSysModel.ModuleCode) : module.ParmaryKey;
 
                 DataTable dtColumns = BaseModuleImpl.GetBaseGridColumns(mSysModel.ModuleCode);
-                DataRow amountRow = dtColumns.Rows.Cast<DataRow>().FirstOrDefault(x => "1".Equals(string.Concat(x["edit"]).Trim()) || "True".Equals(string.Concat(x["edit"]).Trim(), StringComparison.OrdinalIgnoreCase));
+                DataRow amountRow = dtColumns.Rows.Cast<DataRow>().FirstOrDefault(x => "0".Equals(string.Concat(x["edit"]).Trim()) || "False".Equals(string.Concat(x["edit"]).Trim(), StringComparison.OrdinalIgnoreCase));
                 if (amountRow == null)
                 {
                     MessageUtil.Show(ResourceKeys.ModuleConfigError + "(未设置可编辑的分配数量列)");

@@ -143,6 +143,9 @@ namespace Talsanix.Tests
                 AddFromSource(bill, "P001");
                 AddFromSource(bill, "P002");
                 Assert.Equal(new[] { "P001", "P002" }, Lines(bill).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray());
+                // The lines take a typed 数量, not a typed 序号.
+                DataGridView cells = MainSession.Get<GridControlEx>(bill, "gcMain").GridControl;
+                Assert.Equal(new[] { false, true }, new[] { "sd_qty", "sd_lsidx_id" }.Select(f => cells.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == f).ReadOnly).ToArray());
                 MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer").EditText = "客户甲";
                 Click(bill, "btnBillSave");
 

@@ -117,7 +117,7 @@ namespace Talsanix.Tests
             }
         }
         [Fact]
-        public void BillFlowDesigner_FromItsMenu_OffersShownReadOnlyFields_AndAddsSavesAndDeletesOrderSteps()
+        public void BillFlowDesigner_FromItsMenu_OffersShownEditableFields_AndAddsSavesAndDeletesOrderSteps()
         {
             using (var s = new MainSession())
             {
@@ -128,19 +128,19 @@ namespace Talsanix.Tests
                         var page1 = MainSession.Get<Talsanix.Workflow.Control.StepPage1>(form, "mStepPage1");
                         var page3 = MainSession.Get<Talsanix.Workflow.Control.StepPage3>(form, "mStepPage3");
                         Assert.Equal("SO01", page1.mMenuCode);
-                        // Shown, read-only fields only: the hidden detail id and the editable columns are left out.
+                        // Shown, editable fields only: the hidden detail id and the read-only 序号 are left out.
                         Assert.Equal(new[] { "so_billdate", "so_customer" }, Fields(page1, "xtraScrollableControl1").Select(f => f.TextEdit.Name).ToArray());
-                        Assert.Equal(new[] { "sd_lsidx_id" }, Fields(page1, "xtraScrollableControl2").Select(f => f.TextEdit.Name).ToArray());
+                        Assert.Equal(new[] { "sd_productid", "sd_qty", "sd_price" }, Fields(page1, "xtraScrollableControl2").Select(f => f.TextEdit.Name).ToArray());
 
                         MainSession.Get<TextBox>(form, "txtStepGroup").Text = "审批";
                         MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
                         Click(form, "plTool1", "新增步骤");
                         MainSession.Call(page1, "OnTitleLabelObjClick", Step(page1, 1), Step(page1, 3));
                         Fields(page1, "xtraScrollableControl1").Single(f => f.TextEdit.Name == "so_customer").EditText = "1";
-                        Fields(page1, "xtraScrollableControl2").Single().EditText = "1";
+                        Fields(page1, "xtraScrollableControl2").Single(f => f.TextEdit.Name == "sd_qty").EditText = "1";
                         Click(form, "plTool1", "保存步骤");
                         DataRow step3 = SqlHelper.ExecuteDataTable("select stepName,billModifyFields,detailModifyFields from P_BillFlowTab where typeCode='SO01' and stepCode=300").Rows[0];
-                        Assert.Equal(new object[] { "复核", "so_customer", "sd_lsidx_id" }, step3.ItemArray);
+                        Assert.Equal(new object[] { "复核", "so_customer", "sd_qty" }, step3.ItemArray);
 
                         MainSession.Get<Button>(form, "btnPage3").PerformClick();
                         Click(form, "plTool3", "生成方案步骤");

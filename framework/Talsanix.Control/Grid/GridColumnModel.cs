@@ -4,7 +4,7 @@ namespace Talsanix.Control.Model
 {
     /// <summary>
     /// 表格列配置(一行列配置)。列名不区分大小写：
-    /// fieldname(字段), username(标题), isVisible(1 隐藏，0 或空显示), edit(可编辑),
+    /// fieldname(字段), username(标题), isVisible(1 隐藏，0 或空显示), edit(1 只读，0 或空可编辑),
     /// width(宽度), orderid(顺序), required(必填), defaultdate(默认值), format(格式), formula(计算公式), bandname(带区)
     /// </summary>
     public class GridColumnModel
@@ -43,7 +43,7 @@ namespace Talsanix.Control.Model
             Caption = ConfigRow.Str(row, "username");
             if (string.IsNullOrEmpty(Caption)) Caption = FieldName;
             Visible = !ConfigRow.Bool(row, false, "isVisible");
-            IsEdit = ConfigRow.Bool(row, isEdit, "edit");
+            IsEdit = !ConfigRow.Bool(row, !isEdit, "edit");
             Width = ConfigRow.Int(row, 0, "width");
             OrderId = ConfigRow.Int(row, 0, "orderid");
             Required = ConfigRow.Bool(row, false, "required");
