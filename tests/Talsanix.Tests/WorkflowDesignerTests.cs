@@ -59,7 +59,7 @@ namespace Talsanix.Tests
                         var page1 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage1>(form, "mStepPage1");
                         var page3 = MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage3>(form, "mStepPage3");
                         Assert.Equal("MAT01", page1.mMenuCode);
-                        // The shown, read-only header fields are offered once each.
+                        // The shown, editable header fields are offered once each.
                         Assert.Equal(new[] { "MaterielNo", "MaterielName", "Spec", "WorkshopDm" }, Fields(page1, "xtraScrollableControl1").Select(f => f.TextEdit.Name).ToArray());
 
                         // A step needs its group and name.
