@@ -40,10 +40,10 @@ INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, deta
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 1, 'F_MAT01', N'规格', 'select * from P_MaterielTab where 1=1', 'MAT01', 'MaterielNo', 'MaterielNo', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('SO01', 0, 'F_SO01', N'订单明细', 'select * from P_SaleOrderDetailTab where 1=1', 'SO01', 'so_billdocument_id', 'sd_billdocument_id', 1)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionparentfield, unionvalue, orderid) VALUES ('MESCS01_1', 0, 'F_MESCS01', N'生产记录', 'select * from P_ProduceRecordTab where 1=1', 'CardNo', 'KeyValue', 0)
--- 031 的左上查询表格(orderid -9..-1)和左下拖拽目标表格(orderid 小于 -9)：车间；017 的浏览新增来源表格(orderid -9..-1)：产品
-INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MES_WS', N'车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'WorkshopDm', 'dm', -1)
-INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MES_WS', N'拖入车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'dm', 'dm', -10)
-INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid) VALUES ('SO01', 0, 'F_PRODUCT', N'产品', 'select * from P_ProductTab where 1=1', 'PRODUCT', -1)
+-- 031 (物料关联 MAT01_LINK) 的左上查询表格(orderid -9..-1)和左下拖拽目标表格(orderid 小于 -9)：车间；017 (订单浏览新增 SO01_ADD) 的浏览新增来源表格(orderid -9..-1)：客户
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01_LINK', 0, 'F_MES_WS', N'车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'WorkshopDm', 'dm', -1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01_LINK', 0, 'F_MES_WS', N'拖入车间', 'select * from P_MesWorkshopTab where 1=1', 'MES_WS', 'dm', 'dm', -10)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, detailname, unionmodule, orderid) VALUES ('SO01_ADD', 0, N'客户', 'CUSTOMER', -1)
 -- 022、003 从菜单打开时的主页面(菜单的 UrlParams 给出模块编码)：订单、物料，下层为其模块的明细页
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('SO01_PAGE', 0, 'F_SO01', N'销售订单', 'select * from P_SaleOrderTab where 1=1', 'SO01', 1, 0)
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, orderid, isreadonly) VALUES ('MAT01_PAGE', 0, 'F_MAT01', N'物料', 'select * from P_MaterielTab where 1=1', 'MAT01', 1, 0)
@@ -115,7 +115,7 @@ GO
 
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MAT01', 'dm', 'select dm,mc from P_MesWorkshopTab', 'WorkshopDm', 'LEFT_MAT01', 'mc')
-INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('SO01', 'so_customer', 'select distinct so_customer from P_SaleOrderTab', 'so_customer', 'LEFT_SO01', 'so_customer')
+INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('SO01_ADD', 'so_customer', 'select distinct so_customer from P_SaleOrderTab', 'so_customer', 'LEFT_SO01_ADD', 'so_customer')
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('PBC01', 'sd_id', '', 'mxid', 'LEFT_PBC01', 'sd_productid')
 GO
 
@@ -221,7 +221,7 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0205', N'物料资料', 'Talsanix.BaseInfo.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0206', N'物料明细', 'Talsanix.PubPageDetail2.dll', 'MAT01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0207', N'物料导入', 'Talsanix.PubModuleExcel.dll', 'MAT01')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0209', N'物料关联', 'Talsanix.PubModuleDetail3.dll', 'MAT01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0209', N'物料关联', 'Talsanix.PubModuleDetail3.dll', 'MAT01_LINK')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '03', N'销售管理', NULL, NULL)
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0301', N'订单审批', 'Talsanix.PubAccraditation.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0302', N'订单图表', 'Talsanix.PubModuleChart.dll', 'SO01')
@@ -229,13 +229,13 @@ INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName,
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0304', N'订单明细', 'Talsanix.PubPageDetail.dll', 'SO01')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0103', N'生产工序', 'Talsanix.Production.dll', 'MESCS01_1')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (2, '0104', N'确色拉样', 'Talsanix.layang.dll', 'MESCS01_1')
-INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0308', N'订单浏览新增', 'Talsanix.PubModelAdd.dll', 'SO01')
+INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId) VALUES (1, '0308', N'订单浏览新增', 'Talsanix.PubModelAdd.dll', 'SO01_ADD')
 INSERT INTO P_FormMenuConfigTab (SubSysId, MenuStruct, MenuCaption, DllFileName, PurviewId, UrlParams) VALUES (1, '0210', N'开发设计文档', 'Talsanix.AutoWordFile.dll', 'MAT01', 'MAT01~单表')
 GO
 INSERT INTO P_UserPurviewTab (EmployeeId, MenuId, Purview) SELECT 1, m.MenuId, '1' FROM P_FormMenuConfigTab m WHERE m.MenuStruct LIKE '____' AND NOT EXISTS (SELECT 1 FROM P_UserPurviewTab p WHERE p.EmployeeId = 1 AND p.MenuId = m.MenuId)
 GO
 
--- ===== 物料的所属车间明细页 (031 的明细页签，按物料的 WorkshopDm 显示车间) =====
+-- ===== 物料的所属车间明细页 (003 的明细页签，按物料的 WorkshopDm 显示车间) =====
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'所属车间', 'select * from P_MesWorkshopTab where 1=1', 'WorkshopDm', 'dm', 2)
 GO
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01', id, 'dm', N'车间代码', 80, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01' AND detailname = N'所属车间'
@@ -247,4 +247,32 @@ UPDATE P_FormMenuConfigTab SET UrlParams = '0~MAT01' WHERE DllFileName = 'Talsan
 UPDATE P_FormMenuConfigTab SET UrlParams = 'MAT01~M0001' WHERE DllFileName = 'Talsanix.BaseInfo.dll'
 UPDATE P_FormMenuConfigTab SET UrlParams = 'SO01_PAGE' WHERE DllFileName = 'Talsanix.PubPageDetail.dll'
 UPDATE P_FormMenuConfigTab SET UrlParams = 'MAT01_PAGE' WHERE DllFileName = 'Talsanix.PubPageDetail2.dll'
+GO
+
+-- ===== 订单浏览新增 (017) 与物料关联 (031) 的模块 =====
+-- 017：左边客户行的字段是主表格语句的参数；来源表格(客户)的列与主表格同名，双击加一张该客户的订单
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, MenuSql, MenuTable, ParmaryKey)
+VALUES ('SO01_ADD', N'订单浏览新增', N'订单浏览新增', 'select * from P_SaleOrderTab where so_customer=''{so_customer}''', 'P_SaleOrderTab', 'so_billdocument_id')
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, MenuSql, CanEdit) VALUES ('CUSTOMER', N'客户', N'客户', 'select distinct so_customer from P_SaleOrderTab where 1=1', 0)
+-- 031：物料拖到左下车间时写 WorkshopDm；明细页 车间物料 (isdrag) 列出左下车间的物料，双击或拖到物料表格加一行新物料
+INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, DragField)
+VALUES ('MAT01_LINK', N'物料关联', N'物料关联', 'F_MAT01', 'select * from P_MaterielTab where 1=1', 'P_MaterielTab', 'MaterielNo', 'F_MAT01', 'WorkshopDm')
+INSERT INTO P_ModuleDetailPageTab (MenuCode, detailname, detailsql, unionparentfield, unionvalue, orderid, isdrag) VALUES ('MAT01_LINK', N'车间物料', 'select * from P_MaterielTab where 1=1', 'dm', 'WorkshopDm', 1, 1)
+INSERT INTO P_ModuleDetailPageTab (MenuCode, FormKey, detailname, detailsql, unionparentfield, unionvalue, orderid) VALUES ('MAT01_LINK', 'F_MAT01', N'所属车间', 'select * from P_MesWorkshopTab where 1=1', 'WorkshopDm', 'dm', 2)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, refreshflag, orderid) VALUES ('MAT01_LINK', 'Base', N'停用物料', 0, 'update P_MaterielTab set StepCode=-1 where MaterielNo=''{MaterielNo}''', 1, 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, dllpar1, dllpar2, orderid) VALUES ('MAT01_LINK', 'Base', N'扫码新增', 2, 'Talsanix.MesStart.dll', 'MAT01', '{MaterielNo}', 2)
+GO
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('SO01_ADD', 'so_billdocument_id', N'订单号', 120, 1, 'newid()')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('SO01_ADD', 'so_billdate', N'日期', 130, 2, 'getdate()')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01_ADD', 'so_customer', N'客户', 150, 3)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_SO01_ADD', 'so_customer', N'客户', 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('CUSTOMER', 'so_customer', N'客户', 150, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01_LINK', 'MaterielNo', N'物料编号', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('MAT01_LINK', 'MaterielName', N'物料名称', 150, 2, N'''新物料''')
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01_LINK', 'Spec', N'规格', 100, 3)
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'MaterielNo', N'物料编号', 100, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'车间物料'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'MaterielName', N'物料名称', 150, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'车间物料'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'Spec', N'规格', 100, 3 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'车间物料'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'dm', N'车间代码', 80, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'所属车间'
+INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'mc', N'车间名称', 120, 2 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'所属车间'
 GO

@@ -50,6 +50,8 @@ namespace Talsanix.PubModuleDetail3
                     return;
                 }
                 this.Text = !string.IsNullOrEmpty(SysModel.FormText) ? SysModel.FormText : this.Text;
+                //明细页(isdrag)的行双击或拖到主表格时生成主表记录
+                this.productionMain1.IsDragDetail = true;
                 this.productionMain1.OnLoad(SysModel);
             }
             catch (Exception ex)

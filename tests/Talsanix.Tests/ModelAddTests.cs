@@ -9,41 +9,40 @@ using Xunit;
 namespace Talsanix.Tests
 {
     /// <summary>
-    /// 017's browse-and-add screen opened from its menu item: a double-click on a row of the lower source grid adds a
-    /// new order to the main grid and saves it.
+    /// 017's browse-and-add screen opened from its menu item: a customer clicked in the left grid shows that customer's
+    /// orders, and a double-click on a row of the lower source grid adds a new order carrying the row's values and saves it.
     /// </summary>
     [Collection("Database")]
     public class ModelAddTests
     {
         [Fact]
-        public void SourceRow_DoubleClicked_AddsASavedOrder()
+        public void LeftCustomer_ShowsItsOrders_AndADoubleClickedSourceRow_AddsASavedOrderWithItsValues()
         {
             using (var s = new MainSession())
             {
-                int before = Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderTab"));
+                SqlHelper.ExecuteNonQuery("insert into P_SaleOrderTab(so_billdocument_id,so_customer,so_rtagid) values('SO-A1',N'客户丙',0)");
+                SqlHelper.ExecuteNonQuery("insert into P_SaleOrderTab(so_billdocument_id,so_customer,so_rtagid) values('SO-A2',N'客户丁',0)");
                 try
                 {
                     using (Form form = ModuleMenu.Open("Talsanix.PubModelAdd.dll"))
                     {
                         object browse = MainSession.Get<object>(form, "baseModelAdd1");
-                        ModuleGridEx source = MainSession.Get<ModuleGridEx>(browse, "mg_Bottom");
-                        Assert.Equal(new[] { "P001", "P002" }, ModuleMenu.Values(source.GridControlObj, "ProductId"));
                         ModuleGridEx orders = MainSession.Get<ModuleGridEx>(browse, "mg_control");
-                        int shown = ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id").Length;
+                        ModuleMenu.ClickRow(MainSession.Get<GridControlEx>(browse, "gridLeft").GridView, "so_customer", "客户丙");
+                        Assert.Equal(new[] { "SO-A1" }, ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id"));
 
-                        source.GridControlObj.GridView.FocusedRowHandle = 1;
+                        ModuleGridEx source = MainSession.Get<ModuleGridEx>(browse, "mg_Bottom");
+                        source.GridControlObj.GridView.FocusedRowHandle = source.GridControlObj.GridView.LocateByValue("so_customer", "客户丁");
                         MainSession.Call(source.GridControlObj.GridControl, "OnDoubleClick", EventArgs.Empty);
 
                         Assert.Equal(new[] { ResourceKeys.SaveSuccess }, s.Messages);
-                        Assert.Equal(before + 1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderTab")));
-                        // The new order has its number and date from the grid's defaults, and shows in the main grid.
-                        Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderTab where so_billdocument_id<>'' and so_billdate is not null and so_billdocument_id not like 'SO%'")));
-                        Assert.Equal(shown + 1, ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id").Length);
+                        // The new order has the row's customer, and its number and date from the grid's defaults.
+                        Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderTab where so_customer=N'客户丁' and so_billdocument_id not like 'SO%' and so_billdate is not null")));
                     }
                 }
                 finally
                 {
-                    SqlHelper.ExecuteNonQuery("delete from P_SaleOrderTab where so_billdocument_id not like 'SO%'");
+                    SqlHelper.ExecuteNonQuery("delete from P_SaleOrderTab where so_billdocument_id not like 'SO%' or so_billdocument_id in ('SO-A1','SO-A2')");
                 }
             }
         }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraTab;
 using Talsanix.Business.Impl;
 using Talsanix.Control;
 using Talsanix.Core;
@@ -70,38 +69,6 @@ namespace Talsanix.Tests
                 finally
                 {
                     SqlHelper.ExecuteNonQuery("update P_MaterielTab set StepCode=100 where MaterielNo='M0001'");
-                }
-            }
-        }
-
-        [Fact]
-        public void DetailTab_IsBuiltFromItsPageConfiguration_AndShowsTheFocusedRowsDetails()
-        {
-            using (var s = new MainSession())
-            {
-                SqlHelper.ExecuteNonQuery("update P_MaterielTab set WorkshopDm='CJ02' where MaterielNo='M0002'");
-                try
-                {
-                    using (Form form = ModuleMenu.Open("Talsanix.PubModuleDetail3.dll"))
-                    {
-                        object main = MainSession.Get<object>(form, "productionMain1");
-                        GridControlEx grid = MainSession.Get<ModuleGridEx>(main, "mg_control").GridControlObj;
-                        TabControlEx tabs = MainSession.Get<TabControlEx>(main, "tcButtom");
-                        XtraTabPage page = tabs.TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("所属车间"));
-                        GridControlEx detail = (GridControlEx)page.Tag;
-                        Assert.Equal("车间名称", detail.GridView.Columns.ColumnByFieldName("mc").Caption);
-
-                        grid.GridView.FocusedRowHandle = grid.GridView.LocateByValue("MaterielNo", "M0002");
-
-                        Assert.Empty(s.Messages);
-                        DataTable shown = GridExtend.DataSourceTable(detail.GridControl);
-                        Assert.Equal(new[] { "二车间" }, shown.Rows.Cast<DataRow>().Select(r => r["mc"] + "").ToArray());
-                        Assert.Equal("所属车间(1)", page.Text);
-                    }
-                }
-                finally
-                {
-                    SqlHelper.ExecuteNonQuery("update P_MaterielTab set WorkshopDm=null where MaterielNo='M0002'");
                 }
             }
         }

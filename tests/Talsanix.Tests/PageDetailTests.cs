@@ -9,7 +9,7 @@ namespace Talsanix.Tests
 {
     /// <summary>
     /// 022 and 003, the master/detail page screens, opened from their menu items: the master pages show their rows, and a
-    /// click on a master row loads the lower detail pages.
+    /// click on a master row loads the lower detail pages, which are the master module's detail pages alone.
     /// </summary>
     [Collection("Database")]
     public class PageDetailTests
@@ -35,7 +35,7 @@ namespace Talsanix.Tests
 
                         Assert.Empty(s.Messages);
                         Assert.Equal("so_billdocument_id", MainSession.Get<ModuleGridEx>(form, "ModuleGridObj").ParmaryKey);
-                        XtraTabPage lines = MainSession.Get<TabControlEx>(form, "tabContainer2").TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("订单明细"));
+                        XtraTabPage lines = MainSession.Get<TabControlEx>(form, "tabContainer2").TabControlObj.TabPages.Cast<XtraTabPage>().First();
                         Assert.Equal(new[] { "P001", "P002" }, ModuleMenu.Values((GridControlEx)lines.Tag, "sd_productid"));
                         Assert.Equal("订单明细(2)", lines.Text);
                     }
@@ -70,8 +70,9 @@ namespace Talsanix.Tests
                         XtraTabPage lower = MainSession.Get<TabControlEx>(form, "TabDetail").TabControlObj.TabPages.Cast<XtraTabPage>().Single();
                         Assert.Equal("物料", lower.Text);
                         XtraTabPage[] pages = ((TabControlEx)lower.Tag).TabControlObj.TabPages.Cast<XtraTabPage>().ToArray();
-                        GridControlEx attachments = (GridControlEx)pages.Single(p => p.Text.StartsWith("附件")).Tag;
-                        GridControlEx workshop = (GridControlEx)pages.Single(p => p.Text.StartsWith("所属车间")).Tag;
+                        Assert.Equal(new[] { "附件(1)", "所属车间(1)" }, pages.Select(p => p.Text).ToArray());
+                        GridControlEx attachments = (GridControlEx)pages[0].Tag;
+                        GridControlEx workshop = (GridControlEx)pages[1].Tag;
                         Assert.Equal(new[] { "图纸.pdf" }, ModuleMenu.Values(attachments, "sName"));
                         Assert.Equal(new[] { "二车间" }, ModuleMenu.Values(workshop, "mc"));
                     }
