@@ -266,7 +266,7 @@ namespace Talsanix.PubAccraditation
             this.splitMain.Panel1.Controls.Add(this.gcDetail);
             this.splitMain.Panel2.Controls.Add(this.gridFlow);
             this.pl_bottom.Dock = DockStyle.Bottom;
-            this.pl_bottom.Height = 76;
+            this.pl_bottom.Size = new Size(980, 76);
             this.label_remark.Text = "审核意见";
             this.label_remark.AutoSize = true;
             this.label_remark.Location = new Point(8, 12);

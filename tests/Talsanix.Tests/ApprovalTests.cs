@@ -175,8 +175,16 @@ namespace Talsanix.Tests
                     Assert.Equal("100", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
                     Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
                     MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
-                    OnForm("FrmAccraditation", f => MainSession.Get<Button>(f, "btnAudit").PerformClick());
+                    bool onScreen = false;
+                    OnForm("FrmAccraditation", f =>
+                    {
+                        // 审核, 返退, 结案 and 退出 lie inside the dialog's client area.
+                        onScreen = new[] { "btnAudit", "btnReturnd", "btnClose", "btnCancel" }.All(b =>
+                            f.ClientRectangle.Contains(f.RectangleToClient(MainSession.Get<Button>(f, b).RectangleToScreen(MainSession.Get<Button>(f, b).ClientRectangle))));
+                        MainSession.Get<Button>(f, "btnAudit").PerformClick();
+                    });
                     open();
+                    Assert.True(onScreen);
 
                     Assert.Equal("-1", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
                     Assert.Equal("1", Scalar("select Finished from P_FlowStateTab where FlowType=1 and KeyValue=@k", bill));
