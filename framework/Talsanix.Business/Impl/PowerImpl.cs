@@ -193,7 +193,7 @@ namespace Talsanix.Business.Impl
         #region 菜单树
 
         /// <summary>
-        /// 权限菜单树(id, parentId, MenuCaption, MenuId)：子系统 id 为两位子系统号，分组再加两位，菜单项再加两位(长度大于4的为菜单项)
+        /// 权限菜单树(id, parentId, MenuCaption, MenuId)：子系统 id 为两位子系统号，分组再加两位，菜单项再加两位(长度大于4的为菜单项)；子系统节点的 MenuId 为其 id，不与权限串中的菜单号相同
         /// </summary>
         public static DataTable GetMenuTreeViewData()
         {
@@ -208,13 +208,12 @@ namespace Talsanix.Business.Impl
             foreach (DataRow system in systems.Rows)
             {
                 string sysKey = Convert.ToInt32(system["SubSysId"]).ToString("00");
-                result.Rows.Add(sysKey, "0", Convert.ToString(system["SubSysName"]), "");
+                result.Rows.Add(sysKey, "0", Convert.ToString(system["SubSysName"]), sysKey);
                 foreach (DataRow menu in menus.Select("SubSysId=" + Convert.ToInt32(system["SubSysId"])))
                 {
                     string menuStruct = Convert.ToString(menu["MenuStruct"]);
                     string parent = menuStruct.Length == 2 ? sysKey : sysKey + menuStruct.Substring(0, 2);
-                    result.Rows.Add(sysKey + menuStruct, parent, Convert.ToString(menu["MenuCaption"]),
-                        menuStruct.Length == 2 ? "" : Convert.ToString(menu["MenuId"]));
+                    result.Rows.Add(sysKey + menuStruct, parent, Convert.ToString(menu["MenuCaption"]), Convert.ToString(menu["MenuId"]));
                 }
             }
             return result;
