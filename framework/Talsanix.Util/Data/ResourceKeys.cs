@@ -92,7 +92,7 @@ namespace Talsanix.Data
         public const string NotFoundKeyWord = "没有找到关键字对应的数据！";
         public const string SetRightMenuCondFault = "菜单条件设置错误！";
         public const string CreateSerialNumberFail = "生成流水号失败！";
-        public const string DragSelectRow = "请选择要拖动的记录！";
+        public const string DragSelectRow = "确定要添加拖动的记录吗？";
         public const string DragSuccessCount = "成功关联{0}条记录！";
         public const string DragFaultCount = "{0}条记录关联失败！";
         public const string InsertAppointmentSuccess = "新增排程成功！";
