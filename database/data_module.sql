@@ -33,7 +33,7 @@ INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, Menu
 VALUES ('PBC01', N'产品条码', N'产品条码', 'F_PBC01', 'select * from wms_productBarcode where mxid=''{sd_id}''', 'wms_productBarcode', 'id', 'F_PBC01', 1)
 GO
 
-INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
+INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile, printParams) VALUES ('MAT01', N'物料卡', N'物料卡.frx', 'select * from P_MaterielTab where MaterielNo=''{MaterielNo}''')
 GO
 
 INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, detailsql, unionmodule, unionparentfield, unionvalue, orderid) VALUES ('MAT01', 0, 'F_MAT01', N'附件', 'select * from P_AttachFileTab where 1=1', '2005_1', 'MaterielNo', 'parentId', 1)

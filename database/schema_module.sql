@@ -49,7 +49,10 @@ CREATE TABLE P_PrintTempTab (
     id int IDENTITY(1,1) PRIMARY KEY,
     MenuCode varchar(50) NOT NULL,
     PrintName nvarchar(50) NULL,
-    printFile nvarchar(200) NOT NULL
+    printFile nvarchar(200) NOT NULL,
+    printParams nvarchar(2000) NULL,
+    printType int NOT NULL DEFAULT 0,
+    sourceType int NOT NULL DEFAULT 0
 )
 GO
 

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Talsanix.Control;
@@ -208,6 +209,9 @@ namespace Talsanix.Tests
                         Assert.Equal("螺丝", MainSession.Get<MyControl>(view, "ControlObj").GetControlValue("MaterielName"));
                         DataTable flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl);
                         Assert.Equal(new[] { "拟稿>部门审核:提交" }, flow.Rows.Cast<DataRow>().Select(r => r["StepName"] + ">" + r["ToStepName"] + ":" + r["Remark"]).ToArray());
+                        // 打印 > 物料卡 hands the record's template to the Delphi stand-in, which returns without a message.
+                        MainSession.Get<PopupMenu>(view, "pMprint").ItemLinks.Single(l => l.Caption == "物料卡").Item.PerformClick();
+                        Assert.Empty(s.Messages);
 
                         // 管理员 is not the operator of 张三's step, so his return (the form's hidden 返审 button) is refused with the reason.
                         OnForm("FrmBackSelect", b => Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk"));

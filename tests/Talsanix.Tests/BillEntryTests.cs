@@ -257,12 +257,6 @@ namespace Talsanix.Tests
         [Fact]
         public void Print_SavesANewBillFirst_ThenHandsTheTemplateToTheDelphiLibrary()
         {
-            // The print library sits in the program's folder (bin/); the tests run from their own.
-            string library = Path.GetFileName(PubUtil.PrintFileAbsolutelyPath);
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Talsanix.sln")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            if (!File.Exists(PubUtil.PrintFileAbsolutelyPath)) File.Copy(Path.Combine(root, "bin", library), PubUtil.PrintFileAbsolutelyPath);
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
                 string number = OrderNo(bill);

@@ -146,18 +146,21 @@ namespace Talsanix.Tests
         static MainSession()
         {
             // The login and the ledger switch call the Delphi stand-in (stubs/Delphi), a native library that is
-            // built into the program's folder bin/; Mono looks for it beside DelphiHelper's assembly (shadow-copied here).
+            // built into the program's folder bin/; Mono looks for it beside DelphiHelper's assembly (shadow-copied here),
+            // and the prints look for it as the print plug-in in the program's folder (here the tests' own).
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Talsanix.sln")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             string source = Path.Combine(root, "bin", "libTalsanixDelphi.so");
-            string target = Path.Combine(Path.GetDirectoryName(typeof(DelphiHelper).Assembly.Location), "libTalsanixDelphi.so");
-            try
+            foreach (string target in new[] { Path.Combine(Path.GetDirectoryName(typeof(DelphiHelper).Assembly.Location), "libTalsanixDelphi.so"), PubUtil.PrintFileAbsolutelyPath })
             {
-                if (File.Exists(source) && !File.Exists(target)) File.Copy(source, target);
-            }
-            catch (IOException)
-            {
+                try
+                {
+                    if (File.Exists(source) && !File.Exists(target)) File.Copy(source, target);
+                }
+                catch (IOException)
+                {
+                }
             }
         }
 

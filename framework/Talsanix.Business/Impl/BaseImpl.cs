@@ -168,11 +168,11 @@ namespace Talsanix.Business.Impl
         }
 
         /// <summary>
-        /// 模块的打印模板(printFile)
+        /// 模块的打印模板(printFile，打印参数 printParams，打印方式 printType，数据来源 sourceType)
         /// </summary>
         public static DataTable GetPrintTemp70(string moduleCode)
         {
-            return ImplHelper.Table("select id,MenuCode,PrintName,printFile from P_PrintTempTab where MenuCode=@code order by id", ImplHelper.P("@code", moduleCode ?? ""));
+            return ImplHelper.Table("select id,MenuCode,PrintName,printFile,printParams,printType,sourceType from P_PrintTempTab where MenuCode=@code order by id", ImplHelper.P("@code", moduleCode ?? ""));
         }
 
         #endregion

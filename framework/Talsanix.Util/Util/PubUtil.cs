@@ -58,11 +58,11 @@ namespace Talsanix.Util
         }
 
         /// <summary>
-        /// 7.0 打印模板目录
+        /// 7.0 打印插件：同一个打印插件库
         /// </summary>
         public static string PrintFileAbsolutelyPath70
         {
-            get { return Folder("Print70"); }
+            get { return PrintFileAbsolutelyPath; }
         }
 
         /// <summary>
