@@ -191,6 +191,15 @@ namespace Talsanix.Tests
                     Assert.Equal("1", Scalar("select Finished from P_FlowStateTab where FlowType=1 and KeyValue=@k", bill));
                     Assert.True(sales().GridView.LocateByValue("so_billdocument_id", bill) < 0);
                     Assert.Equal(new[] { ResourceKeys.ForcedSuccess }, s.Messages);
+
+                    // The bill view (026) from a message on the approved bill stamps it 已终审.
+                    SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
+                        + " values('1',1,'Talsanix.PubBillInfo.dll',N'销售订单','SO01','-1',@k,N'已审核',N'已审核',N'管理员',0,getdate(),0)", new SqlParameter("@k", bill));
+                    string stamp = null;
+                    MainSession.OnDialog<Talsanix.PubBillInfo.FrmMain>(v => { stamp = MainSession.Get<WaterMark>(v, "_waterMark").Text; v.Close(); });
+                    using (Form notifier = new Talsanix.Notice.FrmMain(new[] { "1", "管理员" }))
+                        MainSession.Call(notifier, "OpenAuditControl", Talsanix.Business.Impl.NoticeImpl.GetNoticeData2("1").Rows.Cast<DataRow>().Single(r => r["keyvalue"] + "" == bill));
+                    Assert.Equal("已终审", stamp);
                 }
             }
         }

@@ -19,14 +19,14 @@ namespace Talsanix.Control
 
         #region 构造
         /// <summary>
-        /// prefix 为表的列前缀，读 {prefix}stepover、{prefix}printcount、{prefix}collect
+        /// prefix 为表的列前缀，读 {prefix}stepcode(流程结束为 -1)、{prefix}printcount、{prefix}collect
         /// </summary>
         public WaterMark(object prefix, DataRow row)
         {
             Text = Print = Collect = "";
             if (row == null) return;
             string pre = prefix + "";
-            if (IsTrue(Value(row, pre, "stepover"))) Text = "已终审";
+            if (Value(row, pre, "stepcode").Trim() == "-1") Text = "已终审";
             int printCount;
             string print = Value(row, pre, "printcount");
             if (int.TryParse(print, out printCount) ? printCount > 0 : IsTrue(Value(row, pre, "printflag"))) Print = "已打印";
