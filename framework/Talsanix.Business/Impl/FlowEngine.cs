@@ -24,7 +24,6 @@ namespace Talsanix.Business.Impl
         public static string RecordTable(int flowType) { return flowType == 1 ? "P_BillTabFlowStep" : "P_SystemTabFlowStep"; }
         public static string ConfirmTable(int flowType) { return flowType == 1 ? "P_BillFlowComfirm" : "P_BaseFlowComfirm"; }
         public static string AuditDll(int flowType) { return flowType == 1 ? "Talsanix.PubAccraditation.dll" : "Talsanix.BaseAccraditation.dll"; }
-        public static string InfoDll(int flowType) { return flowType == 1 ? "Talsanix.PubBillInfo.dll" : "Talsanix.BaseInfo.dll"; }
 
         /// <summary>
         /// 模块的审批类型：模块类型 2(单据)为 1，其他为 0
