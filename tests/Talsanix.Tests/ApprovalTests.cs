@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Talsanix.Control;
@@ -175,13 +176,30 @@ namespace Talsanix.Tests
                     Assert.Equal("100", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
                     Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
                     MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
-                    OnForm("FrmAccraditation", f => MainSession.Get<Button>(f, "btnAudit").PerformClick());
+                    bool onScreen = false;
+                    OnForm("FrmAccraditation", f =>
+                    {
+                        // 审核, 返退, 结案 and 退出 lie inside the dialog's client area.
+                        onScreen = new[] { "btnAudit", "btnReturnd", "btnClose", "btnCancel" }.All(b =>
+                            f.ClientRectangle.Contains(f.RectangleToClient(MainSession.Get<Button>(f, b).RectangleToScreen(MainSession.Get<Button>(f, b).ClientRectangle))));
+                        MainSession.Get<Button>(f, "btnAudit").PerformClick();
+                    });
                     open();
+                    Assert.True(onScreen);
 
                     Assert.Equal("-1", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
                     Assert.Equal("1", Scalar("select Finished from P_FlowStateTab where FlowType=1 and KeyValue=@k", bill));
                     Assert.True(sales().GridView.LocateByValue("so_billdocument_id", bill) < 0);
                     Assert.Equal(new[] { ResourceKeys.ForcedSuccess }, s.Messages);
+
+                    // The bill view (026) from a message on the approved bill stamps it 已终审.
+                    SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
+                        + " values('1',1,'Talsanix.PubBillInfo.dll',N'销售订单','SO01','-1',@k,N'已审核',N'已审核',N'管理员',0,getdate(),0)", new SqlParameter("@k", bill));
+                    string stamp = null;
+                    MainSession.OnDialog<Talsanix.PubBillInfo.FrmMain>(v => { stamp = MainSession.Get<WaterMark>(v, "_waterMark").Text; v.Close(); });
+                    using (Form notifier = new Talsanix.Notice.FrmMain(new[] { "1", "管理员" }))
+                        MainSession.Call(notifier, "OpenAuditControl", Talsanix.Business.Impl.NoticeImpl.GetNoticeData2("1").Rows.Cast<DataRow>().Single(r => r["keyvalue"] + "" == bill));
+                    Assert.Equal("已终审", stamp);
                 }
             }
         }
@@ -200,6 +218,9 @@ namespace Talsanix.Tests
                         Assert.Equal("螺丝", MainSession.Get<MyControl>(view, "ControlObj").GetControlValue("MaterielName"));
                         DataTable flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl);
                         Assert.Equal(new[] { "拟稿>部门审核:提交" }, flow.Rows.Cast<DataRow>().Select(r => r["StepName"] + ">" + r["ToStepName"] + ":" + r["Remark"]).ToArray());
+                        // 打印 > 物料卡 hands the record's template to the Delphi stand-in, which returns without a message.
+                        MainSession.Get<PopupMenu>(view, "pMprint").ItemLinks.Single(l => l.Caption == "物料卡").Item.PerformClick();
+                        Assert.Empty(s.Messages);
 
                         // 管理员 is not the operator of 张三's step, so his return (the form's hidden 返审 button) is refused with the reason.
                         OnForm("FrmBackSelect", b => Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk"));
