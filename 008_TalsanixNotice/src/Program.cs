@@ -1,5 +1,8 @@
 using System;
 using System.Windows.Forms;
+using Talsanix.Control;
+using Talsanix.Core;
+using Talsanix.Data;
 
 namespace Talsanix.Notice
 {
@@ -13,6 +16,13 @@ namespace Talsanix.Notice
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+
+            // 窗体加载时即读取数据库：连接失败时如生产平台一样提示，不再打开窗体
+            if (!DBConfig.Instance.CreateConnection())
+            {
+                MessageUtil.Show(ResourceKeys.ServerAddressFault);
+                return;
+            }
             Application.Run(new FrmMain(args));
         }
     }

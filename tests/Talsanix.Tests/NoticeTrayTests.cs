@@ -1,11 +1,13 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Talsanix.Business.Impl;
 using Talsanix.Core;
+using Talsanix.Data;
 using Talsanix.Model;
 using Talsanix.Notice;
 using Xunit;
@@ -20,11 +22,13 @@ namespace Talsanix.Tests
     [Collection("Database")]
     public class NoticeTrayTests : IDisposable
     {
+        private readonly DatabaseFixture _db;
         private readonly DataTable _notices;
         private FrmMain _tray;
 
-        public NoticeTrayTests()
+        public NoticeTrayTests(DatabaseFixture db)
         {
+            _db = db;
             _notices = SqlHelper.ExecuteDataTable("select id,flag from p_systemNoticeSheet");
         }
 
@@ -74,6 +78,26 @@ namespace Talsanix.Tests
         {
             return Convert.ToInt32(SqlHelper.ExecuteScalar(CommandType.Text, "select flag from p_systemNoticeSheet where userid=@user and messid=@mess and keyvalue=@key",
                 new System.Data.SqlClient.SqlParameter("@user", userId), new System.Data.SqlClient.SqlParameter("@mess", messid), new System.Data.SqlClient.SqlParameter("@key", keyvalue)));
+        }
+
+        [Fact]
+        public void Start_MeetsTheHiddenSettings_AndSaysSo()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    typeof(FrmMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "2", "张三", "" } });
+
+                    Assert.Equal(new[] { ResourceKeys.ServerAddressFault }, s.Messages);
+                    Assert.Empty(Application.OpenForms.OfType<FrmMain>());
+                }
+                finally
+                {
+                    SqlHelper._connection = new SqlConnection(_db.ConnectionString);
+                    SqlHelper._connection.Open();
+                }
+            }
         }
 
         [Fact]
