@@ -84,5 +84,5 @@ GO
 INSERT INTO p_systemNoticeSheet (userid, messid, dllname, modulename, moduleid, stepcode, keyvalue, AuditMessages, SendUser, OperateDate, flag) VALUES ('1', 0, 'Talsanix.BaseAccraditation.dll', N'物料审批', 'MAT01', '300', 'M0001', N'物料 M0001 螺丝 待总经理审批', N'张三', '2026-01-05 09:00:00', 0)
 INSERT INTO p_systemNoticeSheet (userid, messid, dllname, modulename, moduleid, stepcode, keyvalue, AuditMessages, SendUser, OperateDate, flag) VALUES ('1', 0, 'Talsanix.BaseAccraditation.dll', N'物料审批', 'MAT01', '300', 'M0002', N'物料 M0002 螺母 待总经理审批', N'张三', '2026-01-05 09:30:00', 0)
 INSERT INTO p_systemNoticeSheet (userid, messid, dllname, modulename, moduleid, stepcode, keyvalue, AuditMessages, SendUser, OperateDate, flag) VALUES ('1', 2, 'Talsanix.BaseAccraditation.dll', N'物料审批', 'MAT01', '', 'M0001', N'物料 M0001 螺丝 资料已变更', N'张三', '2026-01-05 11:00:00', 0)
-INSERT INTO p_systemNoticeSheet (userid, messid, dllname, modulename, moduleid, stepcode, keyvalue, Msg, SendUser, OperateDate, flag) VALUES ('2', 1, NULL, N'生产排程', 'MES_GANTT', '', '', N'一车间 1号机 排程已调整', N'管理员', '2026-01-05 10:00:00', 0)
+INSERT INTO p_systemNoticeSheet (userid, messid, dllname, modulename, moduleid, stepcode, keyvalue, Msg, AuditMessages, SendUser, OperateDate, flag) VALUES ('2', 1, NULL, N'生产排程', 'MES_GANTT', '', '', N'一车间 1号机 排程已调整', N'一车间 1号机 排程已调整', N'管理员', '2026-01-05 10:00:00', 0)
 GO

@@ -66,11 +66,11 @@ namespace Talsanix.Tests
             timer.Start();
         }
 
-        /// <summary>Double-clicks the notice whose text starts with the given words.</summary>
+        /// <summary>Double-clicks the notice whose shown text (the grid's AuditMessages column) starts with the given words.</summary>
         private static void Open(FrmMain tray, string text)
         {
             GridView view = MainSession.Get<GridView>(tray, "gridView");
-            view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(i => (view.GetDataRow(i)["AuditMessages"] + "" + view.GetDataRow(i)["Msg"]).StartsWith(text));
+            view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(i => (view.GetDataRow(i)["AuditMessages"] + "").StartsWith(text));
             MainSession.Call(tray, "OnGridViewDoubleClick", view, EventArgs.Empty);
         }
 
