@@ -168,6 +168,34 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void Platform_RecordsPage_ShowsTheFocusedCardsRecordsOnly()
+        {
+            SqlHelper.ExecuteNonQuery("insert into P_ProduceCardTab (CardNo, KeyValue, State) values ('C0002', 'GD0001', 0)");
+            foreach (string card in new[] { "C0001", "C0002", "C0002" })
+                SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_ProduceRecordTab (MenuCode, KeyValue, CardNo, OperType) values ('MESCS01_1', @card, @card, 0)", new SqlParameter("@card", card));
+            try
+            {
+                using (var s = new MainSession())
+                {
+                    FrmMain main = ShowPlatform("1号机");
+                    GridControlEx grid = MainSession.Get<GridControlEx>(main, "gcMain");
+                    grid.GridView.FocusedRowHandle = grid.GridView.LocateByValue("CardNo", "C0002");
+                    ToolButton records = MainSession.Get<Panel>(main, "panel1").Controls.OfType<ToolButton>().Single(b => b.Text == "生产记录");
+                    MainSession.Call(records, "OnPartClick", records, EventArgs.Empty);
+
+                    DataTable shown = (DataTable)MainSession.Get<GridControlEx>(main, "gcDetail").GridControl.DataSource;
+                    Assert.Equal(new[] { "C0002", "C0002" }, shown.Rows.Cast<DataRow>().Select(r => r["KeyValue"] + "").ToArray());
+                    Assert.Empty(s.Messages);
+                }
+            }
+            finally
+            {
+                SqlHelper.ExecuteNonQuery("delete from P_ProduceRecordTab");
+                SqlHelper.ExecuteNonQuery("delete from P_ProduceCardTab where CardNo='C0002'");
+            }
+        }
+
+        [Fact]
         public void Platform_SwitchingMachine_RestartsItOnTheNewMachine()
         {
             using (var s = new MainSession())
