@@ -276,6 +276,20 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void Help_OpensAWindowOnTheModulesHelpPage()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                Click(bill, "btnHelp");
+                using (Form help = Application.OpenForms.Cast<Form>().Single(f => f.Text == "销售订单 - 帮助"))
+                {
+                    Gecko.GeckoWebBrowser browser = MainSession.Get<Gecko.GeckoWebBrowser>(help.Controls.OfType<ModuleWebView>().Single(), "_browser");
+                    Assert.Equal("http://127.0.0.1/pages/help/help.html?ModuleCode=SO01", browser.Url.AbsoluteUri);
+                }
+            });
+        }
+
+        [Fact]
         public void TemplateBill_ChoosingATemplate_SetsItsCaptionFieldAndColumns_AndTheBillKeepsIt()
         {
             WithModule("Talsanix.PubBillBrp.dll", (s, form, bill) =>

@@ -37,7 +37,7 @@ namespace Talsanix.Util
                 Form form = new Form { Text = (title ?? "") + " - 帮助", Size = new Size(1000, 700), StartPosition = FormStartPosition.CenterScreen };
                 ModuleWebView web = new ModuleWebView { Dock = DockStyle.Fill };
                 form.Controls.Add(web);
-                form.Load += delegate { web.Navigate(url, 0); };
+                form.Load += delegate { web.Navigate(url, 1); };
                 form.FormClosed += delegate { web.FDispose(); };
                 form.Show();
             }
