@@ -151,7 +151,7 @@ namespace Talsanix.Tests
         }
 
         [Fact]
-        public void Preview_DownloadsTheSelectedFile_AndShowsItInAPreviewWindow()
+        public void Preview_DownloadsTheSelectedFile_AndShowsItInOnePreviewWindow()
         {
             int maxId = PhotoViewTests.MaxFileId();
             using (var s = new MainSession())
@@ -161,9 +161,12 @@ namespace Talsanix.Tests
                 {
                     try
                     {
+                        Form[] before = Application.OpenForms.Cast<Form>().ToArray();
                         Menu(form, Tile(form, names[0]), "附件预览");
 
-                        Form preview = Application.OpenForms.Cast<Form>().Single(f => f.Visible && f.Text == "附件预览");
+                        // One window: the preview, and no second viewer beside it.
+                        Form preview = Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(before).Single();
+                        Assert.Equal("附件预览", preview.Text);
                         Assert.Empty(s.Messages);
                         Assert.Equal(new Size(4, 4), preview.Controls.OfType<PictureBox>().Single().Image.Size);
                         preview.Dispose();

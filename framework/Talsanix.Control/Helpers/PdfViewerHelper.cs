@@ -1,48 +1,31 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
-using System.Windows.Forms;
-using DevExpress.XtraPdfViewer;
+using Talsanix.Business.Impl;
 using Talsanix.Control;
 using Talsanix.Data;
 
 namespace Talsanix.Util
 {
     /// <summary>
-    /// PDF 预览窗口：同一文件编号只开一个窗口，再次打开时重新载入
+    /// 附件的本地缓存文件(预览时打开的临时文件)
     /// </summary>
     public static class PdfViewerHelper
     {
-        private static readonly Dictionary<int, Form> _forms = new Dictionary<int, Form>();
-
         /// <summary>
-        /// 打开 PDF 预览
+        /// 生成缓存文件：把附件服务器上的文件(有文件名时按文件名，否则按文件编号取其存放路径)复制到 filePath
         /// </summary>
         public static void CreateNewPdf(int fileNo, string fileName, string filePath)
         {
             try
             {
-                if (!File.Exists(filePath))
+                string serverFile = Path.Combine(AttachHelper.AttachRoot, string.IsNullOrEmpty(fileName) ? BaseModuleImpl.GetFileServerPath(fileNo) : fileName);
+                if (!File.Exists(serverFile))
                 {
                     MessageUtil.Show(ResourceKeys.FileNotFound);
                     return;
                 }
-                Form form;
-                if (!_forms.TryGetValue(fileNo, out form) || form.IsDisposed)
-                {
-                    form = new Form { Size = new Size(900, 700), StartPosition = FormStartPosition.CenterScreen };
-                    PdfViewer viewer = new PdfViewer { Dock = DockStyle.Fill, ZoomMode = PdfZoomMode.FitToWidth };
-                    form.Controls.Add(viewer);
-                    form.Tag = viewer;
-                    int key = fileNo;
-                    form.FormClosed += delegate { _forms.Remove(key); };
-                    _forms[fileNo] = form;
-                }
-                form.Text = string.IsNullOrEmpty(fileName) ? Path.GetFileName(filePath) : fileName;
-                (form.Tag as PdfViewer).LoadDocument(filePath);
-                form.Show();
-                form.Activate();
+                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+                File.Copy(serverFile, filePath, true);
             }
             catch (Exception ex)
             {
