@@ -32,6 +32,9 @@ VALUES ('PRODUCT', N'产品', N'产品', 'F_PRODUCT', 'select * from P_ProductTa
 INSERT INTO P_SystemDllTab (MenuCode, MenuName, MenuText, FormKey, MenuSql, MenuTable, ParmaryKey, CondKey, modType)
 VALUES ('PBC01', N'产品条码', N'产品条码', 'F_PBC01', 'select * from wms_productBarcode where mxid=''{sd_id}''', 'wms_productBarcode', 'id', 'F_PBC01', 1)
 GO
+-- 011 审批窗体帮助文档的标题
+UPDATE P_SystemDllTab SET ToolsName = N'物料审批' WHERE MenuCode = 'MAT01'
+GO
 
 INSERT INTO P_PrintTempTab (MenuCode, PrintName, printFile) VALUES ('MAT01', N'物料卡', 'MAT01.frx')
 GO
@@ -91,6 +94,8 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '数量', N'数量', 80, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '分组', N'分组', 80, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '检验单号', N'检验单号', 100, 4)
+-- 025 条码导入的选择列 xd (导入时加入表中)，可勾选
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODEIMPORT', 'xd', N'选择', 1, 50, 0)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_lsidx_id', N'序号', 60, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_productid', N'产品编号', 100, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_qty', N'数量', 80, 3)
@@ -111,6 +116,10 @@ VALUES ('SO01', 'Oper', N'产品条码', 2, 'Talsanix.ProductBarCode.dll', 0, 'S
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, menusql, orderid) VALUES ('BILLDETAIL_SO01', 'Grid', N'清空数量', 0, 'update P_SaleOrderDetailTab set sd_qty=0 where sd_id={sd_id}', 1)
 INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, dllpar2, dllpar3, dllpar4, dllpar5, dllpar6, dllpar7, dllpar8, orderid)
 VALUES ('BILLDETAIL_SO01', 'Grid', N'条码录入', 2, 'Talsanix.PubBillDetail.dll', 0, 'SO01', 'SO01', '{sd_billdocument_id}', '{sd_id}', '{sd_productid}', '{sd_qty}', '1', '0', 2)
+-- 常用工具：011 物料审批窗体(CommonTool)打开新增物料；026 单据查看(BillAuditTool)打开本单的产品条码
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, orderid) VALUES ('MAT01', 'CommonTool', N'新增物料', 2, 'Talsanix.PubAdd.dll', 0, 'MAT01', 1)
+INSERT INTO P_GridRightMenuTab (MenuKey, ModuleType, menuname, menutype, dllname, refreshflag, dllpar1, dllpar2, dllpar3, dllpar4, dllpar5, dllpar6, dllpar7, dllpar8, orderid)
+VALUES ('SO01', 'BillAuditTool', N'产品条码', 2, 'Talsanix.ProductBarCode.dll', 0, 'SO01', '{#so_billdocument_id}', 'PBC01', '1', '0', '', 'exec P_CreateProductBarCode ''SO01'', ''{sd_billdocument_id}'', ''{sd_id}'', ''{sd_productid}'', {sd_qty}', 'select 1', 1)
 GO
 
 INSERT INTO P_LeftTreeFieldTab (MenuCode, fieldsqlid, fieldsql, fieldname, fieldKey, fieldsqlname) VALUES ('MES_GANTT', 'SpeciesNo', 'select id SpeciesNo,mc SpeciesName,0 pid from P_MesMachineTab', 'ResourceId', 'LEFT_MES_GANTT', 'SpeciesName')
@@ -159,6 +168,9 @@ INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGrou
 INSERT INTO P_BaseFlowTypeStep (typeCode, billType, stepCode, stepName, stepGroup, operUser, viewUser, stepBackCode, stepClosed) VALUES ('MAT01', 1, 300, N'总经理审批', N'审批', N'{&系统管理员&},', '', 200, 1)
 INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, detailname, detailsql, orderid) VALUES ('MAT01', '200', 'F_MAT01', N'物料信息', 'select * from P_MaterielTab where MaterielNo=''{#MaterielNo}''', 1)
 INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, detailname, orderid) VALUES ('SO01', '100', 'F_SO01', N'订单明细', -1)
+-- 单据底部页签(023，步骤 100)与单据查看在销售审核的页签(026，步骤 200)：双击或选中明细行显示该行的产品
+UPDATE P_AuditAttachTabTab SET detailsql = 'select ProductId,ProductName,ProductSpec from P_ProductTab where ProductId=''{sd_productid}''' WHERE MenuCode = 'SO01' AND StepCode = '100'
+INSERT INTO P_AuditAttachTabTab (MenuCode, StepCode, formKey, detailname, detailsql, orderid) VALUES ('SO01', '200', 'F_SO01', N'产品信息', 'select ProductId,ProductName,ProductSpec from P_ProductTab where ProductId=''{sd_productid}''', 1)
 GO
 
 INSERT INTO P_BillFlowTab (typeCode, stepCode, stepName, stepGroup) VALUES ('SO01', 100, N'拟稿', N'申请')
@@ -189,6 +201,21 @@ INSERT INTO P_BillBrpTab (MenuCode, RpName) VALUES ('SO01', N'标准模板')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_productid', N'产品|编号', 1, 100, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BRP_1', 'sd_qty', N'产品|数量', 1, 80, 2)
 INSERT INTO p_systembilltype (typecode, typename) VALUES ('SO01', N'销售订单单')
+-- 明细导入、模板(.frx)打印(打印语句前的 <<模块;字段>> 记下打印次数)、按单号取表头(单据列表来源选中的单据)
+UPDATE P_BillConfigTab SET CanImport = 1, PrintFile = N'销售订单.rmf|销售订单模板.frx', MasterSql = 'select * from P_SaleOrderTab where so_billdocument_id=''{so_billdocument_id}''',
+    PrintSql = '<<SO01;so_billdocument_id>>select * from P_SaleOrderTab where so_billdocument_id=''{so_billdocument_id}''' WHERE MenuCode = 'SO01'
+-- 来源：产品分类树(按明细字段查询)、订单列表(选中即打开该单据)；表头的客户回车刷新来源
+INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, FormKey, sourceKeyField, sourceResult, SourceSql, DetailSql, orderid) VALUES ('SO01', 1, N'产品分类', 'F_PRODUCT', 'ProductClassify', 'ProductClassify',
+    'select distinct ProductClassify from P_ProductTab', 'select ProductId sd_productid,ProductId,ProductName from P_ProductTab where ProductClassify like ''{ProductClassify}%''', 2)
+INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, FormKey, sourceKeyField, SourceSql, DetailSql, orderid) VALUES ('SO01', 2, N'订单', 'F_SO01', 'so_billdocument_id',
+    'select * from P_SaleOrderTab where 1=1', 'select * from P_SaleOrderDetailTab where sd_billdocument_id=''{so_billdocument_id}''', 3)
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'ProductId', N'产品编号', 0, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 1
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'ProductName', N'产品名称', 0, 2 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 1
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'sd_productid', N'产品编号', 0, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'sd_qty', N'数量', 0, 2 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'so_billdocument_id', N'订单号', 120, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'so_customer', N'客户', 120, 2 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
+UPDATE P_ControlLocationTab SET refreshsource = 1 WHERE FormKey = 'F_SO01' AND fieldname = 'so_customer'
 GO
 
 INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P001', N'螺丝', 'M6x20', 'GB70', N'标准件', N'银色', N'紧固件')

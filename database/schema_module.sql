@@ -189,7 +189,8 @@ CREATE TABLE P_ControlLocationTab (
     textfield varchar(50) NULL,
     GroupId int NOT NULL DEFAULT 0,
     IsSave int NOT NULL DEFAULT 1,
-    orderid int NOT NULL DEFAULT 0
+    orderid int NOT NULL DEFAULT 0,
+    refreshsource int NOT NULL DEFAULT 0
 )
 GO
 

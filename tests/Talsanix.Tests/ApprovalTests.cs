@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Talsanix.Control;
@@ -143,6 +144,27 @@ namespace Talsanix.Tests
                 }
             }
         }
+        [Fact]
+        public void BaseApprovalTools_OpenTheRecordAdd()
+        {
+            using (var s = new MainSession())
+            using (Form inbox = ModuleMenu.Open("Talsanix.BaseAccraditation.dll"))
+            {
+                string title = null;
+                OnForm("FrmBaseAccraditation", f =>
+                {
+                    BillLinePopupTests.OnPopup("Talsanix.PubAdd.FrmMain", add => title = add.Text);
+                    BarItemLink tool = MainSession.Get<PopupMenu>(f, "p_menu").ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "新增物料");
+                    MainSession.Call(f, "itemCommon_ItemClick", null, new ItemClickEventArgs(tool.Item, tool));
+                    f.Close();
+                });
+                OpenFromInbox(inbox, 100, "M0001");
+
+                Assert.Equal("新增物料", title);
+                Assert.Empty(s.Messages);
+            }
+        }
+
         [Fact]
         public void BillApproval_FromTheInbox_ReturnsAndApprovesASubmittedOrder()
         {

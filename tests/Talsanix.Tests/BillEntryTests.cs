@@ -130,7 +130,7 @@ namespace Talsanix.Tests
                 // The header sits above the detail grid, and the source tab has loaded its products behind a search button.
                 XtraScrollableControl header = MainSession.Get<XtraScrollableControl>(bill, "pl_main_center_master");
                 Assert.True(header.Height >= 64);
-                XtraTabPage source = MainSession.Get<XtraTabControl>(bill, "xtc_left_container").TabPages.Single();
+                XtraTabPage source = MainSession.Get<XtraTabControl>(bill, "xtc_left_container").TabPages[0];
                 Assert.Equal("产品", source.Text);
                 Assert.Contains(source.Controls.OfType<PanelControl>().SelectMany(p => p.Controls.OfType<SimpleButton>()), b => b.Text == "查询(&Q)");
                 string number = OrderNo(bill);
@@ -272,6 +272,59 @@ namespace Talsanix.Tests
                 // No missing template, and the Delphi call returns without an error message.
                 Assert.Equal(new[] { ResourceKeys.BillNotSavedAndNotPrint, "销售订单" + ResourceKeys.SaveSuccess }, s.Messages);
                 Assert.Single(Saved(number).Rows);
+
+                // The template print counts the print; the bill, saved again, shows it printed.
+                ClickItem(bill, "pMprint", "销售订单模板");
+                Assert.True(File.Exists(PrintUtil.LastPrintFile));
+                Assert.Equal("1", SqlHelper.ExecuteScalar("select so_printcount from P_SaleOrderTab where so_billdocument_id='" + number + "'") + "");
+                Click(bill, "btnBillSave");
+                Assert.Equal("已打印", MainSession.Get<WaterMark>(bill, "_waterMark").Print);
+            });
+        }
+
+        [Fact]
+        public void BottomTab_ShowsTheProductOfTheDoubleClickedLine()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                AddFromSource(bill, "P002");
+                MainSession.Call(bill, "OnGridViewDoubleClick", null, EventArgs.Empty);
+
+                XtraTabPage page = MainSession.Get<TabControlEx>(bill, "tb_buttom").TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("订单明细"));
+                Assert.Equal(new[] { "螺母" }, ModuleMenu.Values((GridControlEx)page.Tag, "ProductName"));
+            });
+        }
+
+        [Fact]
+        public void Sources_TheTreeIsSearched_ABillListRowOpensThatBill_AndTheCustomerRefreshesTheProducts()
+        {
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+            {
+                XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
+                Func<string, BillSourceUnionModel> open = name => (BillSourceUnionModel)(sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == name)).Tag;
+                BillSourceUnionModel tree = open("产品分类");
+                MainSession.Get<TextEdit>(bill, "textEdit1").Text = "2";
+                MainSession.Call(bill, "OnTreeSearchClick", null, EventArgs.Empty);
+                Assert.Equal(new[] { "P002" }, ModuleMenu.Values(tree.GridDetailControlObj, "ProductId"));
+
+                SqlHelper.ExecuteNonQuery("insert into P_SaleOrderTab(so_billdocument_id,so_customer) values('SOT01',N'客户乙')");
+                SqlHelper.ExecuteNonQuery("insert into P_SaleOrderDetailTab(sd_billdocument_id,sd_lsidx_id,sd_productid,sd_qty) values('SOT01',1,'P002',4)");
+                ModuleMenu.ClickRow(open("订单").GridControlObj.GridView, "so_billdocument_id", "SOT01");
+                Assert.Equal("SOT01", OrderNo(bill));
+                Assert.Equal(new[] { "P002" }, ModuleMenu.Values(MainSession.Get<GridControlEx>(bill, "gcMain"), "sd_productid"));
+
+                BillSourceUnionModel products = open("产品");
+                SqlHelper.ExecuteNonQuery("insert into P_ProductTab(ProductId,ProductName) values('P003',N'垫圈')");
+                try
+                {
+                    MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer").EditText = "客户丙";
+                    Assert.Contains("P003", ModuleMenu.Values(products.GridControlObj, "ProductId"));
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_ProductTab where ProductId='P003'");
+                }
+                Assert.Empty(s.Messages);
             });
         }
 

@@ -34,14 +34,13 @@ namespace Talsanix.Tests
             row["sd_lsidx_id"] = 1; row["sd_productid"] = "P001"; row["sd_qty"] = qty; row["sd_price"] = 2;
             lines.Rows.Add(row);
             billNo = MainSession.Get<DevExpress.XtraEditors.LabelControl>(bill, "lblOrderNo").Text.Trim();
-            MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_billdocument_id").EditText = billNo;
             MainSession.Call(bill, "OnBillSaveClick", null, EventArgs.Empty);
             Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderDetailTab where sd_billdocument_id='" + billNo + "'")));
             return form;
         }
 
         /// <summary>Runs answer on the popup of type name once it shows (modal: the opener waits for it).</summary>
-        private static void OnPopup(string typeFullName, Action<Form> answer)
+        internal static void OnPopup(string typeFullName, Action<Form> answer)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -166,6 +165,55 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void BarcodeImport_FromTheLinesBarcodes_ImportsTheTickedRow_AndExportsTheTemplate()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "talsanix-" + Guid.NewGuid().ToString("N") + ".xls"), template = file + ".xls";
+            DataTable sheet = new DataTable();
+            foreach (string c in new[] { "条码", "数量", "分组", "检验单号" }) sheet.Columns.Add(c);
+            sheet.Rows.Add("B200", "2", "G1", "J1");
+            sheet.Rows.Add("B201", "1", "", "");
+            GridExtend.ExportExcel(null, sheet, file);
+            using (var s = new MainSession())
+            using (new BillData())
+            {
+                object bill; string billNo;
+                using (Form form = SaveBill(3, out bill, out billNo))
+                {
+                    s.Messages.Clear();
+                    string[] left = null;
+                    DevExpress.XtraGrid.Columns.GridColumn tick = null;
+                    OnPopup("Talsanix.PubBillDetail.FrmInputBarCode", popup =>
+                    {
+                        OnPopup("Talsanix.PubBillDetail.FrmImportBarCode", import =>
+                        {
+                            GridControlEx grid = MainSession.Get<GridControlEx>(import, "gridImport");
+                            tick = grid.GridView.Columns.ColumnByFieldName("xd");
+                            ModuleMenu.OnFileDialog(file);
+                            MainSession.Call(import, "btnReadExl_Click", null, EventArgs.Empty);
+                            GridExtend.DataSourceTable(grid.GridControl).Rows[0]["xd"] = true;
+                            MainSession.Call(import, "btnConfirmImport_Click", null, EventArgs.Empty);
+                            left = ModuleMenu.Values(grid, "条码");
+                            ModuleMenu.OnFileDialog(template);
+                            MainSession.Call(import, "btnExport_Click", null, EventArgs.Empty);
+                        });
+                        MainSession.Call(popup, "btnInput_Click", null, EventArgs.Empty);
+                    });
+                    MainSession.Get<GridControlEx>(bill, "gcMain").GridControl.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "条码录入").PerformClick();
+
+                    Assert.Equal(new[] { ResourceKeys.IsImportantSelectBarCode, ResourceKeys.BarCodeImportFinish, ResourceKeys.OperSuccess }, s.Messages);
+                    Assert.True(tick.Visible && tick.OptionsColumn.AllowEdit);
+                    Assert.Equal(new[] { "B201" }, left);
+                    Assert.Equal("B200|2|G1", SqlHelper.ExecuteScalar("select uniqueCode+'|'+cast(cast(Amount as int) as varchar(10))+'|'+GroupNo from wms_productBarcode where primaryKey='" + billNo + "'") + "");
+                    DataTable exported = GridExtend.ReadExcel(template);
+                    Assert.Equal(new[] { "条码", "数量", "分组", "检验单号" }, exported.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
+                    Assert.Equal("B201", exported.Rows[0]["条码"]);
+                }
+            }
+            System.IO.File.Delete(file);
+            System.IO.File.Delete(template);
+        }
+
+        [Fact]
         public void RecordAdd_FromTheMaterialsDetailGrid_OpensANewRecord_AsksForARequiredField_ThenSaves()
         {
             using (var s = new MainSession())
@@ -219,7 +267,7 @@ namespace Talsanix.Tests
                 // The change message the flow sends a reminded user (FlowEngine's reminds) for the submitted bill.
                 SqlHelper.ExecuteNonQuery("insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
                     + " values('1',2,'Talsanix.PubAccraditation.dll',N'销售订单','SO01','200','" + billNo + "',N'有变更',N'有变更',N'管理员',0,getdate(),0)");
-                string[] lines = null, flow = null, captions = null;
+                string[] lines = null, flow = null, captions = null, product = null, toolLines = null;
                 OnPopup("Talsanix.PubBillInfo.FrmBackSelect", back => MainSession.Call(MainSession.Get<object>(back, "frmBackSelectEx"), "OnOkClick", null, EventArgs.Empty));
                 OnPopup("Talsanix.PubBillInfo.FrmMain", view =>
                 {
@@ -227,6 +275,13 @@ namespace Talsanix.Tests
                     lines = GridExtend.DataSourceTable(detail.GridControl).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray();
                     captions = new[] { "sd_productid", "sd_qty" }.Select(f => detail.GridView.Columns.ColumnByFieldName(f).Caption).ToArray();
                     flow = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(view, "gridFlow").GridControl).Rows.Cast<DataRow>().Select(r => r["ToStepName"] + "").ToArray();
+                    // The tab of the message's step shows the selected line's product; the bill's tool opens its product barcodes.
+                    MainSession.Call(view, "OnGridViewDoubleClick", null, EventArgs.Empty);
+                    XtraTabPage tab = MainSession.Get<TabControlEx>(view, "baseTab").TabControlObj.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("产品信息"));
+                    product = ModuleMenu.Values((GridControlEx)tab.Tag, "ProductName");
+                    OnPopup("Talsanix.ProductBarCode.FrmMain", codes => toolLines = ModuleMenu.Values(MainSession.Get<GridControlEx>(codes, "gcLeft"), "sd_productid"));
+                    BarItemLink tool = MainSession.Get<PopupMenu>(view, "pMenu").ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "产品条码");
+                    MainSession.Call(view, "OnCommonItemClick", null, new ItemClickEventArgs(tool.Item, tool));
                     MainSession.Call(view, "OnReturnClick", null, EventArgs.Empty);
                 });
                 // The notifier's double-click on the message (its window is not shown here: under Xvfb it waits on the tray).
@@ -239,6 +294,8 @@ namespace Talsanix.Tests
                 Assert.Equal(new[] { "P001" }, lines);
                 Assert.Equal(new[] { "产品编号", "数量" }, captions);
                 Assert.Equal(new[] { "销售审核" }, flow);
+                Assert.Equal(new[] { "螺丝" }, product);
+                Assert.Equal(new[] { "P001" }, toolLines);
                 Assert.Equal(new[] { ResourceKeys.ConfimAuditFailAndReturnBill, ResourceKeys.ForcedSuccess }, s.Messages);
                 Assert.Equal(100, Convert.ToInt32(SqlHelper.ExecuteScalar("select StepCode from P_FlowStateTab where FlowType=1 and KeyValue='" + billNo + "'")));
                 Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_BillTabFlowStep where KeyValue='" + billNo + "' and AuditType='R'")));

@@ -112,7 +112,6 @@ namespace Talsanix.Tests
             string file = Path.Combine(Path.GetTempPath(), "talsanix-" + Guid.NewGuid().ToString("N") + ".xls");
             using (var s = new MainSession())
             {
-                SqlHelper.ExecuteNonQuery("update P_BillConfigTab set CanImport=1 where MenuCode='SO01'");
                 try
                 {
                     using (Form form = ModuleMenu.Open("Talsanix.PubBill.dll"))
@@ -153,7 +152,6 @@ namespace Talsanix.Tests
                 }
                 finally
                 {
-                    SqlHelper.ExecuteNonQuery("update P_BillConfigTab set CanImport=0 where MenuCode='SO01'");
                     if (File.Exists(file)) File.Delete(file);
                 }
             }

@@ -127,7 +127,7 @@ namespace Talsanix.Business.Impl
 
         #region 控件布局与查询
 
-        private const string LocationColumns = "id,FormKey,MenuCode,fieldname,username,FieldType,ControlTop,ControlLeft,ControlWidth,ControlHeight,visible,edited,required,defaultvalue,datasql,valuefield,textfield,GroupId,IsSave,orderid";
+        private const string LocationColumns = "id,FormKey,MenuCode,fieldname,username,FieldType,ControlTop,ControlLeft,ControlWidth,ControlHeight,visible,edited,required,defaultvalue,datasql,valuefield,textfield,GroupId,IsSave,orderid,refreshsource";
 
         /// <summary>
         /// 表头控件布局：窗体键的公共布局加该模块自己的布局

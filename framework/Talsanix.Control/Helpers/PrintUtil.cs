@@ -11,7 +11,7 @@ using Talsanix.Control;
 namespace Talsanix.Util
 {
     /// <summary>
-    /// 模板打印(FastReport 模板 .frx)：按模板执行各数据SQL，生成打印文件(HTML)并预览；打印完成触发 OnAfterPrint(一次)
+    /// 模板打印(FastReport 模板 .frx)：报表引擎不在此处，以最简形式代替它：执行各数据SQL，把结果写成打印文件(HTML，不读模板的版式)并预览；打印完成触发 OnAfterPrint(一次)
     /// </summary>
     public static class PrintUtil
     {
