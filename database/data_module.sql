@@ -95,7 +95,7 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUE
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '分组', N'分组', 80, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('BARCODEIMPORT', '检验单号', N'检验单号', 100, 4)
 -- 025 条码导入的选择列 xd (导入时加入表中)，可勾选
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODEIMPORT', 'xd', N'选择', 1, 50, 0)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, edit, width, orderid) VALUES ('BARCODEIMPORT', 'xd', N'选择', 0, 50, 0)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_lsidx_id', N'序号', 60, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_productid', N'产品编号', 100, 2)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_PBC01', 'sd_qty', N'数量', 80, 3)
