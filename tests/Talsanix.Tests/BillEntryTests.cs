@@ -271,7 +271,7 @@ namespace Talsanix.Tests
 
                 // The template print counts the print; the bill, saved again, shows it printed.
                 ClickItem(bill, "pMprint", "销售订单模板");
-                Assert.True(File.Exists(PrintUtil.LastPrintFile));
+                Assert.True(System.IO.File.Exists(PrintUtil.LastPrintFile));
                 Assert.Equal("1", SqlHelper.ExecuteScalar("select so_printcount from P_SaleOrderTab where so_billdocument_id='" + number + "'") + "");
                 Click(bill, "btnBillSave");
                 Assert.Equal("已打印", MainSession.Get<WaterMark>(bill, "_waterMark").Print);
