@@ -216,6 +216,12 @@ INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, ord
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'so_billdocument_id', N'订单号', 120, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'so_customer', N'客户', 120, 2 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 2
 UPDATE P_ControlLocationTab SET refreshsource = 1 WHERE FormKey = 'F_SO01' AND fieldname = 'so_customer'
+-- 来源：表头客户订过的产品(客户回车后按表头的客户刷新)
+INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, sourceKeyField, SourceSql, DetailSql, orderid) VALUES ('SO01', 0, N'客户产品', 'ProductId',
+    'select ProductId,ProductName from P_ProductTab where ProductId in (select sd_productid from P_SaleOrderDetailTab d join P_SaleOrderTab m on m.so_billdocument_id=d.sd_billdocument_id and m.so_customer=''{#so_customer}'')',
+    'select ProductId sd_productid,ProductId,ProductName from P_ProductTab where ProductId=''{ProductId}''', 4)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'ProductId', N'产品编号', 100, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND userName = N'客户产品'
+INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'ProductId', N'产品编号', 0, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND userName = N'客户产品'
 GO
 
 INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P001', N'螺丝', 'M6x20', 'GB70', N'标准件', N'银色', N'紧固件')

@@ -292,7 +292,7 @@ namespace Talsanix.Tests
         }
 
         [Fact]
-        public void Sources_TheTreeIsSearched_ABillListRowOpensThatBill_AndTheCustomerRefreshesTheProducts()
+        public void Sources_TheTreeIsSearched_ABillListRowOpensThatBill_AndTheCustomerRefreshesItsProducts()
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
@@ -309,17 +309,13 @@ namespace Talsanix.Tests
                 Assert.Equal("SOT01", OrderNo(bill));
                 Assert.Equal(new[] { "P002" }, ModuleMenu.Values(MainSession.Get<GridControlEx>(bill, "gcMain"), "sd_productid"));
 
-                BillSourceUnionModel products = open("产品");
-                SqlHelper.ExecuteNonQuery("insert into P_ProductTab(ProductId,ProductName) values('P003',N'垫圈')");
-                try
-                {
-                    MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer").EditText = "客户丙";
-                    Assert.Contains("P003", ModuleMenu.Values(products.GridControlObj, "ProductId"));
-                }
-                finally
-                {
-                    SqlHelper.ExecuteNonQuery("delete from P_ProductTab where ProductId='P003'");
-                }
+                // The header's customer refreshes the source with its value: the products that customer ordered.
+                BillSourceUnionModel ordered = open("客户产品");
+                BaseUserControl customer = MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer");
+                customer.EditText = "客户丙";
+                Assert.Empty(ModuleMenu.Values(ordered.GridControlObj, "ProductId"));
+                customer.EditText = "客户乙";
+                Assert.Equal(new[] { "P002" }, ModuleMenu.Values(ordered.GridControlObj, "ProductId"));
                 Assert.Empty(s.Messages);
             });
         }

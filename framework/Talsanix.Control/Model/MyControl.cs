@@ -25,7 +25,6 @@ namespace Talsanix.Control.Model
         private const int RowHeight = 26;
         private const int DefaultWidth = 200;
         private const int DefaultHeight = 22;
-        private static readonly Regex ControlParam = new Regex(@"\{#(\w+)\}");
         private static readonly Regex FieldParam = new Regex(@"\{#?(\w+)\}");
         #endregion
 
@@ -750,16 +749,11 @@ namespace Talsanix.Control.Model
         }
 
         /// <summary>
-        /// 替换 {#字段} 为控件值(单引号转义)
+        /// 替换 {#字段} 与 {字段} 为本面板控件的值(单引号转义)：单据去掉 # 后仍按控件取值
         /// </summary>
         public string ReplaceControlValue(string sql)
         {
-            if (string.IsNullOrEmpty(sql)) return sql;
-            return ControlParam.Replace(sql, m =>
-            {
-                BaseUserControl control = FindControl(m.Groups[1].Value);
-                return control == null ? m.Value : (control.EditText ?? "").Replace("'", "''");
-            });
+            return ReplaceParentControlValue(sql);
         }
 
         /// <summary>
