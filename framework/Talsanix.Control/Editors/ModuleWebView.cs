@@ -35,14 +35,14 @@ namespace Talsanix.Control
 
         #region 方法
         /// <summary>
-        /// 打开地址；openType 为 0 时只记录地址不打开
+        /// 打开地址(openType 为打开方式，都在本控件中打开)
         /// </summary>
         public void Navigate(string url, int openType)
         {
             try
             {
                 Url = url;
-                if (openType == 0 || string.IsNullOrWhiteSpace(url) || _browser == null) return;
+                if (string.IsNullOrWhiteSpace(url) || _browser == null) return;
                 _browser.Navigate(url);
             }
             catch (Exception ex)
