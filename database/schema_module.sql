@@ -111,7 +111,7 @@ CREATE TABLE P_GridColumnTab (
     username nvarchar(50) NULL,
     FieldType int NOT NULL DEFAULT 0,
     isVisible bit NOT NULL DEFAULT 0,
-    edit int NOT NULL DEFAULT 1,
+    edit int NOT NULL DEFAULT 0,
     width int NOT NULL DEFAULT 100,
     orderid int NOT NULL DEFAULT 0,
     required int NOT NULL DEFAULT 0,

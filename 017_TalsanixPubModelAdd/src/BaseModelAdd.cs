@@ -235,7 +235,8 @@ namespace Talsanix.PubModelAdd
             sql = SysModel.MenuSql.StartsWith("select", StringComparison.OrdinalIgnoreCase) ? sql : sql;
             sql = _leftGridSearchObj != null ? _leftGridSearchObj.ReplaceParentControlValue(sql) : sql;
             sql = ReplaceHelper.ReplaceRowParam(gridLeft.GridView.GetFocusedDataRow(), sql);
-            // Reloads the currently visible main grid.
+            // Reloads the currently visible main grid; its refresh keeps this customer's SQL.
+            ModuleGridObj.SearchControlSql = sql;
             ModuleGridObj.SearchObj.SearchGrid(sql, true, true);//主表格的业务SQL重新加载
         }
         /// <summary>

@@ -440,6 +440,7 @@ namespace Talsanix.Production
             ControlObj.SetAllControlValue(row, false);                                //设置表头信息
 
             _keyValue = string.Concat(row[_primaryKey]);
+            _rowItem = row;
 
             //初始化输入状态
             InitCardInputBox();

@@ -81,7 +81,7 @@ namespace Talsanix.Tests
                         MainSession.Get<SimpleButton>(attachments, "btnAdd").PerformClick();
                         DataRow row = GridExtend.DataSourceTable(attachments.GridControlObj.GridControl).Rows.Cast<DataRow>().Single();
                         Assert.Equal("M0001", row["parentId"]);
-                        row["sName"] = "图纸.pdf";
+                        ModuleMenu.TypeCell(attachments.GridControlObj.GridView, 0, "sName", "图纸.pdf");
                         MainSession.Get<SimpleButton>(attachments, "btnSave").PerformClick();
 
                         Assert.Equal(new[] { ResourceKeys.SaveSuccess }, s.Messages);
@@ -139,6 +139,17 @@ namespace Talsanix.Tests
             view.FocusedRowHandle = handle;
             MainSession.Call(view, "GridCellMouseClick", new DataGridViewCellMouseEventArgs(0, handle, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
             Application.DoEvents();
+        }
+
+        /// <summary>A user's typing into a cell: focus it, open its editor (only an editable cell opens one), type, leave it.</summary>
+        public static void TypeCell(GridView view, int rowHandle, string field, string text)
+        {
+            view.FocusedRowHandle = rowHandle;
+            view.FocusedColumn = view.Columns.ColumnByFieldName(field);
+            view.ShowEditor();
+            Assert.True(view.GridControl.IsCurrentCellInEditMode, field + " takes no typing");
+            view.GridControl.EditingControl.Text = text;
+            view.CloseEditor();
         }
 
         /// <summary>Answers the next open or save dialog (Mono's file dialog form) with the given path, as a user would.</summary>

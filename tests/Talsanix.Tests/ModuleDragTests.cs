@@ -88,7 +88,7 @@ namespace Talsanix.Tests
                         ModuleGridEx materials = MainSession.Get<ModuleGridEx>(main, "mg_control");
                         DataRow added = GridExtend.DataSourceTable(materials.GridControlObj.GridControl).Rows.Cast<DataRow>().Single(r => r.RowState == DataRowState.Added);
                         Assert.Equal(new object[] { DBNull.Value, "螺母", "M6" }, new[] { added["MaterielNo"], added["MaterielName"], added["Spec"] });
-                        added["MaterielNo"] = "M0102";
+                        ModuleMenu.TypeCell(materials.GridControlObj.GridView, added.Table.Rows.IndexOf(added), "MaterielNo", "M0102");
                         MainSession.Get<SimpleButton>(materials, "btnSave").PerformClick();
 
                         Assert.Equal(new[] { ResourceKeys.SaveSuccess }, s.Messages);

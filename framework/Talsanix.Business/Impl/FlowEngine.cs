@@ -178,7 +178,7 @@ namespace Talsanix.Business.Impl
         }
 
         /// <summary>
-        /// 模块配置了步骤字段(DefaultStepField)时，同步记录表中的当前步骤(结束为 -1)
+        /// 模块配置了步骤字段(DefaultStepField)时，同步记录表中的当前步骤(结束为 -1)；单据表有 {前缀}stepover 列时，结束记 1，否则记 0
         /// </summary>
         private static void UpdateStepField(string moduleCode, string keyValue, int step)
         {
@@ -188,6 +188,10 @@ namespace Talsanix.Business.Impl
             if (string.IsNullOrWhiteSpace(key)) key = BaseImpl.GetBasePrimaryKey(moduleCode);
             ImplHelper.Exec(string.Format("update {0} set {1}=@step where {2}=@key", ImplHelper.SafeName(Convert.ToString(config["MenuTable"])),
                 ImplHelper.SafeName(Convert.ToString(config["DefaultStepField"])), ImplHelper.SafeName(key)), ImplHelper.P("@step", step), ImplHelper.P("@key", keyValue ?? ""));
+            string stepOver = BaseImpl.GetColumnPrefix(config["MenuTable"]) + "stepover";
+            if (BaseImpl.GetTableColumns(config["MenuTable"]).Columns.Contains(stepOver))
+                ImplHelper.Exec(string.Format("update {0} set {1}=@over where {2}=@key", ImplHelper.SafeName(Convert.ToString(config["MenuTable"])), ImplHelper.SafeName(stepOver), ImplHelper.SafeName(key)),
+                    ImplHelper.P("@over", step == -1 ? 1 : 0), ImplHelper.P("@key", keyValue ?? ""));
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Talsanix.Control
 
         private void OnAfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (TreeNodeSelectAfter != null) TreeNodeSelectAfter(this, e);
+            if (TreeNodeSelectAfter != null) TreeNodeSelectAfter(sender, e);
         }
         #endregion
 
