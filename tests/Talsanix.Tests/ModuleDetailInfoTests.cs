@@ -65,6 +65,33 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void Add_TakesATypedMaterialAndSavesIt()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    using (Form form = ModuleMenu.Open("Talsanix.PubModuleDetailInfo.dll"))
+                    {
+                        ModuleGridEx materials = MainSession.Get<ModuleEx>(form, "mControl").ModuleGridObj;
+                        MainSession.Get<SimpleButton>(materials, "btnAdd").PerformClick();
+                        GridView view = materials.GridControlObj.GridView;
+                        ModuleMenu.TypeCell(view, view.FocusedRowHandle, "MaterielNo", "M0008");
+                        ModuleMenu.TypeCell(view, view.FocusedRowHandle, "Spec", "M8");
+                        MainSession.Get<SimpleButton>(materials, "btnSave").PerformClick();
+
+                        Assert.Equal(new[] { ResourceKeys.SaveSuccess }, s.Messages);
+                        Assert.Equal(new object[] { "新物料", "M8" }, SqlHelper.ExecuteDataTable("select MaterielName,Spec from P_MaterielTab where MaterielNo='M0008'").Rows[0].ItemArray);
+                    }
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_MaterielTab where MaterielNo='M0008'");
+                }
+            }
+        }
+
+        [Fact]
         public void Attachment_IsAddedUnderTheFocusedMaterial()
         {
             using (var s = new MainSession())

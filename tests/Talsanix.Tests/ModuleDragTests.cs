@@ -78,6 +78,9 @@ namespace Talsanix.Tests
                         XtraTabPage page = tabs.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("车间物料"));
                         GridControlEx detail = (GridControlEx)page.Tag;
                         Assert.Equal("车间物料(1)", page.Text);
+                        // 所属车间 beside it shows the clicked workshop.
+                        XtraTabPage owner = tabs.TabPages.Cast<XtraTabPage>().Single(p => p.Text.StartsWith("所属车间"));
+                        Assert.Equal(new[] { "CJ02" }, ModuleMenu.Values((GridControlEx)owner.Tag, "dm"));
                         Assert.Equal("物料名称", detail.GridView.Columns.ColumnByFieldName("MaterielName").Caption);
 
                         tabs.SelectedTabPage = page;
