@@ -213,14 +213,22 @@ namespace Talsanix.Tests
                     Assert.True(sales().GridView.LocateByValue("so_billdocument_id", bill) < 0);
                     Assert.Equal(new[] { ResourceKeys.ForcedSuccess }, s.Messages);
 
-                    // The bill view (026) from a message on the approved bill stamps it 已终审.
+                    // The bill view (026) from a message on the approved bill stamps it 已终审, and its tool 产品条码 (028) makes no more barcodes.
                     SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
                         + " values('1',1,'Talsanix.PubBillInfo.dll',N'销售订单','SO01','-1',@k,N'已审核',N'已审核',N'管理员',0,getdate(),0)", new SqlParameter("@k", bill));
-                    string stamp = null;
-                    MainSession.OnDialog<Talsanix.PubBillInfo.FrmMain>(v => { stamp = MainSession.Get<WaterMark>(v, "_waterMark").Text; v.Close(); });
+                    string stamp = null; bool? create = null;
+                    MainSession.OnDialog<Talsanix.PubBillInfo.FrmMain>(v =>
+                    {
+                        stamp = MainSession.Get<WaterMark>(v, "_waterMark").Text;
+                        BillLinePopupTests.OnPopup("Talsanix.ProductBarCode.FrmMain", codes => create = MainSession.Get<SimpleButton>(codes, "but_CreatBarCode").Enabled);
+                        BarItemLink tool = MainSession.Get<PopupMenu>(v, "pMenu").ItemLinks.Cast<BarItemLink>().Single(l => l.Caption == "产品条码");
+                        MainSession.Call(v, "OnCommonItemClick", null, new ItemClickEventArgs(tool.Item, tool));
+                        v.Close();
+                    });
                     using (Form notifier = new Talsanix.Notice.FrmMain(new[] { "1", "管理员" }))
                         MainSession.Call(notifier, "OpenAuditControl", Talsanix.Business.Impl.NoticeImpl.GetNoticeData2("1").Rows.Cast<DataRow>().Single(r => r["keyvalue"] + "" == bill));
                     Assert.Equal("已终审", stamp);
+                    Assert.False(create);
                 }
             }
         }

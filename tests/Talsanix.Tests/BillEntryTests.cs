@@ -292,7 +292,7 @@ namespace Talsanix.Tests
         }
 
         [Fact]
-        public void Sources_TheTreeIsSearched_ABillListRowOpensThatBill_AndTheCustomerRefreshesItsProducts()
+        public void Sources_TheTreeIsSearchedAndClicked_ABillListRowOpensThatBill_AndTheCustomerRefreshesItsProducts()
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
@@ -302,6 +302,11 @@ namespace Talsanix.Tests
                 MainSession.Get<TextEdit>(bill, "textEdit1").Text = "2";
                 MainSession.Call(bill, "OnTreeSearchClick", null, EventArgs.Empty);
                 Assert.Equal(new[] { "P002" }, ModuleMenu.Values(tree.GridDetailControlObj, "ProductId"));
+                // A click on the class node lists that class's products.
+                TreeView classes = sources.SelectedTabPage.Controls.OfType<TreeViewEx>().Single().TreeView;
+                classes.SelectedNode = classes.Nodes.Find("紧固件", true).Single();
+                Application.DoEvents();
+                Assert.Equal(new[] { "P001", "P002" }, ModuleMenu.Values(tree.GridDetailControlObj, "ProductId"));
 
                 SqlHelper.ExecuteNonQuery("insert into P_SaleOrderTab(so_billdocument_id,so_customer) values('SOT01',N'客户乙')");
                 SqlHelper.ExecuteNonQuery("insert into P_SaleOrderDetailTab(sd_billdocument_id,sd_lsidx_id,sd_productid,sd_qty) values('SOT01',1,'P002',4)");
