@@ -21,12 +21,13 @@ namespace Talsanix.Tests
     public class ProductionTests
     {
         [Fact]
-        public void Production_ScansTheCard_StartsPausesAndSubmitsIt_AndRefusesAnUnknownCard()
+        public void Production_ScansTheCard_StartsPausesAndSubmitsIt_RefusesAnUnknownCard_AndDownShowsTheNextCardsRecords()
         {
             using (var s = new MainSession())
             {
                 try
                 {
+                    SqlHelper.ExecuteNonQuery("insert into P_ProduceCardTab (CardNo, KeyValue, State) values ('C0002', 'GD0001', 0)");
                     using (Form form = ModuleMenu.Open("Talsanix.Production.dll"))
                     {
                         // The header shows the first card; its records are the lower-left page.
@@ -49,6 +50,12 @@ namespace Talsanix.Tests
                         Assert.Equal("暂停", start.Text);
                         start.PerformClick();
                         Assert.Equal(2, Convert.ToInt32(SqlHelper.ExecuteScalar("select State from P_ProduceCardTab where CardNo='C0001'")));
+                        // Down moves to the second card: 开始 there refreshes the page with its records, not the first card's.
+                        MainSession.Call(form, "Form_KeyDown", card, new KeyEventArgs(Keys.Down));
+                        start.PerformClick();
+                        Assert.Equal(new[] { "C0002:1" }, GridExtend.DataSourceTable(((GridControlEx)page.Tag).GridControl).Rows.Cast<DataRow>().Select(r => r["KeyValue"] + ":" + r["OperType"]).ToArray());
+                        start.PerformClick(); // pause it, then back up to the first card
+                        MainSession.Call(form, "Form_KeyDown", card, new KeyEventArgs(Keys.Up));
                         start.PerformClick();
                         MainSession.Get<SimpleButton>(form, "btnSubmit").PerformClick();
 
@@ -63,6 +70,7 @@ namespace Talsanix.Tests
                 {
                     SqlHelper.ExecuteNonQuery("update P_ProduceCardTab set State=0,OperUser=NULL,OperDate=NULL where CardNo='C0001'");
                     SqlHelper.ExecuteNonQuery("delete from P_ProduceRecordTab");
+                    SqlHelper.ExecuteNonQuery("delete from P_ProduceCardTab where CardNo='C0002'");
                 }
             }
         }
