@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using Talsanix.Control;
 using Talsanix.Core;
 using Talsanix.Data;
@@ -10,7 +11,8 @@ namespace Talsanix.Tests
 {
     /// <summary>
     /// 017's browse-and-add screen opened from its menu item: a customer clicked in the left grid shows that customer's
-    /// orders, and a double-click on a row of the lower source grid adds a new order carrying the row's values and saves it.
+    /// orders, and a double-click on a row of the lower source grid adds a new order carrying the row's values and saves it;
+    /// the grid keeps that customer's orders after the save and after 刷新.
     /// </summary>
     [Collection("Database")]
     public class ModelAddTests
@@ -32,12 +34,17 @@ namespace Talsanix.Tests
                         Assert.Equal(new[] { "SO-A1" }, ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id"));
 
                         ModuleGridEx source = MainSession.Get<ModuleGridEx>(browse, "mg_Bottom");
-                        source.GridControlObj.GridView.FocusedRowHandle = source.GridControlObj.GridView.LocateByValue("so_customer", "客户丁");
+                        source.GridControlObj.GridView.FocusedRowHandle = source.GridControlObj.GridView.LocateByValue("so_customer", "客户丙");
                         MainSession.Call(source.GridControlObj.GridControl, "OnDoubleClick", EventArgs.Empty);
 
                         Assert.Equal(new[] { ResourceKeys.SaveSuccess }, s.Messages);
                         // The new order has the row's customer, and its number and date from the grid's defaults.
-                        Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_SaleOrderTab where so_customer=N'客户丁' and so_billdocument_id not like 'SO%' and so_billdate is not null")));
+                        string added = SqlHelper.ExecuteScalar("select so_billdocument_id from P_SaleOrderTab where so_customer=N'客户丙' and so_billdocument_id not like 'SO%' and so_billdate is not null") + "";
+                        Assert.NotEqual("", added);
+                        // After the save and after 刷新 the grid still shows the chosen customer's orders, the new one among them.
+                        Assert.Equal(new[] { "SO-A1", added }, ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id").OrderBy(v => v != "SO-A1"));
+                        MainSession.Get<SimpleButton>(orders, "btnRefresh").PerformClick();
+                        Assert.Equal(new[] { "SO-A1", added }, ModuleMenu.Values(orders.GridControlObj, "so_billdocument_id").OrderBy(v => v != "SO-A1"));
                     }
                 }
                 finally
