@@ -54,7 +54,7 @@ INSERT INTO P_ModuleDetailPageTab (MenuCode, PageType, FormKey, detailname, deta
 INSERT INTO P_ModuleAttachTab (MenuCode, AttachName, unionModule, unionValue, orderid) VALUES ('MAT01', N'物料图片', '2005_1', 'parentId', 1)
 GO
 
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, required) VALUES ('MAT01', 'MaterielNo', N'物料编号', 100, 1, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('MAT01', 'MaterielName', N'物料名称', 150, 2, N'''新物料''')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('SO01', 'so_billdocument_id', N'订单号', 120, 1, 'newid()')
@@ -300,7 +300,7 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defau
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('SO01_ADD', 'so_customer', N'客户', 150, 3)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('LEFT_SO01_ADD', 'so_customer', N'客户', 150, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('CUSTOMER', 'so_customer', N'客户', 150, 1)
-INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01_LINK', 'MaterielNo', N'物料编号', 100, 1)
+INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, required) VALUES ('MAT01_LINK', 'MaterielNo', N'物料编号', 100, 1, 1)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid, defaultdate) VALUES ('MAT01_LINK', 'MaterielName', N'物料名称', 150, 2, N'''新物料''')
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) VALUES ('MAT01_LINK', 'Spec', N'规格', 100, 3)
 INSERT INTO P_GridColumnTab (GridKey, PageId, fieldname, username, width, orderid) SELECT 'MAT01_LINK', id, 'MaterielNo', N'物料编号', 100, 1 FROM P_ModuleDetailPageTab WHERE MenuCode = 'MAT01_LINK' AND detailname = N'车间物料'

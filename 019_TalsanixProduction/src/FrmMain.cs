@@ -871,10 +871,11 @@ namespace Talsanix.Production
         {
             // GetDataRowResult yields null when the search finds nothing. The current record then
             // stays as it was.
-            _rowItem = BaseImpl.GetDataRowResult(SearchObj.SetSearchSqlValue(MoudleObj.MenuSql, true));
+            DataRow found = BaseImpl.GetDataRowResult(SearchObj.SetSearchSqlValue(MoudleObj.MenuSql, true));
 
-            if (_rowItem != null)
+            if (found != null)
             {
+                _rowItem = found;
                 _keyValue = Convert.ToString(_rowItem[_primaryKey]);
 
                 setTabPageGridData(tabLeftTopDetail, _rowItem);                       //设置头表

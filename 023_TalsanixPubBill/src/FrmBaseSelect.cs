@@ -202,7 +202,7 @@ namespace Talsanix.PubBill
             this.btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.plBottom.Dock = DockStyle.Bottom;
-            this.plBottom.Height = 38;
+            this.plBottom.Size = new Size(784, 38);
             this.plBottom.Controls.Add(this.btnOk);
             this.plBottom.Controls.Add(this.btnCancel);
             this.CancelButton = this.btnCancel;

@@ -181,7 +181,7 @@ namespace Talsanix.PubBill
             this.btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.plBottom.Dock = DockStyle.Bottom;
-            this.plBottom.Height = 38;
+            this.plBottom.Size = new Size(584, 38);
             this.plBottom.Controls.Add(this.chkAll);
             this.plBottom.Controls.Add(this.chkOnlyPopup);
             this.plBottom.Controls.Add(this.btnOk);

@@ -58,7 +58,7 @@ namespace Talsanix.PubBill
             this.btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.plBottom.Dock = DockStyle.Bottom;
-            this.plBottom.Height = 36;
+            this.plBottom.Size = new Size(284, 36);
             this.plBottom.Controls.Add(this.btnOk);
             this.plBottom.Controls.Add(this.btnCancel);
             this.CancelButton = this.btnCancel;

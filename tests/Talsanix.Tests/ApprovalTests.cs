@@ -86,6 +86,7 @@ namespace Talsanix.Tests
                         Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
 
                         // 张三 changes the field his step may edit and saves it, then approves and reminds 管理员.
+                        bool pickerOnScreen = false, backOnScreen = false;
                         As("2", "张三");
                         OnForm("FrmBaseAccraditation", f =>
                         {
@@ -95,6 +96,7 @@ namespace Talsanix.Tests
                             OnForm("FrmRemindSelectForm", r =>
                             {
                                 object picker = MainSession.Get<object>(r, "frmRemindSelectEx");
+                                pickerOnScreen = MainSession.InClient(r, picker, "txtEdit", "btnOk");
                                 foreach (string list in new[] { "clbConfirm", "clbRemind" })
                                 {
                                     CheckedListBox box = MainSession.Get<CheckedListBox>(picker, list);
@@ -107,6 +109,7 @@ namespace Talsanix.Tests
                         OpenFromInbox(inbox, 200, key);
                         Assert.Equal("M8", Scalar("select Spec from P_MaterielTab where MaterielNo=@k", key));
                         Assert.Equal("300", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
+                        Assert.True(pickerOnScreen);
                         Assert.Equal("1|管理员", Scalar("select RemindUser+'|'+RemindUserName from P_FlowRemindTab where KeyValue=@k", key));
                         Assert.Equal("1", Scalar("select count(*) from p_systemNoticeSheet where userid='1' and messid=2 and keyvalue=@k", key));
                         Assert.Equal("1", Scalar("select count(*) from P_BaseFlowComfirm where UserId='1' and KeyValue=@k", key));
@@ -119,6 +122,7 @@ namespace Talsanix.Tests
                             {
                                 object back = MainSession.Get<object>(b, "frmBackSelectEx");
                                 ComboBox steps = MainSession.Get<ComboBox>(back, "cbStep");
+                                backOnScreen = MainSession.InClient(b, back, "cbStep", "txtMsg", "btnOk", "btnCancel");
                                 Assert.Equal(new[] { "拟稿", "部门审核" }, steps.Items.Cast<object>().Select(i => i.ToString()).ToArray());
                                 steps.SelectedIndex = 1;
                                 Press(back, "btnOk");
@@ -126,6 +130,7 @@ namespace Talsanix.Tests
                             Press(f, "btnReturnd");
                         });
                         OpenFromInbox(inbox, 300, key);
+                        Assert.True(backOnScreen);
                         Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", key));
                         As("2", "张三");
                         OnForm("FrmBaseAccraditation", f => Press(f, "btnAudit"));
@@ -188,21 +193,26 @@ namespace Talsanix.Tests
                     MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
 
                     // Returned to the draft, submitted again, then approved to the end.
-                    OnForm("FrmAccraditation", f =>
-                    {
-                        OnForm("Form", b => Press(b.Controls.OfType<FrmBackSelectEx>().Single(), "btnOk"));
-                        MainSession.Get<Button>(f, "btnReturnd").PerformClick();
-                    });
-                    open();
-                    Assert.Equal("100", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
-                    Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
-                    MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
                     bool onScreen = false;
                     OnForm("FrmAccraditation", f =>
                     {
+                        OnForm("Form", b =>
+                        {
+                            FrmBackSelectEx back = b.Controls.OfType<FrmBackSelectEx>().Single();
+                            onScreen = MainSession.InClient(b, back, "cbStep", "txtMsg", "btnOk", "btnCancel");
+                            Press(back, "btnOk");
+                        });
+                        MainSession.Get<Button>(f, "btnReturnd").PerformClick();
+                    });
+                    open();
+                    Assert.True(onScreen);
+                    Assert.Equal("100", Scalar("select so_stepcode from P_SaleOrderTab where so_billdocument_id=@k", bill));
+                    Assert.Equal(1, Talsanix.Business.Impl.BillImpl.BillApply("SO01", bill, "", 1, ref msg));
+                    MainSession.Call(MainSession.Get<object>(inbox, "auditPanelObj"), "RefreshTabPage");
+                    OnForm("FrmAccraditation", f =>
+                    {
                         // 审核, 返退, 结案 and 退出 lie inside the dialog's client area.
-                        onScreen = new[] { "btnAudit", "btnReturnd", "btnClose", "btnCancel" }.All(b =>
-                            f.ClientRectangle.Contains(f.RectangleToClient(MainSession.Get<Button>(f, b).RectangleToScreen(MainSession.Get<Button>(f, b).ClientRectangle))));
+                        onScreen = MainSession.InClient(f, f, "btnAudit", "btnReturnd", "btnClose", "btnCancel");
                         MainSession.Get<Button>(f, "btnAudit").PerformClick();
                     });
                     open();
@@ -252,8 +262,14 @@ namespace Talsanix.Tests
                         Assert.Empty(s.Messages);
 
                         // 管理员 is not the operator of 张三's step, so his return (the form's hidden 返审 button) is refused with the reason.
-                        OnForm("FrmBackSelect", b => Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk"));
+                        bool onScreen = false;
+                        OnForm("FrmBackSelect", b =>
+                        {
+                            onScreen = MainSession.InClient(b, MainSession.Get<object>(b, "frmBackSelectEx"), "cbStep", "txtMsg", "btnOk", "btnCancel");
+                            Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk");
+                        });
                         MainSession.Call(view, "OnReturnClick", null, EventArgs.Empty);
+                        Assert.True(onScreen);
                         Assert.Equal(string.Format(ResourceKeys.ForcedFail, "[管理员]不是当前步骤的审批人!"), s.Messages.Last());
                         Assert.Equal("200", Scalar("select StepCode from P_MaterielTab where MaterielNo=@k", "M0001"));
                     }

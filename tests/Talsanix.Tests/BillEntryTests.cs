@@ -231,6 +231,21 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void BomAndPromptDialogs_AsTheBillOpensThem_ShowTheirButtonsInsideTheClient()
+        {
+            using (new MainSession())
+            {
+                bool bom = false, prompt = false;
+                MainSession.OnDialog<FrmBomSelect>(d => { bom = MainSession.InClient(d, d, "btnOk", "btnCancel"); d.Close(); });
+                new FrmBomSelect().ShowDialog();
+                MainSession.OnDialog<FrmPrompt>(d => { prompt = MainSession.InClient(d, d, "txtPrompt", "btnOk", "btnCancel"); d.Close(); });
+                new FrmPrompt("提示") { Size = new System.Drawing.Size(300, 200) }.ShowDialog();
+                Assert.True(bom);
+                Assert.True(prompt);
+            }
+        }
+
+        [Fact]
         public void Allocation_SplitsTheFocusedLineByWorkshop_AndTheSplitLinesAreSaved()
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
@@ -238,15 +253,18 @@ namespace Talsanix.Tests
                 string number = OrderNo(bill);
                 AddFromSource(bill, "P001");
                 Lines(bill).Rows[0]["sd_qty"] = 10;
+                bool onScreen = false;
                 MainSession.OnDialog<FrmBaseSelect>(dialog =>
                 {
                     DataTable workshops = GridExtend.DataSourceTable(MainSession.Get<GridControlEx>(dialog, "gcSelect").GridControl);
                     Assert.Equal(new[] { "CJ01", "CJ02" }, workshops.Rows.Cast<DataRow>().Select(r => r["dm"] + "").ToArray());
                     workshops.Rows[0]["sd_qty"] = 4;
                     workshops.Rows[1]["sd_qty"] = 6;
-                    MainSession.Call(dialog, "OnOkClick", null, EventArgs.Empty);
+                    onScreen = MainSession.InClient(dialog, dialog, "btnOk", "btnCancel");
+                    MainSession.Get<Button>(dialog, "btnOk").PerformClick();
                 });
                 Click(bill, "btnFP");
+                Assert.True(onScreen);
 
                 Assert.Equal(new[] { "P001 CJ01 4", "P001 CJ02 6" }, Lines(bill).Rows.Cast<DataRow>()
                     .Select(r => r["sd_productid"] + " " + r["dm"] + " " + Convert.ToDecimal(r["sd_qty"]).ToString("0")).ToArray());

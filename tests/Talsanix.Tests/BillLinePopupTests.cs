@@ -268,7 +268,12 @@ namespace Talsanix.Tests
                 SqlHelper.ExecuteNonQuery("insert into p_systemNoticeSheet(userid,messid,dllname,modulename,moduleid,stepcode,keyvalue,Msg,AuditMessages,SendUser,PushId,OperateDate,flag)"
                     + " values('1',2,'Talsanix.PubAccraditation.dll',N'销售订单','SO01','200','" + billNo + "',N'有变更',N'有变更',N'管理员',0,getdate(),0)");
                 string[] lines = null, flow = null, captions = null, product = null, toolLines = null;
-                OnPopup("Talsanix.PubBillInfo.FrmBackSelect", back => MainSession.Call(MainSession.Get<object>(back, "frmBackSelectEx"), "OnOkClick", null, EventArgs.Empty));
+                bool onScreen = false;
+                OnPopup("Talsanix.PubBillInfo.FrmBackSelect", back =>
+                {
+                    onScreen = MainSession.InClient(back, MainSession.Get<object>(back, "frmBackSelectEx"), "cbStep", "txtMsg", "btnOk", "btnCancel");
+                    MainSession.Get<DevExpress.XtraEditors.SimpleButton>(MainSession.Get<object>(back, "frmBackSelectEx"), "btnOk").PerformClick();
+                });
                 OnPopup("Talsanix.PubBillInfo.FrmMain", view =>
                 {
                     GridControlEx detail = MainSession.Get<GridControlEx>(view, "gridBillInfo");
@@ -296,6 +301,7 @@ namespace Talsanix.Tests
                 Assert.Equal(new[] { "销售审核" }, flow);
                 Assert.Equal(new[] { "螺丝" }, product);
                 Assert.Equal(new[] { "P001" }, toolLines);
+                Assert.True(onScreen);
                 Assert.Equal(new[] { ResourceKeys.ConfimAuditFailAndReturnBill, ResourceKeys.ForcedSuccess }, s.Messages);
                 Assert.Equal(100, Convert.ToInt32(SqlHelper.ExecuteScalar("select StepCode from P_FlowStateTab where FlowType=1 and KeyValue='" + billNo + "'")));
                 Assert.Equal(1, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_BillTabFlowStep where KeyValue='" + billNo + "' and AuditType='R'")));

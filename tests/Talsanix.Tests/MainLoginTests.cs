@@ -223,6 +223,13 @@ namespace Talsanix.Tests
             throw new MissingFieldException(owner.GetType().Name, field);
         }
 
+        /// <summary>Whether the owner's named controls lie inside the shown form's client area, where a user can reach them.</summary>
+        public static bool InClient(Form form, object owner, params string[] fields)
+        {
+            return fields.Select(f => Get<System.Windows.Forms.Control>(owner, f))
+                .All(c => form.ClientRectangle.Contains(form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))));
+        }
+
         public static void Call(object owner, string method, params object[] args)
         {
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);

@@ -91,6 +91,11 @@ namespace Talsanix.Tests
                         ModuleGridEx materials = MainSession.Get<ModuleGridEx>(main, "mg_control");
                         DataRow added = GridExtend.DataSourceTable(materials.GridControlObj.GridControl).Rows.Cast<DataRow>().Single(r => r.RowState == DataRowState.Added);
                         Assert.Equal(new object[] { DBNull.Value, "螺母", "M6" }, new[] { added["MaterielNo"], added["MaterielName"], added["Spec"] });
+                        // Saved with the number left empty, it is refused with the grid's required message and nothing is stored.
+                        MainSession.Get<SimpleButton>(materials, "btnSave").PerformClick();
+                        Assert.EndsWith("行[物料编号]不能为空!", s.Messages.Single());
+                        Assert.Equal(0, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_MaterielTab where MaterielNo=''")));
+                        s.Messages.Clear();
                         ModuleMenu.TypeCell(materials.GridControlObj.GridView, added.Table.Rows.IndexOf(added), "MaterielNo", "M0102");
                         MainSession.Get<SimpleButton>(materials, "btnSave").PerformClick();
 
@@ -100,7 +105,7 @@ namespace Talsanix.Tests
                 }
                 finally
                 {
-                    SqlHelper.ExecuteNonQuery("delete from P_MaterielTab where MaterielNo='M0102'");
+                    SqlHelper.ExecuteNonQuery("delete from P_MaterielTab where MaterielNo in ('M0102','')");
                     SqlHelper.ExecuteNonQuery("update P_MaterielTab set WorkshopDm=null where MaterielNo='M0002'");
                 }
             }

@@ -56,6 +56,10 @@ namespace Talsanix.Tests
                         Assert.Equal(new[] { "C0002:1" }, GridExtend.DataSourceTable(((GridControlEx)page.Tag).GridControl).Rows.Cast<DataRow>().Select(r => r["KeyValue"] + ":" + r["OperType"]).ToArray());
                         start.PerformClick(); // pause it, then back up to the first card
                         MainSession.Call(form, "Form_KeyDown", card, new KeyEventArgs(Keys.Up));
+                        // A 查询 that finds no card leaves the first card current.
+                        MyControl search = MainSession.Get<MyControl>(form, "SearchObj");
+                        search.FindControl("CardNo").EditText = "C9999";
+                        search.ButtonObj.PerformClick();
                         start.PerformClick();
                         MainSession.Get<SimpleButton>(form, "btnSubmit").PerformClick();
 

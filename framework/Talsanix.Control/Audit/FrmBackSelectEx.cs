@@ -44,8 +44,8 @@ namespace Talsanix.Control
             btnCancel = new SimpleButton { Text = "取消", Size = new Size(80, 26), Location = new Point(290, 160), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
             btnOk.Click += OnOkClick;
             btnCancel.Click += delegate { if (BtnCancelCallBack != null) BtnCancelCallBack(this, EventArgs.Empty); };
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { lblStep, cbStep, lblMsg, txtMsg, btnOk, btnCancel });
             this.Size = new Size(390, 200);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] { lblStep, cbStep, lblMsg, txtMsg, btnOk, btnCancel });
         }
         #endregion
 

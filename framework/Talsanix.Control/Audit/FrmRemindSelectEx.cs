@@ -50,8 +50,8 @@ namespace Talsanix.Control
             txtEdit = new TextBox { Location = new Point(60, 337), Width = 430, Anchor = AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Right };
             btnOk = new SimpleButton { Text = "确定", Size = new Size(80, 26), Location = new Point(500, 335), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
             btnOk.Click += OnOkClick;
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { lblConfirm, lblRemind, clbConfirm, clbRemind, lblText, txtEdit, btnOk });
             this.Size = new Size(600, 380);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] { lblConfirm, lblRemind, clbConfirm, clbRemind, lblText, txtEdit, btnOk });
         }
         #endregion
 
