@@ -265,8 +265,9 @@ namespace Talsanix.Tests
                         bool onScreen = false;
                         OnForm("FrmBackSelect", b =>
                         {
-                            onScreen = MainSession.InClient(b, MainSession.Get<object>(b, "frmBackSelectEx"), "cbStep", "txtMsg", "btnOk", "btnCancel");
-                            Press(MainSession.Get<object>(b, "frmBackSelectEx"), "btnOk");
+                            object back = MainSession.Get<object>(b, "frmBackSelectEx");
+                            onScreen = MainSession.InClient(b, back, "cbStep", "txtMsg", "btnOk", "btnCancel");
+                            Press(back, "btnOk");
                         });
                         MainSession.Call(view, "OnReturnClick", null, EventArgs.Empty);
                         Assert.True(onScreen);

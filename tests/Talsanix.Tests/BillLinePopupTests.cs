@@ -269,10 +269,11 @@ namespace Talsanix.Tests
                     + " values('1',2,'Talsanix.PubAccraditation.dll',N'销售订单','SO01','200','" + billNo + "',N'有变更',N'有变更',N'管理员',0,getdate(),0)");
                 string[] lines = null, flow = null, captions = null, product = null, toolLines = null;
                 bool onScreen = false;
-                OnPopup("Talsanix.PubBillInfo.FrmBackSelect", back =>
+                OnPopup("Talsanix.PubBillInfo.FrmBackSelect", dialog =>
                 {
-                    onScreen = MainSession.InClient(back, MainSession.Get<object>(back, "frmBackSelectEx"), "cbStep", "txtMsg", "btnOk", "btnCancel");
-                    MainSession.Get<DevExpress.XtraEditors.SimpleButton>(MainSession.Get<object>(back, "frmBackSelectEx"), "btnOk").PerformClick();
+                    object back = MainSession.Get<object>(dialog, "frmBackSelectEx");
+                    onScreen = MainSession.InClient(dialog, back, "cbStep", "txtMsg", "btnOk", "btnCancel");
+                    MainSession.Get<DevExpress.XtraEditors.SimpleButton>(back, "btnOk").PerformClick();
                 });
                 OnPopup("Talsanix.PubBillInfo.FrmMain", view =>
                 {
