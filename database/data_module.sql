@@ -222,10 +222,16 @@ INSERT INTO P_BillSourceTab (MenuCode, sourceType, userName, sourceKeyField, Sou
     'select ProductId sd_productid,ProductId,ProductName from P_ProductTab where ProductId=''{ProductId}''', 4)
 INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELECT 'SOURCE_' + CAST(Id AS varchar(10)), 'ProductId', N'产品编号', 100, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND userName = N'客户产品'
 INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'ProductId', N'产品编号', 0, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND userName = N'客户产品'
+-- 产品的零件(BOM)随产品加入明细：产品分类来源弹出 BOM选择(loadbom 2)，产品来源直接全部加入(loadbom 1)
+UPDATE P_BillSourceTab SET loadbom = 2, BomCaption = N'选择零件', BomSql = 'select p.ProductId sd_productid,p.ProductId,p.ProductName from P_ProductBomTab b join P_ProductTab p on p.ProductId=b.PartId where b.ProductId=''{ProductId}'' order by p.ProductId' WHERE MenuCode = 'SO01' AND sourceType = 1
+UPDATE P_BillSourceTab SET loadbom = 1, BomSql = 'select p.ProductId sd_productid,p.ProductId,p.ProductName from P_ProductBomTab b join P_ProductTab p on p.ProductId=b.PartId where b.ProductId=''{ProductId}'' order by p.ProductId' WHERE MenuCode = 'SO01' AND userName = N'产品'
 GO
 
 INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P001', N'螺丝', 'M6x20', 'GB70', N'标准件', N'银色', N'紧固件')
 INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P002', N'螺母', 'M6', 'GB6170', N'标准件', N'银色', N'紧固件')
+INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P003', N'螺栓组件', 'M6x20', 'GB70', N'标准件', N'银色', N'组件')
+INSERT INTO P_ProductBomTab (ProductId, PartId) VALUES ('P003', 'P001')
+INSERT INTO P_ProductBomTab (ProductId, PartId) VALUES ('P003', 'P002')
 INSERT INTO P_MaterielTab (MaterielNo, MaterielName, Spec, FlowType, StepCode) VALUES ('M0001', N'螺丝', 'M6x20', 1, 100)
 INSERT INTO P_MaterielTab (MaterielNo, MaterielName, Spec, FlowType, StepCode) VALUES ('M0002', N'螺母', 'M6', 1, 100)
 GO

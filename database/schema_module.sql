@@ -783,6 +783,13 @@ CREATE TABLE P_ProductTab (
 )
 GO
 
+-- 产品结构 (023 来源的 BomSql 按产品读出它的零件)
+CREATE TABLE P_ProductBomTab (
+    ProductId varchar(50) NOT NULL,
+    PartId varchar(50) NOT NULL
+)
+GO
+
 -- 明细条码 (025 的条码预览按 modid/primaryKey/mxid 读这张表)
 CREATE TABLE wms_productBarcode (
     id int IDENTITY(1,1) PRIMARY KEY,

@@ -231,18 +231,53 @@ namespace Talsanix.Tests
         }
 
         [Fact]
-        public void BomAndPromptDialogs_AsTheBillOpensThem_ShowTheirButtonsInsideTheClient()
+        public void Bom_TheTreeSourceAsksWhichPartsToAdd_TheProductSourceAddsThemAll_AndThePromptShowsItsButtons()
         {
-            using (new MainSession())
+            WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
-                bool bom = false, prompt = false;
-                MainSession.OnDialog<FrmBomSelect>(d => { bom = MainSession.InClient(d, d, "btnOk", "btnCancel"); d.Close(); });
-                new FrmBomSelect().ShowDialog();
+                XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
+                BillSourceUnionModel tree = (BillSourceUnionModel)(sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == "产品分类")).Tag;
+                TreeView classes = sources.SelectedTabPage.Controls.OfType<TreeViewEx>().Single().TreeView;
+                classes.SelectedNode = classes.Nodes.Find("组件", true).Single();
+                Application.DoEvents();
+                // BOM选择 lists the product's parts, all ticked; the user unticks the second and answers.
+                string[] parts = null;
+                bool onScreen = false;
+                Action<string> add = button =>
+                {
+                    MainSession.OnDialog<FrmBomSelect>(d =>
+                    {
+                        DataGridView grid = MainSession.Get<DataGridView>(d, "gridBom");
+                        parts = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProductId"].Value + "").ToArray();
+                        onScreen = MainSession.InClient(d, d, "btnOk", "btnCancel");
+                        grid.Rows[1].Cells[0].Value = false;
+                        MainSession.Get<Button>(d, button).PerformClick();
+                    });
+                    tree.GridDetailControlObj.GridView.FocusedRowHandle = 0;
+                    MainSession.Call(bill, "OnGridDetailDoubleClick", tree.GridDetailControlObj.GridView, EventArgs.Empty);
+                };
+                Func<string[]> lines = () => Lines(bill).Rows.Cast<DataRow>().Select(r => r["sd_productid"] + "").ToArray();
+                add("btnOk");
+                Assert.Equal(new[] { "P001", "P002" }, parts);
+                Assert.True(onScreen);
+                Assert.Equal(new[] { "P003", "P001" }, lines());
+                add("btnCancel");
+                Assert.Equal(new[] { "P003", "P001", "P003" }, lines());
+
+                // The 产品 source adds every part without asking.
+                bool asked = false;
+                MainSession.OnDialog<FrmBomSelect>(d => { asked = true; d.Close(); });
+                sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == "产品");
+                AddFromSource(bill, "P003");
+                Assert.False(asked);
+                Assert.Equal(new[] { "P003", "P001", "P003", "P003", "P001", "P002" }, lines());
+
+                // No source of the seed makes the bill answer 99, so 提示 is shown as BillModule builds it.
+                bool prompt = false;
                 MainSession.OnDialog<FrmPrompt>(d => { prompt = MainSession.InClient(d, d, "txtPrompt", "btnOk", "btnCancel"); d.Close(); });
                 new FrmPrompt("提示") { Size = new System.Drawing.Size(300, 200) }.ShowDialog();
-                Assert.True(bom);
                 Assert.True(prompt);
-            }
+            });
         }
 
         [Fact]
