@@ -224,7 +224,7 @@ INSERT INTO P_GridColumnTab (GridKey, fieldname, username, width, orderid) SELEC
 INSERT INTO P_BillSourceDetailTab (sourceId, fieldName, userName, isVisible, orderid) SELECT Id, 'ProductId', N'产品编号', 0, 1 FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND userName = N'客户产品'
 -- 产品的零件(BOM)随产品加入明细：产品分类来源弹出 BOM选择(loadbom 2)，产品来源直接全部加入(loadbom 1)
 UPDATE P_BillSourceTab SET loadbom = 2, BomCaption = N'选择零件', BomSql = 'select p.ProductId sd_productid,p.ProductId,p.ProductName from P_ProductBomTab b join P_ProductTab p on p.ProductId=b.PartId where b.ProductId=''{ProductId}'' order by p.ProductId' WHERE MenuCode = 'SO01' AND sourceType = 1
-UPDATE P_BillSourceTab SET loadbom = 1, BomSql = 'select p.ProductId sd_productid,p.ProductId,p.ProductName from P_ProductBomTab b join P_ProductTab p on p.ProductId=b.PartId where b.ProductId=''{ProductId}'' order by p.ProductId' WHERE MenuCode = 'SO01' AND userName = N'产品'
+UPDATE P_BillSourceTab SET loadbom = 1, BomSql = (SELECT BomSql FROM P_BillSourceTab WHERE MenuCode = 'SO01' AND sourceType = 1) WHERE MenuCode = 'SO01' AND userName = N'产品'
 GO
 
 INSERT INTO P_ProductTab (ProductId, ProductName, ProductSpec, ProductModel, ProductBrand, Color, ProductClassify) VALUES ('P001', N'螺丝', 'M6x20', 'GB70', N'标准件', N'银色', N'紧固件')

@@ -108,6 +108,21 @@ namespace Talsanix.Tests
             Application.DoEvents();
         }
 
+        /// <summary>The user picks the named source tab.</summary>
+        private static BillSourceUnionModel OpenSource(object bill, string name)
+        {
+            XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
+            return (BillSourceUnionModel)(sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == name)).Tag;
+        }
+
+        /// <summary>The user clicks the named class in the open source's tree.</summary>
+        private static void ClickClass(object bill, string name)
+        {
+            TreeView classes = MainSession.Get<XtraTabControl>(bill, "xtc_left_container").SelectedTabPage.Controls.OfType<TreeViewEx>().Single().TreeView;
+            classes.SelectedNode = classes.Nodes.Find(name, true).Single();
+            Application.DoEvents();
+        }
+
         /// <summary>The user clicks the product in the source grid, then double-clicks its line in the source detail below.</summary>
         private static void AddFromSource(object bill, string productId)
         {
@@ -235,11 +250,8 @@ namespace Talsanix.Tests
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
-                XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
-                BillSourceUnionModel tree = (BillSourceUnionModel)(sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == "产品分类")).Tag;
-                TreeView classes = sources.SelectedTabPage.Controls.OfType<TreeViewEx>().Single().TreeView;
-                classes.SelectedNode = classes.Nodes.Find("组件", true).Single();
-                Application.DoEvents();
+                BillSourceUnionModel tree = OpenSource(bill, "产品分类");
+                ClickClass(bill, "组件");
                 // BOM选择 lists the product's parts, all ticked; the user unticks the second and answers.
                 string[] parts = null;
                 bool onScreen = false;
@@ -267,7 +279,7 @@ namespace Talsanix.Tests
                 // The 产品 source adds every part without asking.
                 bool asked = false;
                 MainSession.OnDialog<FrmBomSelect>(d => { asked = true; d.Close(); });
-                sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == "产品");
+                OpenSource(bill, "产品");
                 AddFromSource(bill, "P003");
                 Assert.False(asked);
                 Assert.Equal(new[] { "P003", "P001", "P003", "P003", "P001", "P002" }, lines());
@@ -349,26 +361,22 @@ namespace Talsanix.Tests
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
             {
-                XtraTabControl sources = MainSession.Get<XtraTabControl>(bill, "xtc_left_container");
-                Func<string, BillSourceUnionModel> open = name => (BillSourceUnionModel)(sources.SelectedTabPage = sources.TabPages.Single(p => p.Text == name)).Tag;
-                BillSourceUnionModel tree = open("产品分类");
+                BillSourceUnionModel tree = OpenSource(bill, "产品分类");
                 MainSession.Get<TextEdit>(bill, "textEdit1").Text = "2";
                 MainSession.Call(bill, "OnTreeSearchClick", null, EventArgs.Empty);
                 Assert.Equal(new[] { "P002" }, ModuleMenu.Values(tree.GridDetailControlObj, "ProductId"));
                 // A click on the class node lists that class's products.
-                TreeView classes = sources.SelectedTabPage.Controls.OfType<TreeViewEx>().Single().TreeView;
-                classes.SelectedNode = classes.Nodes.Find("紧固件", true).Single();
-                Application.DoEvents();
+                ClickClass(bill, "紧固件");
                 Assert.Equal(new[] { "P001", "P002" }, ModuleMenu.Values(tree.GridDetailControlObj, "ProductId"));
 
                 SqlHelper.ExecuteNonQuery("insert into P_SaleOrderTab(so_billdocument_id,so_customer) values('SOT01',N'客户乙')");
                 SqlHelper.ExecuteNonQuery("insert into P_SaleOrderDetailTab(sd_billdocument_id,sd_lsidx_id,sd_productid,sd_qty) values('SOT01',1,'P002',4)");
-                ModuleMenu.ClickRow(open("订单").GridControlObj.GridView, "so_billdocument_id", "SOT01");
+                ModuleMenu.ClickRow(OpenSource(bill, "订单").GridControlObj.GridView, "so_billdocument_id", "SOT01");
                 Assert.Equal("SOT01", OrderNo(bill));
                 Assert.Equal(new[] { "P002" }, ModuleMenu.Values(MainSession.Get<GridControlEx>(bill, "gcMain"), "sd_productid"));
 
                 // The header's customer refreshes the source with its value: the products that customer ordered.
-                BillSourceUnionModel ordered = open("客户产品");
+                BillSourceUnionModel ordered = OpenSource(bill, "客户产品");
                 BaseUserControl customer = MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer");
                 customer.EditText = "客户丙";
                 Assert.Empty(ModuleMenu.Values(ordered.GridControlObj, "ProductId"));
