@@ -27,6 +27,11 @@ namespace Talsanix.BaseWorkflow.Control
         /// </summary>
         private string mMenuCode;
 
+        /// <summary>
+        /// Set when any step fails to save during InitAllStepTypeFlow.
+        /// </summary>
+        private bool mStepSaveFailed;
+
 
         /// <summary>
         /// 当前选中单据类型方案
@@ -178,7 +183,12 @@ namespace Talsanix.BaseWorkflow.Control
             // each one. Other step fields keep their stored values.
             if (SelectBaseflowTypeModel != null)
             {
+                if (!VerifyNull())
+                {
+                    return;
+                }
                 PlStep2Container.Controls.Clear();
+                mStepSaveFailed = false;
                 try
                 {
                     DataTable flowTable = WorkFlowBaseImpl.GetBaseFlowTypeStep(mMenuCode, SelectBaseflowTypeModel.id + "");
@@ -192,7 +202,7 @@ namespace Talsanix.BaseWorkflow.Control
                     }
                     // Rebuilds the step list that was cleared above.
                     InitializeStepTypeFlow();
-                    MessageUtil.Show("保存成功");
+                    MessageUtil.Show(mStepSaveFailed ? "保存失败!" : "保存成功");
                 }
                 catch (Exception )
                 {
@@ -362,6 +372,10 @@ namespace Talsanix.BaseWorkflow.Control
                 model.fontColor = fontColor.EditText;
                 model.affirmbak = affirmbak.Text;
                 bool result = WorkFlowBaseImpl.UpdateAllBaseFlow(model);
+                if (!result)
+                {
+                    mStepSaveFailed = true;
+                }
 
             }
         }
