@@ -435,32 +435,36 @@ namespace Talsanix.Gantt
         }
         private void schedulerStorage1_AppointmentsChanged(object sender, PersistentObjectsEventArgs e)
         {
-            Appointment apt = e.Objects[0] as Appointment;
-            DataRowView dr = apt.GetRow(schedulerStorage1) as DataRowView;
-            if (apt.Id != null)
+            foreach (Appointment apt in e.Objects)
             {
-                String serlContent = string.Empty;
-                foreach (DataColumn column in _dtMapping)
+                DataRowView dr = apt.GetRow(schedulerStorage1) as DataRowView;
+                if (apt.Id != null)
                 {
-                    if (column.ColumnName == _dtMapping[0].ColumnName)
-                        continue;
+                    String serlContent = string.Empty;
+                    foreach (DataColumn column in _dtMapping)
+                    {
+                        if (column.ColumnName == _dtMapping[0].ColumnName)
+                            continue;
 
-                    serlContent += string.Format("{0}='{1}',", column.ColumnName, Convert.ToString(dr.Row[column.ColumnName]).Replace("'", "''"));
+                        serlContent += string.Format("{0}='{1}',", column.ColumnName, Convert.ToString(dr.Row[column.ColumnName]).Replace("'", "''"));
+                    }
+                    int lg = ScheduderImpl.UpdateAppointment(ModuleObj.MenuTable, serlContent, _dtMapping[0].ColumnName, apt.Id.ToString());
+                    MessageUtil.Show(lg > 0 ? ResourceKeys.UpdateAppointmentSuccess : ResourceKeys.UpdateAppointmentFail);
                 }
-                int lg = ScheduderImpl.UpdateAppointment(ModuleObj.MenuTable, serlContent, _dtMapping[0].ColumnName, apt.Id.ToString());
-                MessageUtil.Show(lg > 0 ? ResourceKeys.UpdateAppointmentSuccess : ResourceKeys.UpdateAppointmentFail);
             }
         }
 
         private void schedulerStorage1_AppointmentsDeleted(object sender, PersistentObjectsEventArgs e)
         {
-            Appointment apt = e.Objects[0] as Appointment;
-            DataRowView dr = apt.GetRow(schedulerStorage1) as DataRowView;
-
-            if (apt.Id != null)
+            foreach (Appointment apt in e.Objects)
             {
-                int lg = ScheduderImpl.DeleteAppointment(ModuleObj.MenuTable, apt.Id.ToString(), _dtMapping[0].ColumnName);
-                MessageUtil.Show(lg > 0 ? ResourceKeys.DeleteSuccess : ResourceKeys.DeleteFault);
+                DataRowView dr = apt.GetRow(schedulerStorage1) as DataRowView;
+
+                if (apt.Id != null)
+                {
+                    int lg = ScheduderImpl.DeleteAppointment(ModuleObj.MenuTable, apt.Id.ToString(), _dtMapping[0].ColumnName);
+                    MessageUtil.Show(lg > 0 ? ResourceKeys.DeleteSuccess : ResourceKeys.DeleteFault);
+                }
             }
         }
 
