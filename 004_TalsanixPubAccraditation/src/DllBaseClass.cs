@@ -24,8 +24,8 @@ namespace Talsanix.PubAccraditation
                 if (obj.Length >= 10 && !string.IsNullOrEmpty(obj[7]) && !string.IsNullOrEmpty(obj[8]) && !string.IsNullOrEmpty(obj[9]))
                 {
                     FrmAccraditation main = new FrmAccraditation();
-                    // Assigned before the model is built, so if the model constructor throws,
-                    // SubForm stays set without a model and the error is only logged.
+                    // Assigned before the model is built; if the model constructor throws,
+                    // the error is logged and SubForm is cleared, so the caller opens no form.
                     this.SubForm = main;
 
                     main.SysModel = new DynamicPubAccraditionPopModel(obj);
@@ -43,6 +43,7 @@ namespace Talsanix.PubAccraditation
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubAccraditation.dll--参数错误-->" + obj.ToString(), ex);
+                this.SubForm = null;
             }
 
         }
