@@ -108,8 +108,7 @@ namespace Talsanix.ProductPlatform
                 {
                     this.Timegroup.Add(dr["Planstdt"] + "");
                 }
-                // mPage is left unchanged here, so InitControl relies on it still being within the
-                // new day count.
+                // mPage is left unchanged here; InitControl brings it back within the new day count.
                 this.mMaxPage = Timegroup.Count;
             }
             this.InitControl();
@@ -355,7 +354,9 @@ namespace Talsanix.ProductPlatform
             if (SystemInfo.Instance.MesMainType == 1)
             {
                 // Day mode shows only the rows whose Planstdt matches the text of the current day
-                // entry. mPage is 1-based and must stay within 1..Timegroup.Count.
+                // entry. mPage is 1-based; past the last day it is set back to it.
+                if (mPage > Timegroup.Count)
+                    mPage = Timegroup.Count;
                 this.gcMain.GridControl.DataSource = this.mSourceTable.Select(string.Format("Planstdt='{0}'", Timegroup[mPage - 1])).CopyToDataTable<DataRow>();
                 this.label1.Text = "第" + mPage + "天，共" + mMaxPage + "天";
                 // Day mode relabels the previous and next buttons. The first and last buttons keep
@@ -365,6 +366,8 @@ namespace Talsanix.ProductPlatform
             }
             else
             {
+                if ((mPage - 1) * mPageSize >= mSourceTable.Rows.Count)
+                    mPage = (mSourceTable.Rows.Count + mPageSize - 1) / mPageSize;
                 this.gcMain.GridControl.DataSource = (from r in mSourceTable.Rows.Cast<DataRow>()
                                                       .Skip((mPage - 1) * mPageSize).Take(mPageSize) select r).CopyToDataTable<DataRow>();
 
@@ -714,7 +717,7 @@ namespace Talsanix.ProductPlatform
             }
 
             // Open side and bottom panels are reloaded for the newly focused row.
-            if (mRightButton != null)
+            if (mRightButton != null && focusedRow != null)
             {
                 GridDetailModel m = mRightButton.Tag as GridDetailModel;
                 if (!string.IsNullOrEmpty(m.UnionModule))
@@ -728,7 +731,7 @@ namespace Talsanix.ProductPlatform
                 }
             }
 
-            if (mBottomButton != null)
+            if (mBottomButton != null && focusedRow != null)
             {
                 GridDetailModel m = mBottomButton.Tag as GridDetailModel;
                 this.gcDetail.GridView.Columns.Clear();
