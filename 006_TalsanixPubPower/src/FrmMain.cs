@@ -586,11 +586,10 @@ namespace Talsanix.PubPower {
             }
             catch (Exception)
             {
-                // On any failure, the first grid row is selected and the rights of employee ID "1"
-                // are loaded.
+                // On any failure, the tree is cleared and stays on the selected employee.
                 MessageUtil.Show("权限表无此人！");
-                GridExtend.SelectRowHandler(gridControlEx4.GridView, 0);
-                Second("1");
+                GetNodeCheckedID(new string[0], new string[0]);
+                Operatorflag = true;
             }
             
         }
@@ -656,8 +655,10 @@ namespace Talsanix.PubPower {
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogUtil.WriteError("权限保存模块", ex);
+                MessageUtil.Show(ex.Message);
             }
             finally
             {
@@ -750,10 +751,11 @@ namespace Talsanix.PubPower {
             {
                 foreach (int i in a)
                 {
-                    // Row handles index Roletable directly, so the grid must not be sorted or
-                    // filtered differently from the table.
-                    PowerImpl.deletRoleoperDate(Roletable.Rows[i]["id"] + "");
-                    saveRoledata(Int32.Parse(id));
+                    // Row handles are resolved through the grid view, so sorting or filtering is
+                    // taken into account.
+                    var roleId = gridControlEx2.GridView.GetDataRow(i)["id"] + "";
+                    PowerImpl.deletRoleoperDate(roleId);
+                    saveRoledata(Int32.Parse(roleId));
                 }
                 Roletable = PowerImpl.GetWorkRole("", "");
                 gridControlEx2.GridControl.DataSource = Roletable;
