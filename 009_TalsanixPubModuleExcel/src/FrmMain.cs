@@ -37,6 +37,7 @@ namespace Talsanix.PubModuleExcel
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             // Shown before the privilege lookups; the finally block hides it on every path,
             // including closing and errors.
             WaitForm.ShowForm();
