@@ -437,7 +437,7 @@ namespace Talsanix.BaseAccraditation
             else
             {
                 btnRemindAccradit.Visible = btnRemindBack.Visible = _flowTypeStepModel.RemindSelect == "1";
-                btnAudit.Enabled = BaseAuditImpl.SetBaseFlowComfirm(SysModel.ConfirmId, SysModel.UserId, txt_remark.Text) <= 0;
+                btnAudit.Enabled = true;
                 btnAudit.Text = "确认(&Y)";
                 label_auditPerson.Text = "确认意见";
                 labeltxt_managerAudit.Text = "会签人";
