@@ -100,6 +100,7 @@ namespace Talsanix.layang
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             // btnRefresh indexes the button arrays that FormLoad fills, so FormLoad must run
             // first.
             try
@@ -428,9 +429,13 @@ namespace Talsanix.layang
             }
             else
             {
-                // Empty or non-numeric memo text makes Convert.ToDecimal throw before anything is
-                // saved. Parsing follows the current culture.
-                qsAmount = Convert.ToDecimal(ts.mem.Text);
+                // Empty or non-numeric memo text is rejected before anything is saved. Parsing
+                // follows the current culture.
+                if (!decimal.TryParse(ts.mem.Text, out qsAmount))
+                {
+                    MessageUtil.Show("请输入正确的重量!");
+                    return;
+                }
                 qsCount = ts.qsCount;
                 TmQzTag = ts.TmQzTag;
                 string msg = string.Empty;
@@ -468,7 +473,11 @@ namespace Talsanix.layang
             }
             else
             {
-                qsAmount = Convert.ToDecimal(ts.mem.Text);
+                if (!decimal.TryParse(ts.mem.Text, out qsAmount))
+                {
+                    MessageUtil.Show("请输入正确的重量!");
+                    return;
+                }
                 qsCount = ts.qsCount;
                 TmQzTag = ts.TmQzTag;
                 string msg = string.Empty;
