@@ -558,8 +558,8 @@ namespace Talsanix.PhotoView
 			if (!string.IsNullOrEmpty(fileId))
 			{
 				// Only the first selected row is linked, and its extension is matched
-				// case-sensitively against _imageExt.
-				if (_imageExt.Contains(Path.GetExtension(fileName)))
+				// against _imageExt without regard to case.
+				if (_imageExt.Contains(Path.GetExtension(fileName), StringComparer.OrdinalIgnoreCase))
 				{
 					int result = AttachImpl.UpdateUnionAttach(ModuleModelObj.TableName, Model.UnionColName, fileId, ModuleModelObj.ParmaryKey, Model.ParmaryValue);
 					MessageUtil.Show(result > 0 ? ResourceKeys.OperSuccess : ResourceKeys.OperFault);
@@ -608,7 +608,7 @@ namespace Talsanix.PhotoView
 						PdfViewerHelper.CreateNewPdf(0, _curFileName, filePath);
 					}
 					else
-						if (!string.IsNullOrEmpty(_curFileName) && _imageExt.Contains(Path.GetExtension(_curFileName)) && File.Exists(filePath))
+						if (!string.IsNullOrEmpty(_curFileName) && _imageExt.Contains(Path.GetExtension(_curFileName), StringComparer.OrdinalIgnoreCase) && File.Exists(filePath))
 						{
 							txtEdit.Tag = filePath;
 							txtEdit.Image = ImageHelper.ReadImage(filePath);
