@@ -237,9 +237,9 @@ namespace Talsanix.FileManager
             var fileName = _attachSelectList[0].FileName;
             if (!string.IsNullOrEmpty(fileName))
             {
-                // The extension must match an _imageExt entry exactly and case-sensitively, so
-                // "photo.JPG" is refused. Only the first selected file is linked.
-                if (_imageExt.Contains(Path.GetExtension(fileName)))
+                // The extension is matched against _imageExt without regard to case. Only the first
+                // selected file is linked.
+                if (_imageExt.Contains(Path.GetExtension(fileName), StringComparer.OrdinalIgnoreCase))
                 {
                     var flag = AttachImpl.UpdateUnionAttach(ModuleModelObj.MenuTable, SysModelObj.UnionColName, fileName,
                         ModuleModelObj.ParmaryKey, SysModelObj.ParmaryValue);
@@ -272,6 +272,8 @@ namespace Talsanix.FileManager
                 // give "12,15".
                 deleteIds += item.FileNo + ",";
             }
+            _currentFileNo = 0;
+            _currentFilePath = string.Empty;
             AttachHelper.DownLoadFile(this.Handle, deleteIds.Trim(','),_directoryId+"");
         }
         /// <summary>
@@ -638,10 +640,11 @@ namespace Talsanix.FileManager
             // The handler acts only when IsDefWndProc accepts the Message sender paired with this
             // form's handle. It previews _currentFilePath, so that path must be set before any
             // download that should end in a preview.
-            if (AttachHelper.IsDefWndProc(this.Handle, (Message)sender))
+            if (AttachHelper.IsDefWndProc(this.Handle, (Message)sender) && !string.IsNullOrEmpty(_currentFilePath))
             {
                 if (_currentFileNo!=0) PdfViewerHelper.CreateNewPdf(_currentFileNo, "", _currentFilePath);//生成缓存文件
                 PreviewFile(_currentFilePath);
+                _currentFilePath = string.Empty;
             }
         }
 
@@ -1000,6 +1003,8 @@ namespace Talsanix.FileManager
         #region - 窗体关闭记录页面分隔位置 -
         private void FrmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
+            AttachHelper.OnDeleteSuccess -= AttachHelper_OnDeleteSuccess;
+            AttachHelper.OnDownLoadSuccess -= AttachHelper_OnDownLoadSuccess;
             // The splitter position is stored separately for each module code.
             IniHelper.Write(String.Format("base_SplitterPosition_{0}", SysModelObj.ModuleCode), splitContainerControl1.SplitterPosition + "");
         }
