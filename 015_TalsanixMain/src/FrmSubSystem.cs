@@ -112,7 +112,7 @@ namespace Talsanix.Main
                 item.GetPictureBox.BackgroundImageLayout = ImageLayout.Stretch;
                 item.BackColor = Convert.ToBoolean(isUsed) ? ColorTranslator.FromHtml(_defaultColors[i % 8]) : ColorTranslator.FromHtml(_unUseColor);
                 item.DefaultColor = Convert.ToBoolean(isUsed) ? _defaultColors[i % 8] : _unUseColor;
-                item.Visible = true;
+                item.Visible = i < 8;
                 item.Tag = dr;
                 item.IsUsed = Convert.ToBoolean(isUsed);
                 item.SubName = dr["SubSysName"] + "";
