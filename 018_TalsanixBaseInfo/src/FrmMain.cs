@@ -511,6 +511,7 @@ namespace Talsanix.BaseInfo
                     }
 
                     //填充打印主表的值
+                    PrintUtil.OnAfterPrint -= OnReportPrintAfter;
                     PrintUtil.OnAfterPrint += OnReportPrintAfter;
                     PrintUtil.FastReportPrint(list, printfile, _isExcPrint);
                 }
@@ -558,6 +559,12 @@ namespace Talsanix.BaseInfo
                 MessageUtil.Show(ex.Message + "\r\n" + ex.StackTrace);
                 LogHelper.Instance.WriteError(ex);
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            PrintUtil.OnAfterPrint -= OnReportPrintAfter;
+            base.OnFormClosed(e);
         }
 
         private void OnReportPrintAfter(object sender, EventArgs e)
