@@ -18,6 +18,7 @@ namespace Talsanix.PubBill
         }
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 // The finally block hides this on every path, including refusal.
