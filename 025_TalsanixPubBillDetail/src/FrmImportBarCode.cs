@@ -42,6 +42,7 @@ namespace Talsanix.PubBillDetail
         }
         protected override void OnLoad(EventArgs e)
         {   
+            base.OnLoad(e);
             gridImport.SetEditColumns(BillImpl.SetBarCodeImportantColumns(), "");
         }
         /// <summary>
