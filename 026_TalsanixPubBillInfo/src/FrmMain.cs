@@ -424,6 +424,12 @@ namespace Talsanix.PubBillInfo
 			}
 		}
 
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			PrintUtil.OnAfterPrint -= OnReportPrintAfter;
+			base.OnFormClosed(e);
+		}
+
 		private void OnReportPrintAfter(object sender, EventArgs e)
 		{
 			if (_printSaveParams == null || _printSaveParams.Count < 5)
