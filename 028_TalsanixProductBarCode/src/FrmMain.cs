@@ -260,10 +260,11 @@ namespace Talsanix.ProductBarCode
             DataRow row = gcLeft.GetViewFocusedDataRow();
             MxId = int.Parse(ReplaceHelper.ReplaceRowParam(row, "{" + LeftRowObj["fieldsqlid"] + "}" ));
             string sql = ReplaceHelper.ReplaceRowParam(row, MoudleObj.MenuSql);
-            string bottomSql = ReplaceHelper.ReplaceRowParam(row, MoudleBottomObj.MenuSql);
-            bottomSql = ReplaceHelper.ReplaceRowParam(_drBillInfo, bottomSql);
             gcMain.LastSearchSql = sql;
             gcMain.SetGridViewDataSource(BaseImpl.GetAdapterResult(gcMain.LastSearchSql));
+            if (MoudleBottomObj == null) return;
+            string bottomSql = ReplaceHelper.ReplaceRowParam(row, MoudleBottomObj.MenuSql);
+            bottomSql = ReplaceHelper.ReplaceRowParam(_drBillInfo, bottomSql);
             gcBottom.LastSearchSql = bottomSql;
             gcBottom.SetGridViewDataSource(BaseImpl.GetAdapterResult(gcBottom.LastSearchSql));
 
@@ -334,6 +335,7 @@ namespace Talsanix.ProductBarCode
             catch (Exception ex)
             {
                 LogUtil.WriteError("基础档案明细保存失败", ex);
+                MessageUtil.Show(ex);
 
             }
             finally
