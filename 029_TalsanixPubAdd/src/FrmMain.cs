@@ -194,7 +194,7 @@ namespace Talsanix.PubAdd
                 GridDetailModel detail = module.Tag as GridDetailModel;
                 // Single quotes are doubled so the value stays inside the SQL literal. For
                 // example, O'Neil becomes O''Neil.
-                module.SearchObj.SearchGrid(detail.DetailSql + string.Format(" and {0}='{1}'", module.DetailKeyField, (module.UnionValue + "").Replace("'", "''")), true, true);
+                module.SearchObj.SearchGrid(Talsanix.Util.ReplaceHelper.ReplaceWhereCond(detail.DetailSql) + string.Format(" and {0}='{1}'", module.DetailKeyField, (module.UnionValue + "").Replace("'", "''")), true, true);
             }
             // The filtered search has already been issued above, and e.Continue is cleared
             // afterwards.
