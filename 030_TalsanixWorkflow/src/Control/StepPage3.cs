@@ -134,12 +134,22 @@ namespace Talsanix.Workflow.Control
 
         }
 
+        /// <summary>
+        /// Set when any step fails to save during InitAllStepTypeFlow.
+        /// </summary>
+        private bool mStepSaveFailed;
+
         public void InitAllStepTypeFlow()
         {
             
             if (SelectBillflowTypeModel != null)
             {
+                if (!VerifyNull())
+                {
+                    return;
+                }
                 PlStep2Container.Controls.Clear();
+                mStepSaveFailed = false;
                 try
                 {
                     var data = WorkFlowBillImpl.GetBillFlowTypeStep(mMenuCode, SelectBillflowTypeModel.id + "");
@@ -152,7 +162,7 @@ namespace Talsanix.Workflow.Control
                         UpdateBillFlowTypeStep(model);
                     }
                     InitializeStepTypeFlow();
-                    MessageUtil.Show("保存成功");
+                    MessageUtil.Show(mStepSaveFailed ? "保存失败!" : "保存成功");
                 }
                 catch (Exception)
                 {
@@ -316,6 +326,10 @@ namespace Talsanix.Workflow.Control
                 model.fontColor = fontColor.EditText;
                 model.affirmbak = affirmbak.Text;
                 var b = WorkFlowBillImpl.UpdateAllBillFlow(model);
+                if (!b)
+                {
+                    mStepSaveFailed = true;
+                }
           
             }
         }
