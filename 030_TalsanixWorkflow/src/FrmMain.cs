@@ -532,12 +532,13 @@ namespace Talsanix.Workflow
                             DataRow.Height = 20;
                             DataRow.HeightType = TableRowHeightType.Exactly;
                             DataRow.RowFormat.BackColor = Color.Empty ;
-                            table3.Rows[r].Height = Convert.ToInt32(dt1.Rows[r]["ROWHEIGHT"] + "");
+                            DataRow.Height = Convert.ToInt32(dt1.Rows[r]["ROWHEIGHT"] + "");
 
 
                             for (int c = 0; c < dt.Columns.Count; c++)
                             {
-                                string yexw = str[c].Substring(str[c].Length > 3 ? str[c].Length - 3 : 3 - 3); //判断列名是否是制定长度
+                                string colName = dt.Columns[c].ColumnName;
+                                string yexw = colName.Substring(colName.Length > 3 ? colName.Length - 3 : 3 - 3); //判断列名是否是制定长度
                                 bool sb = System.Text.RegularExpressions.Regex.IsMatch(yexw, @"^\d+$");//判断是否有制定长度格式
 
                                 DataRow.Cells[c].CellFormat.VerticalAlignment = VerticalAlignment.Middle;//设置内容垂直
@@ -560,13 +561,10 @@ namespace Talsanix.Workflow
                             
                                             resultRange.Text = "";
 
-                                            // Rows[r] is the same row as DataRow only when no
-                                            // header row was built, that is when the first row of
-                                            // the set is not type 1.
-                                            table3.Rows[r].Cells[c].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
+                                            DataRow.Cells[c].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
                                             Image image = Image.FromStream(WebRequest.Create(dt1.Rows[r]["TITLEIMG"] + "").GetResponse().GetResponseStream());
 
-                                            var picture = table3.Rows[r].Cells[c].Paragraphs[0].AppendPicture(image);  //在段落位置追加图片
+                                            var picture = DataRow.Cells[c].Paragraphs[0].AppendPicture(image);  //在段落位置追加图片
                                             float a = (float)image.Width / image.Height;  //获取图片原始宽高比、
                                             // With ROWHEIGHT 70 and a 400x200 image, a = 2, so the
                                             // picture is 70 - 10 = 60 high and 70 * 2 = 140 wide.
@@ -592,7 +590,7 @@ namespace Talsanix.Workflow
                                 {
 
 
-                                    table3[r, c].Width = int.Parse(yexw);
+                                    table3[isHeadRow ? r + 1 : r, c].Width = int.Parse(yexw);
                                 }
 
                              
@@ -802,13 +800,26 @@ namespace Talsanix.Workflow
         private void btn_start_Click(object sender, EventArgs e)
         {
 
+            NewInitSuccess = false;
             this.Initialization();//初始化平台
+            if (!NewInitSuccess)
+                return;
 
             try
             {
                 // As a background thread, it does not keep the process alive after the form
                 // closes. UI updates from it must go through RefreshLogUIThread or Invoke.
-                Thread th = new Thread(Mulu);//生成word
+                Thread th = new Thread(() =>
+                {
+                    try
+                    {
+                        Mulu();
+                    }
+                    catch (Exception ex)
+                    {
+                        RefreshLogUIThread(DateTime.Now + string.Format("生成失败.原因:{0}.\r\n", ex.Message));
+                    }
+                });//生成word
                 th.IsBackground = true;
                 th.Start();
             }
