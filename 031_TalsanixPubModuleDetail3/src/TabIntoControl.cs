@@ -146,7 +146,7 @@ namespace Talsanix.PubModuleDetail3 {
                         gridEx.IsDetail = true;
                         gridEx.Dock = DockStyle.Fill;
                         gridEx.OperShortMode = false;
-                        gridEx.VisibleSearchPanel = Model.IsDetailSearch;
+                        gridEx.VisibleSearchPanel = Model != null && Model.IsDetailSearch;
                         gridEx.VisibleOperPanel = !model.IsReadOnly;
                         gridEx.InitializeControl(model.SystemModel, gButtomModel);
                         gridEx.GridControlObj.Tag = model;
