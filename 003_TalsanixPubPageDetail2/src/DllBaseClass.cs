@@ -17,7 +17,7 @@ namespace Talsanix.PubPageDetail2
         public DllBaseClass() { }
         public DllBaseClass(string[] obj)
         {
-            // Failures are logged, not thrown, so the caller must check SubForm and its Model.
+            // Failures are logged, not thrown, and leave SubForm null, so the caller must check it.
             try
             {
                 SubForm = new Talsanix.PubPageDetail2.FrmMain();
@@ -26,6 +26,7 @@ namespace Talsanix.PubPageDetail2
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubModuleDetail.dll--参数错误-->" + obj.ToString(), ex);
+                SubForm = null;
             }
         }
 

@@ -20,8 +20,8 @@ namespace Talsanix.PubModuleExcel
             try
             {
                 FrmMain frm = new FrmMain();
-                // SubForm is set before the model is built, so if DynamicExcelModel throws,
-                // SubForm still holds a form whose SysModel is null.
+                // SubForm is set before the model is built; if DynamicExcelModel throws, the
+                // catch clears it again.
                 this.SubForm = frm;
                 frm.SysModel = new DynamicExcelModel(args);
             }
@@ -29,6 +29,7 @@ namespace Talsanix.PubModuleExcel
             {
                 // A null args is logged as an empty string.
                 LogUtil.WriteError("Talsanix.PubModuleExcel.dll--参数错误-->" + (args == null ? "" : string.Join(",", args)), ex);
+                this.SubForm = null;
             }
         }
 

@@ -29,6 +29,7 @@ namespace Talsanix.PubModuleDetailInfo
             catch (Exception e)
             {
                 Business.LogUtil.WriteError(@"Talsanix.PubModuleDetail.dll--参数错误-->" + obj.ToString(), e);
+                SubForm = null;
             }
         }
 

@@ -24,14 +24,15 @@ namespace Talsanix.PubSpec
             try
             {
                 FrmMain frm = new FrmMain();
-                // SubForm is set before the model is built, so the host still gets the window if
-                // DynamicSpecModel throws.
+                // SubForm is set before the model is built; if DynamicSpecModel throws, the catch
+                // clears it again.
                 this.SubForm = frm;
                 frm.Model = new DynamicSpecModel(obj);
             }
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubSpec.dll--参数错误-->" + obj.ToString(), ex);
+                this.SubForm = null;
             }
         }
 

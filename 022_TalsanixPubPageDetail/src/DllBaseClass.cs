@@ -43,6 +43,7 @@ namespace Talsanix.PubPageDetail
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubModuleDetail.dll--参数错误-->" + obj.ToString(), ex);
+                this.SubForm = null;
             }
         }
     }

@@ -29,6 +29,7 @@ namespace Talsanix.PubBill
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubBill.dll--参数错误-->" + (obj == null ? "" : string.Join(",", obj)), ex);
+                this.SubForm = null;
             }
         }
 

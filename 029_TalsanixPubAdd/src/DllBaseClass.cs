@@ -15,14 +15,14 @@ namespace Talsanix.PubAdd
         {
             try
             {
-                // If building the model throws, the error is only logged, and SubForm stays a
-                // FrmMain whose Model is still null.
+                // If building the model throws, the error is logged and SubForm is cleared.
                 SubForm = new FrmMain();
                 ((FrmMain)SubForm).Model =new DynamicAddModel(obj);
             }
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubAdd.dll--参数错误-->" + obj.ToString(),ex);
+                SubForm = null;
             }
 
         }
