@@ -313,6 +313,7 @@ namespace Talsanix.Gantt
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

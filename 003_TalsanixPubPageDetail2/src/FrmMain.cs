@@ -33,6 +33,7 @@ namespace Talsanix.PubPageDetail2
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

@@ -48,6 +48,7 @@ namespace Talsanix.PubModuleChart
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

@@ -26,6 +26,7 @@ namespace Talsanix.PubModuleDetailInfo
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

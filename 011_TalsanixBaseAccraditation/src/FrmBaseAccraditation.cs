@@ -49,6 +49,7 @@ namespace Talsanix.BaseAccraditation
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

@@ -24,6 +24,7 @@ namespace Talsanix.BaseAccraditation
         //处理加载事件
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm(null);
             // Hidden while loading; the finally shows it again even after an error or the early
             // return below.

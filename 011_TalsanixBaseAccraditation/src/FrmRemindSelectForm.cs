@@ -18,6 +18,7 @@ namespace Talsanix.BaseAccraditation
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm(null);
             try
             {

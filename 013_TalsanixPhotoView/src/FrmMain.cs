@@ -74,6 +74,7 @@ namespace Talsanix.PhotoView
 
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
 			try
 			{
 				//显示等待窗体

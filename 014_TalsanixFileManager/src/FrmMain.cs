@@ -105,6 +105,7 @@ namespace Talsanix.FileManager
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 WaitForm.ShowForm();

@@ -38,6 +38,7 @@ namespace Talsanix.PubSpec
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

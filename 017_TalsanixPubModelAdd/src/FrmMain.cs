@@ -38,6 +38,7 @@ namespace Talsanix.PubModelAdd
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 SysModel.Privilege = SysModel.Privilege.Equals("3") ? "1" : SysModel.ModuleId > 0

@@ -124,6 +124,7 @@ namespace Talsanix.BaseInfo
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

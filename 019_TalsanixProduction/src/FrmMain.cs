@@ -31,6 +31,7 @@ namespace Talsanix.Production
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             //关闭主窗体和树
             splitContainerMain.Visible = false;
 

@@ -22,6 +22,7 @@ namespace Talsanix.PubBillBrp
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 // HideForm in finally runs on every path, including the early return after Close.

@@ -42,6 +42,7 @@ namespace Talsanix.PubPageDetail
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             //加载滚动框
             WaitForm.ShowForm();
             // Privilege "3" becomes "1". Otherwise rights are looked up by ModuleId when it is

@@ -105,6 +105,7 @@ namespace Talsanix.PubBillDetail
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

@@ -63,6 +63,7 @@ namespace Talsanix.PubBillInfo
 
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
 			WaitForm.ShowForm();
 			try
 			{

@@ -66,6 +66,7 @@ namespace Talsanix.ProductBarCode
         }
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 SetInterfaceState();

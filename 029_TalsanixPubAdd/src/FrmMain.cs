@@ -49,6 +49,7 @@ namespace Talsanix.PubAdd
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             WaitForm.ShowForm();
             try
             {

@@ -38,6 +38,7 @@ namespace Talsanix.PubModuleDetail3
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             try
             {
                 SysModel.Privilege = SysModel.Privilege.Equals("3") ? "1" : SysModel.ModuleId > 0
