@@ -666,7 +666,17 @@ namespace Talsanix.AutoWordFile
             try
             {
                 //后台线程执行生成开发文档
-                var t1 = new Thread(this.Mulu);
+                var t1 = new Thread(() =>
+                {
+                    try
+                    {
+                        Mulu();
+                    }
+                    catch (Exception ex)
+                    {
+                        RefreshLogUIThread(DateTime.Now + string.Format("生成失败.原因:{0}.\r\n", ex.Message));
+                    }
+                });
                 t1.IsBackground = true;
                 t1.Start();
             }
