@@ -158,6 +158,13 @@ namespace Talsanix.Tests
                     Assert.Equal("第2页，共2页", page.Text);
                     MainSession.Get<Button>(main, "button1").PerformClick();
                     Assert.Equal("第1页，共2页", page.Text);
+
+                    // On the last page, the timer's reload after two cards are gone shows the one page left.
+                    MainSession.Get<Button>(main, "button4").PerformClick();
+                    SqlHelper.ExecuteNonQuery("delete from P_ProduceCardTab where CardNo in ('PG10','PG11')");
+                    MainSession.Call(main, "timer1_Tick", null, EventArgs.Empty);
+                    Assert.Equal("第1页，共1页", page.Text);
+                    Assert.Equal(10, rows());
                     Assert.Empty(s.Messages);
                 }
             }
