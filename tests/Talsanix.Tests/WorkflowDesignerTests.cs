@@ -104,7 +104,11 @@ namespace Talsanix.Tests
                         Click(form, "plTool3", "保存步骤");
                         Assert.Equal("张三,管理员,", Stored("select operUser from P_BaseFlowTypeStep where typeCode='MAT01' and billType=1 and stepCode=200"));
 
-                        Assert.Equal(new[] { "请输入步骤分组和步骤名称!", "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!" }, s.Messages);
+                        // With 反审编号 empty, 统一流程图样式 says so once and reports no success.
+                        MainSession.Get<LabelTextEdit>(page3, "ltestepBackCode").EditText = "";
+                        Click(form, "plTool3", "统一流程图样式");
+
+                        Assert.Equal(new[] { "请输入步骤分组和步骤名称!", "保存成功!", "删除审批步骤将同步删除方案步骤相关数据\r\n是否删除?", "删除成功!", "保存成功!", "保存成功!", "反审编号不能为空!" }, s.Messages);
                     }
                 }
                 finally
