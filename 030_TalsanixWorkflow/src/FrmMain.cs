@@ -469,11 +469,11 @@ namespace Talsanix.Workflow
                             // One extra row is reserved for the header, so data row r lands at
                             // table row r + 1.
                             table3.ResetCells(dt.Rows.Count + 1, dt.Columns.Count);
-                            TableRow FRow = table3.Rows[0];
-                            FRow.IsHeader = true;
-                            FRow.Height = 20;
-                            FRow.HeightType = TableRowHeightType.Exactly;
-                            FRow.RowFormat.BackColor = Color.FromName(style1["GridHeadFontColor"] + "");
+                            TableRow headerRow = table3.Rows[0];
+                            headerRow.IsHeader = true;
+                            headerRow.Height = 20;
+                            headerRow.HeightType = TableRowHeightType.Exactly;
+                            headerRow.RowFormat.BackColor = Color.FromName(style1["GridHeadFontColor"] + "");
 
 
 
@@ -489,22 +489,22 @@ namespace Talsanix.Workflow
                                 // A column name whose last three characters are all digits carries
                                 // a width. "名称120" is shown as 名称 with width 120. A name of three
                                 // characters or fewer is tested whole.
-                                string yexw = str[a].Substring(str[a].Length > 3 ? str[a].Length - 3 : 3 - 3); //判断列名是否是制定长度
-                                bool sb = System.Text.RegularExpressions.Regex.IsMatch(yexw, @"^\d+$");//判断是否有制定长度格式
+                                string widthSuffix = str[a].Substring(str[a].Length > 3 ? str[a].Length - 3 : 0); //判断列名是否是制定长度
+                                bool hasWidth = System.Text.RegularExpressions.Regex.IsMatch(widthSuffix, @"^\d+$");//判断是否有制定长度格式
 
-                                FRow.Cells[a].CellFormat.VerticalAlignment = VerticalAlignment.Middle;//设置内容垂直
+                                headerRow.Cells[a].CellFormat.VerticalAlignment = VerticalAlignment.Middle;//设置内容垂直
 
 
 
-                                Paragraph CP = FRow.Cells[a].AddParagraph();
+                                Paragraph CP = headerRow.Cells[a].AddParagraph();
                                 CP.Format.HorizontalAlignment = HorizontalAlignment.Center;//设置表头水平
-                                if (sb)
+                                if (hasWidth)
                                 {
                                     // str is changed in place, so the header shows the name
                                     // without its width suffix.
                                     str[a] = str[a].Substring(0, str[a].Length - 3);
                                     // This sets the header cell width from the suffix digits.
-                                    table3[0, a].Width = int.Parse(yexw);
+                                    table3[0, a].Width = int.Parse(widthSuffix);
                                 }
 
                                 //设置单元格内容格式
@@ -526,23 +526,21 @@ namespace Talsanix.Workflow
                         {
 
 
-                            // DataRow here is a TableRow variable, and within this loop its name
-                            // hides System.Data.DataRow.
-                            TableRow DataRow = isHeadRow ? table3.Rows[r + 1] : table3.Rows[r];
-                            DataRow.Height = 20;
-                            DataRow.HeightType = TableRowHeightType.Exactly;
-                            DataRow.RowFormat.BackColor = Color.Empty ;
-                            DataRow.Height = Convert.ToInt32(dt1.Rows[r]["ROWHEIGHT"] + "");
+                            TableRow tableRow = isHeadRow ? table3.Rows[r + 1] : table3.Rows[r];
+                            tableRow.Height = 20;
+                            tableRow.HeightType = TableRowHeightType.Exactly;
+                            tableRow.RowFormat.BackColor = Color.Empty ;
+                            tableRow.Height = Convert.ToInt32(dt1.Rows[r]["ROWHEIGHT"] + "");
 
 
                             for (int c = 0; c < dt.Columns.Count; c++)
                             {
                                 string colName = dt.Columns[c].ColumnName;
-                                string yexw = colName.Substring(colName.Length > 3 ? colName.Length - 3 : 3 - 3); //判断列名是否是制定长度
-                                bool sb = System.Text.RegularExpressions.Regex.IsMatch(yexw, @"^\d+$");//判断是否有制定长度格式
+                                string widthSuffix = colName.Substring(colName.Length > 3 ? colName.Length - 3 : 0); //判断列名是否是制定长度
+                                bool hasWidth = System.Text.RegularExpressions.Regex.IsMatch(widthSuffix, @"^\d+$");//判断是否有制定长度格式
 
-                                DataRow.Cells[c].CellFormat.VerticalAlignment = VerticalAlignment.Middle;//设置内容垂直
-                                DataRow.Cells[c].AddParagraph().AppendText(dt.Rows[r][c] + "");
+                                tableRow.Cells[c].CellFormat.VerticalAlignment = VerticalAlignment.Middle;//设置内容垂直
+                                tableRow.Cells[c].AddParagraph().AppendText(dt.Rows[r][c] + "");
 
                                 // Only cells in type 3 rows whose text is exactly 图片 are replaced
                                 // by the image from that row's TITLEIMG.
@@ -561,10 +559,10 @@ namespace Talsanix.Workflow
                             
                                             resultRange.Text = "";
 
-                                            DataRow.Cells[c].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
+                                            tableRow.Cells[c].Paragraphs[0].Format.HorizontalAlignment = HorizontalAlignment.Center;
                                             Image image = Image.FromStream(WebRequest.Create(dt1.Rows[r]["TITLEIMG"] + "").GetResponse().GetResponseStream());
 
-                                            var picture = DataRow.Cells[c].Paragraphs[0].AppendPicture(image);  //在段落位置追加图片
+                                            var picture = tableRow.Cells[c].Paragraphs[0].AppendPicture(image);  //在段落位置追加图片
                                             float a = (float)image.Width / image.Height;  //获取图片原始宽高比、
                                             // With ROWHEIGHT 70 and a 400x200 image, a = 2, so the
                                             // picture is 70 - 10 = 60 high and 70 * 2 = 140 wide.
@@ -586,11 +584,11 @@ namespace Talsanix.Workflow
 
 
 
-                                if (sb)
+                                if (hasWidth)
                                 {
 
 
-                                    table3[isHeadRow ? r + 1 : r, c].Width = int.Parse(yexw);
+                                    table3[isHeadRow ? r + 1 : r, c].Width = int.Parse(widthSuffix);
                                 }
 
                              
