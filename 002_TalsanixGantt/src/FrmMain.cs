@@ -459,8 +459,6 @@ namespace Talsanix.Gantt
         {
             foreach (Appointment apt in e.Objects)
             {
-                DataRowView dr = apt.GetRow(schedulerStorage1) as DataRowView;
-
                 if (apt.Id != null)
                 {
                     int lg = ScheduderImpl.DeleteAppointment(ModuleObj.MenuTable, apt.Id.ToString(), _dtMapping[0].ColumnName);

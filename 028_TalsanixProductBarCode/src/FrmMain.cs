@@ -319,7 +319,6 @@ namespace Talsanix.ProductBarCode
         protected void btn_save_Click(object sender, EventArgs e)
         {
             if (!GridExtend.ValidateNullRequired(gcMain.GridView, _nullFields)) return;
-            bool isShow = true;
             try
             {
                 if (GridControlObj != null && GridControlObj.AdapterObj != null)
@@ -327,8 +326,6 @@ namespace Talsanix.ProductBarCode
                     var result = GridControlObj.AdapterObj.Update(gcMain.GridControl.DataSource as DataTable);
                     if (result > 0)
                     {
-                        isShow = false;
-
                         MessageUtil.Show(ResourceKeys.SaveSuccess);
                     }
                 }
