@@ -527,7 +527,6 @@ namespace Talsanix.Workflow
 
 
                             TableRow tableRow = isHeadRow ? table3.Rows[r + 1] : table3.Rows[r];
-                            tableRow.Height = 20;
                             tableRow.HeightType = TableRowHeightType.Exactly;
                             tableRow.RowFormat.BackColor = Color.Empty ;
                             tableRow.Height = Convert.ToInt32(dt1.Rows[r]["ROWHEIGHT"] + "");
@@ -588,7 +587,7 @@ namespace Talsanix.Workflow
                                 {
 
 
-                                    table3[isHeadRow ? r + 1 : r, c].Width = int.Parse(widthSuffix);
+                                    tableRow.Cells[c].Width = int.Parse(widthSuffix);
                                 }
 
                              
