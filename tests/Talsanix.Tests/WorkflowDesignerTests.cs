@@ -86,6 +86,8 @@ namespace Talsanix.Tests
 
                         // Deleting step 4 takes its scheme step too, and step 1 shows its own fields again.
                         MainSession.Get<Button>(form, "btnPage1").PerformClick();
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "终审";
+                        Click(form, "plTool1", "新增步骤");
                         StepItem1 step4 = Step(page1, 4);
                         MainSession.Call(page1, "OnDeletePabelObjClick", step4.DeletePabelObj, EventArgs.Empty);
                         Assert.Equal("0", Stored("select count(*) from P_BaseFlowTab where typeCode='MAT01' and stepCode=400"));
@@ -94,6 +96,10 @@ namespace Talsanix.Tests
                         Assert.All(Fields(page1, "xtraScrollableControl1"), f => Assert.Equal("0", f.EditText));
                         Click(form, "plTool1", "保存步骤");
                         Assert.Equal("", Stored("select billModifyFields from P_BaseFlowTab where typeCode='MAT01' and stepCode=100"));
+                        // A step added after a middle step is deleted takes the code after the highest, not a later step's code.
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
+                        Click(form, "plTool1", "新增步骤");
+                        Assert.Equal(new[] { 500, 600 }, page1.BaseflowModelList.Select(m => m.stepCode).Where(c => c > 300).OrderBy(c => c).ToArray());
 
                         MainSession.Get<Button>(form, "btnPage3").PerformClick();
                         // 管理员 is dragged onto the operators of the scheme's step 200 and saved.
@@ -151,12 +157,18 @@ namespace Talsanix.Tests
                         Assert.Equal("1", Stored("select count(*) from P_BillFlowTypeStep where typeCode='SO01' and billType=1 and stepCode=300"));
 
                         MainSession.Get<Button>(form, "btnPage1").PerformClick();
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "终审";
+                        Click(form, "plTool1", "新增步骤");
                         MainSession.Call(page1, "OnDeletePabelObjClick", Step(page1, 3).DeletePabelObj, EventArgs.Empty);
                         Assert.Equal("0", Stored("select count(*) from P_BillFlowTab where typeCode='SO01' and stepCode=300"));
                         Assert.Equal("0", Stored("select count(*) from P_BillFlowTypeStep where typeCode='SO01' and stepCode=300"));
                         Assert.All(Fields(page1, "xtraScrollableControl1").Concat(Fields(page1, "xtraScrollableControl2")), f => Assert.Equal("0", f.EditText));
                         Click(form, "plTool1", "保存步骤");
                         Assert.Equal("", Stored("select billModifyFields+'|'+detailModifyFields from P_BillFlowTab where typeCode='SO01' and stepCode=100").Trim('|'));
+                        // A step added after a middle step is deleted takes the code after the highest, not a later step's code.
+                        MainSession.Get<TextBox>(form, "txtStepName").Text = "复核";
+                        Click(form, "plTool1", "新增步骤");
+                        Assert.Equal(new[] { 400, 500 }, page1.BillflowModelList.Select(m => m.stepCode).Where(c => c > 300).OrderBy(c => c).ToArray());
 
                         MainSession.Get<Button>(form, "btnPage3").PerformClick();
                         StepItem3 scheme200 = MainSession.Get<Panel>(page3, "PlStep2Container").Controls.OfType<StepItem3>()

@@ -201,11 +201,11 @@ namespace Talsanix.BaseWorkflow.Control
         /// </summary>
         public void AddFlowItem(String stepGroup, String stepName)
         {
-            // The new code is the next position with "00" appended; with two existing steps, "3" +
-            // "00" gives 300.
+            // The new code is the highest code's hundreds plus one, with "00" appended; with steps
+            // 100 and 300 left after a delete, "4" + "00" gives 400.
             BaseflowModel model = new BaseflowModel()
             {
-                stepCode = Convert.ToInt32((this.BaseflowModelList.Count + 1) + "00"),
+                stepCode = Convert.ToInt32((this.BaseflowModelList.Select(x => x.stepCode / 100).DefaultIfEmpty(0).Max() + 1) + "00"),
                 typeCode = mMenuCode,
                 stepGroup = stepGroup,
                 stepName = stepName,

@@ -313,12 +313,12 @@ namespace Talsanix.Workflow.Control
         /// <param name="stepName">步骤名称;</param>
         public void AddFlowItem(string stepGroup, string stepName)
         {
-            // The code is the next position followed by "00", so with 3 steps listed the new step
-            // gets 400. New steps start with default button captions, including accelerator keys,
-            // and default opinions.
+            // The code is the highest code's hundreds plus one, followed by "00", so with steps
+            // 100 and 300 left after a delete the new step gets 400. New steps start with default
+            // button captions, including accelerator keys, and default opinions.
             BillflowModel model = new BillflowModel()
                                   {
-                                      stepCode = Convert.ToInt32((BillflowModelList.Count + 1) + "00"),
+                                      stepCode = Convert.ToInt32((BillflowModelList.Select(x => x.stepCode / 100).DefaultIfEmpty(0).Max() + 1) + "00"),
                                       typeCode = mMenuCode,
                                       stepGroup = stepGroup,
                                       stepName = stepName,
