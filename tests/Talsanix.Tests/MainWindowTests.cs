@@ -204,9 +204,13 @@ namespace Talsanix.Tests
                     SubItemForm ledgers = MainSession.Get<SubItemForm>(panel, "_accountsItemForm");
                     Assert.True(ledgers.Visible);
 
+                    Func<string[]> ledger = () => new[] { DBConfig.Instance.DataBook, DBConfig.Instance.ServerName, DBConfig.Instance.DataBase };
+                    string[] current = ledger();
                     ledgers.Controls[0].Controls.OfType<SimpleButton>().Single().PerformClick();
 
                     Assert.Equal(new[] { ResourceKeys.ServerAddressFault }, s.Messages);
+                    // The settings name the current ledger again, not the one that failed.
+                    Assert.Equal(current, ledger());
                     Assert.Null(SqlHelper._connection);
                     Assert.False(main.IsDisposed);
                 }

@@ -882,8 +882,10 @@ namespace Talsanix.Main.Control
 				pl_top_left.Width = lblSubTitle.Width + 50;
 				_lastMenuButton = button;
 				// GroupId must be set before the first top menu loads. _lastMenuButton is set
-				// first because OnMenuTopItemClick ignores clicks while it is null.
+				// first because OnMenuTopItemClick ignores clicks while it is null, and
+				// _lastMenuItem is cleared so the first item loads again for the new button.
 				ERPInfo.Instance.GroupId = (_lastMenuButton.Tag as DataRow)["smid"]+"";
+				_lastMenuItem = null;
 				OnMenuTopItemClick(_firstMenuItem, null);
 			} catch(Exception ex) {
 				MessageUtil.Show(ex.Message);
@@ -1294,18 +1296,23 @@ namespace Talsanix.Main.Control
 				string serverIP = dr["IP"] + "";
 				string dbName = dr["DBName"] + "";
 				string showName = dr["ShowName"] + "";
-				// DBConfig is switched before the connection test, so it already names the new
-				// ledger when either check fails.
+				// DBConfig is switched before the connection test. When either check fails, it is
+				// put back to the current ledger and that ledger is connected again.
+				string[] current = { DBConfig.Instance.DataBook, DBConfig.Instance.ServerName, DBConfig.Instance.DataBase };
 				DBConfig.Instance.DataBook = showName;
 				DBConfig.Instance.ServerName = serverIP;
 				DBConfig.Instance.DataBase = dbName;
 				if (!DBConfig.Instance.CreateConnection())
 				{
+					DBConfig.Instance.DataBook = current[0]; DBConfig.Instance.ServerName = current[1]; DBConfig.Instance.DataBase = current[2];
+					DBConfig.Instance.CreateConnection();
 					MessageUtil.Show(ResourceKeys.ServerAddressFault);
 					return;
 				}
 				if (DelphiHelper.Delphi_Init(new StringBuilder(DBConfig.Instance.GetDelphiConnection())) == 0)
 				{
+					DBConfig.Instance.DataBook = current[0]; DBConfig.Instance.ServerName = current[1]; DBConfig.Instance.DataBase = current[2];
+					DBConfig.Instance.CreateConnection();
 					MessageUtil.Show(ResourceKeys.UnConnectServer+"[By Delphi]");
 					return;
 				}
