@@ -103,7 +103,7 @@ namespace Talsanix.PubModelAdd
             try
             {
                 // This stays false while loading and is set back to true in finally, even after an
-                // early return or an exception.
+                // early return or an exception; the wait form is hidden there too.
                 _isInitFinish = false;
                 // Both grids fill the same panel. Only one is visible, and ModuleGridObj always
                 // points to it.
@@ -148,8 +148,8 @@ namespace Talsanix.PubModelAdd
             finally
             {
                 _isInitFinish = true;
+                WaitForm.HideForm();
             }
-            WaitForm.HideForm();
         }
         /// <summary>
         /// 初始化表体。

@@ -160,11 +160,10 @@ namespace Talsanix.PubModuleDetail3
             {
                 // The flag is raised only after the restore in InitSpliterPosition, so restored or
                 // designer positions are not written back to the INI file. It is raised even when
-                // loading fails.
+                // loading fails, and so is the wait form hidden.
                 _isInitFinish = true;
+                WaitForm.HideForm();
             }
-
-            WaitForm.HideForm();
         }
 
         /// <summary>
@@ -302,11 +301,11 @@ namespace Talsanix.PubModuleDetail3
                     DataTable myControls = BaseModuleImpl.GetCustomQueryFields(MoudleLeftObj.CondKey);
                     SearchLeftObj.ModuleId = 0;
                     SearchLeftObj.RememberRow = true;
+                    // Both the left search and the drag action index rows by _primaryLeftKey, so it
+                    // is set with or without custom query fields.
+                    _primaryLeftKey = BaseImpl.GetBasePrimaryKey(string.Concat(row["UnionModule"]));
                     if (myControls != null && myControls.Rows.Count > 0)
                     {
-                        // _primaryLeftKey is set only on this path, and both the left search and
-                        // the drag action index rows by it.
-                        _primaryLeftKey = BaseImpl.GetBasePrimaryKey(string.Concat(row["UnionModule"]));
                         // The designer placeholder button, label, combo and text box are removed
                         // only when custom query fields exist. Otherwise they stay visible.
                         panelControl1.Controls.Clear();
@@ -756,6 +755,8 @@ namespace Talsanix.PubModuleDetail3
                         // The line break is added only when both counts are shown.
                         if (countZore > 0)
                             message += (countOne > 0 ? "\r\n" : "") + string.Format(ResourceKeys.DragFaultCount, countZore);
+                        if (!string.IsNullOrEmpty(message))
+                            MessageUtil.Show(message);
                         if (!string.IsNullOrEmpty(msg))
                         {
                             // The message is expected as "tipmsg=...;filepath=...;params=..." and

@@ -49,7 +49,7 @@ namespace Talsanix.Tests
                         dragData.GetField("View").SetValue(data, materials.GridView);
                         MainSession.Call(target.GridControl, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 
-                        Assert.Empty(s.Messages);
+                        Assert.Equal(new[] { string.Format(ResourceKeys.DragSuccessCount, 2) }, s.Messages);
                         Assert.Equal(2, Convert.ToInt32(SqlHelper.ExecuteScalar("select count(*) from P_MaterielTab where WorkshopDm='CJ02' and MaterielNo in ('M0001','M0002')")));
                     }
                 }
