@@ -28,6 +28,7 @@ namespace Talsanix.PubPower
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubPower.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+                SubForm = null;
             }
         }
 

@@ -40,6 +40,7 @@ namespace Talsanix.PubModuleChart
             catch (Exception e)
             {
                 LogUtil.WriteError("Talsanix.PubModule.dll--参数错误-->" + (obj == null ? string.Empty : string.Join(",", obj)), e);
+                SubForm = null;
             }
         }
 

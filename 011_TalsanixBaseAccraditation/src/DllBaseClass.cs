@@ -35,8 +35,8 @@ namespace Talsanix.BaseAccraditation
                 if (obj.Length >= 8 && !string.IsNullOrEmpty(obj[5]) && !string.IsNullOrEmpty(obj[6]) && !string.IsNullOrEmpty(obj[7]))
                 {
                     FrmBaseAccraditation form = new FrmBaseAccraditation();
-                    // Set before the model is built, so a failing model constructor leaves SubForm
-                    // holding a form without SysModel.
+                    // Set before the model is built; if the model constructor throws, the catch
+                    // clears SubForm again.
                     SubForm = form;  //子窗体传递
                     form.SysModel = new DynamicBaseAccraditionPopModel(obj);
                 }
@@ -58,6 +58,7 @@ namespace Talsanix.BaseAccraditation
                         strMsg += item + "/";
                 }
                 LogUtil.WriteError(strMsg, ex);
+                SubForm = null;
             }
         }
 

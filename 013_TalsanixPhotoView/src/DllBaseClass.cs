@@ -29,6 +29,7 @@ namespace Talsanix.PhotoView
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PhotoView.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+                SubForm = null;
             }
         }
 

@@ -28,6 +28,7 @@ namespace Talsanix.Production
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.Production.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+                SubForm = null;
             }
         }
 

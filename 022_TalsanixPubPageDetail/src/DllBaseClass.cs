@@ -35,8 +35,8 @@ namespace Talsanix.PubPageDetail
             try
             {
                 FrmMain frmMain = new FrmMain();
-                // SubForm is assigned before the model is built, so if building the model fails
-                // the host still gets a form, with Model left null.
+                // SubForm is assigned before the model is built; if building the model fails,
+                // the catch clears it again, so the host gets no form.
                 this.SubForm = frmMain;
                 frmMain.Model = new DynamicPageDetailModel(obj);
             }

@@ -28,6 +28,7 @@ namespace Talsanix.PubBillInfo
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.PubBillInfo.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+                SubForm = null;
             }
         }
 

@@ -29,6 +29,7 @@ namespace Talsanix.ProductBarCode
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.ProductBarCode.dll--参数错误-->" + string.Join("/", obj ?? new string[0]), ex);
+                SubForm = null;
             }
         }
 

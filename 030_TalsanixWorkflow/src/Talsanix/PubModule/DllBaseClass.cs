@@ -23,14 +23,14 @@ namespace Talsanix.PubModule
             {
                 DynamicWorkflowModel _frmWorkFlow = new DynamicWorkflowModel(obj);
                 FrmWork _frmFlow = new FrmWork();
-                // Set before WorkModel, so a failure in that setter still leaves SubForm holding
-                // the window.
+                // Set before WorkModel; if that setter throws, the catch clears SubForm again.
                 _subForm = _frmFlow;
                 _frmFlow.WorkModel = _frmWorkFlow;
             }
             catch (Exception ex)
             {
                 LogUtil.WriteError("Talsanix.Workflow.dll--参数错误-->" + obj.ToString(), ex);
+                _subForm = null;
             }
         }
         public Form SubForm
