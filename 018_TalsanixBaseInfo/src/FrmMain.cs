@@ -570,6 +570,8 @@ namespace Talsanix.BaseInfo
 
         private void OnReportPrintAfter(object sender, EventArgs e)
         {
+            // Without a print mode there is no record to save.
+            if (_printSaveParams == null) return;
             int result = BaseModuleImpl.SavePrintRecord(_printSaveParams[0], _printSaveParams[1], _printSaveParams[2],
                 _printSaveParams[3], _printSaveParams[4]);
         }

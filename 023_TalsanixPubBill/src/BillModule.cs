@@ -1189,6 +1189,8 @@ namespace Talsanix.PubBill
         /// <param name="e"></param>
         private void OnReportPrintAfter(object sender, EventArgs e)
         {
+            // Without a print mode there is no record to save.
+            if (this._printSaveParams == null) return;
             int retCode = BaseModuleImpl.SavePrintRecord(this._printSaveParams[0], this._printSaveParams[1], this._printSaveParams[2], this._printSaveParams[3], this._printSaveParams[4]);
         }
         #endregion
