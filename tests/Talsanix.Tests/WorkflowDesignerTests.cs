@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Talsanix.Business.Impl;
@@ -187,6 +189,43 @@ namespace Talsanix.Tests
                     SqlHelper.ExecuteNonQuery("delete from P_BillFlowTypeStep where typeCode='SO01' and stepCode>200");
                     SqlHelper.ExecuteNonQuery("update P_BillFlowTab set billModifyFields=null,detailModifyFields=null where typeCode='SO01'");
                     SqlHelper.ExecuteNonQuery("update P_BillFlowTypeStep set operUser=N'管理员,' where typeCode='SO01' and stepCode=200");
+                }
+            }
+        }
+
+        [Fact]
+        public void BothDesigners_LayOutFieldsPastTheThirteenthRow_OnFurtherRows()
+        {
+            using (var s = new MainSession())
+            {
+                try
+                {
+                    // 92 more shown, editable fields in each designer: more than the 13 listed rows of 7 positions hold.
+                    for (int i = 0; i < 92; i++)
+                    {
+                        foreach (string key in new[] { "F_MAT01", "F_SO01" })
+                            SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_ControlLocationTab (FormKey, fieldname, username, ControlTop) values (@key, @name, @name, 1000)",
+                                new SqlParameter("@key", key), new SqlParameter("@name", "zz" + i));
+                        SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into P_GridColumnTab (GridKey, fieldname, username, orderid) values ('BILLDETAIL_SO01', @name, @name, 100)", new SqlParameter("@name", "zz" + i));
+                    }
+                    using (Form form = ModuleMenu.Open("Talsanix.BaseWorkflow.dll"))
+                    {
+                        LabelCheckEdit[] fields = Fields(MainSession.Get<Talsanix.BaseWorkflow.Control.StepPage1>(form, "mStepPage1"), "xtraScrollableControl1");
+                        Assert.Equal(96, fields.Length);
+                        Assert.Equal(new Point(450, 400), fields[95].Location);
+                    }
+                    using (Form form = ModuleMenu.Open("Talsanix.Workflow.dll"))
+                    {
+                        var page1 = MainSession.Get<Talsanix.Workflow.Control.StepPage1>(form, "mStepPage1");
+                        Assert.Equal(new Point(230, 400), Fields(page1, "xtraScrollableControl1").Last().Location);
+                        Assert.Equal(new Point(340, 400), Fields(page1, "xtraScrollableControl2").Last().Location);
+                    }
+                    Assert.Empty(s.Messages);
+                }
+                finally
+                {
+                    SqlHelper.ExecuteNonQuery("delete from P_ControlLocationTab where fieldname like 'zz%'");
+                    SqlHelper.ExecuteNonQuery("delete from P_GridColumnTab where fieldname like 'zz%'");
                 }
             }
         }

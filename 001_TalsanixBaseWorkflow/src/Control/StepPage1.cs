@@ -20,7 +20,7 @@ namespace Talsanix.BaseWorkflow.Control
         /// </summary>
         int[] mLocationX = new int[] { 10, 120, 230, 340, 450, 560, 670 };
         /// <summary>
-        /// Row positions 30 px apart; with seven columns this gives room for 7 × 13 = 91 fields.
+        /// Row positions 30 px apart. Row r is placed 30 × r below the first, so any number of fields fits.
         /// </summary>
         int[] mLocationY = new int[] { 10, 40, 70, 100, 130, 160, 190, 220, 250, 280, 310, 340, 370 };
         public String mMenuCode;
@@ -107,12 +107,12 @@ namespace Talsanix.BaseWorkflow.Control
                     if (i % column == 0)
                     {
                         x = this.mLocationX[0];
-                        y = this.mLocationY[Convert.ToInt32(i / column)];
+                        y = this.mLocationY[0] + 30 * Convert.ToInt32(i / column);
                     }
                     else
                     {
                         x = this.mLocationX[Convert.ToInt32(i % column)];
-                        y = this.mLocationY[Convert.ToInt32(i / column)];
+                        y = this.mLocationY[0] + 30 * Convert.ToInt32(i / column);
                     }
 
                     LabelCheckEdit readTextEdit = new LabelCheckEdit();

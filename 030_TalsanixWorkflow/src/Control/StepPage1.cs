@@ -140,17 +140,17 @@ namespace Talsanix.Workflow.Control
                     DataRow row = dtColumns.Rows[i];
 
                     // Fields fill a grid of 7 columns: index i goes to column i % 7 and row i / 7.
-                    // For i = 9 that is column 2, row 1, so x = 230 and y = 40. mLocationY has 13
-                    // rows, so up to 91 fields fit.
+                    // For i = 9 that is column 2, row 1, so x = 230 and y = 40. Rows are 30 px
+                    // apart, so any number of fields fits.
                     if (i % colInterval == 0)
                     {
                         intEditX = mLocationX[0];
-                        intEditY = mLocationY[Convert.ToInt32(i / colInterval)];
+                        intEditY = mLocationY[0] + 30 * Convert.ToInt32(i / colInterval);
                     }
                     else
                     {
                         intEditX = mLocationX[Convert.ToInt32(i % colInterval)];
-                        intEditY = mLocationY[Convert.ToInt32(i / colInterval)];
+                        intEditY = mLocationY[0] + 30 * Convert.ToInt32(i / colInterval);
                     }
 
                     LabelCheckEdit lafieldCode = new LabelCheckEdit();
@@ -198,12 +198,12 @@ namespace Talsanix.Workflow.Control
                     if (i % colInterval == 0)
                     {
                         intEditX = mLocationX[0];
-                        intEditY = mLocationY[Convert.ToInt32(i / colInterval)];
+                        intEditY = mLocationY[0] + 30 * Convert.ToInt32(i / colInterval);
                     }
                     else
                     {
                         intEditX = mLocationX[Convert.ToInt32(i % colInterval)];
-                        intEditY = mLocationY[Convert.ToInt32(i / colInterval)];
+                        intEditY = mLocationY[0] + 30 * Convert.ToInt32(i / colInterval);
                     }
 
                     LabelCheckEdit lafieldCode = new LabelCheckEdit();
