@@ -1202,6 +1202,8 @@ namespace Talsanix.PubBill
         private void RefreshSelectedSource()
         {
             XtraTabPage xtp = this.xtc_left_container.SelectedTabPage;
+            // With no left panel (PanelWidth 0) the bill has no source tabs to refresh.
+            if (xtp == null) return;
             BillSourceUnionModel unionModel = xtp.Tag as BillSourceUnionModel;
             if (unionModel.GridControlObj != null) RefreshSource(unionModel);
         }
@@ -1224,6 +1226,7 @@ namespace Talsanix.PubBill
         private void OnRefreshBillSource(object sender, EventArgs e)
         {
             XtraTabPage xtp = this.xtc_left_container.SelectedTabPage;
+            if (xtp == null) return;
             BillSourceUnionModel unionModel = xtp.Tag as BillSourceUnionModel;
             if (unionModel.ModelObj.SourceType != 2)
             {

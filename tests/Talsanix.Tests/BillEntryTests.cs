@@ -194,6 +194,27 @@ namespace Talsanix.Tests
         }
 
         [Fact]
+        public void WithNoLeftPanel_SaveAndApply_ShowOnlyTheirSuccess()
+        {
+            SqlHelper.ExecuteNonQuery("update P_BillConfigTab set PanelWidth=0, SaveNullDetail=1 where MenuCode='SO01'");
+            try
+            {
+                WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
+                {
+                    Assert.Empty(MainSession.Get<XtraTabControl>(bill, "xtc_left_container").TabPages);
+                    MainSession.Get<MyControl>(bill, "ControlObj").FindControl("so_customer").EditText = "客户甲";
+                    Click(bill, "btnBillSave");
+                    Click(bill, "btnBillApply");
+                    Assert.Equal(new[] { "销售订单" + ResourceKeys.SaveSuccess, ResourceKeys.BillApply, "销售订单" + ResourceKeys.ApplySuccess }, s.Messages);
+                });
+            }
+            finally
+            {
+                SqlHelper.ExecuteNonQuery("update P_BillConfigTab set PanelWidth=300, SaveNullDetail=0 where MenuCode='SO01'");
+            }
+        }
+
+        [Fact]
         public void CopyWholeBill_GivesANewNumber_KeepsProductsAndOrder_AndResetsTheOtherColumnsToTheirDefaults()
         {
             WithModule("Talsanix.PubBill.dll", (s, form, bill) =>
