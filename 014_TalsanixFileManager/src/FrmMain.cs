@@ -546,15 +546,15 @@ namespace Talsanix.FileManager
             _currentFileNo = Convert.ToInt32(_attachSelectList[0].FileNo);
             if (AttachImpl.CheckAttachOperation(2, "", _currentFileNo, "", 0, out authTip) == 1)
             {
-                // The temp copy is found by file name alone. When it already exists it is
-                // previewed at once. Otherwise the preview waits for
-                // AttachHelper_OnDownLoadSuccess, which reads the _currentFileNo and
-                // _currentFilePath set here.
-                _currentFilePath = PubUtil.FileDownLoadTempPath + item.FileName;
+                // The temp copy is named by file number and file name, so two files of the same
+                // name keep their own copies. When it already exists it is previewed at once.
+                // Otherwise the preview waits for AttachHelper_OnDownLoadSuccess, which reads the
+                // _currentFileNo and _currentFilePath set here.
+                _currentFilePath = PubUtil.FileDownLoadTempPath + item.FileNo + "_" + item.FileName;
                 if (!File.Exists(_currentFilePath))
                 {
                     string path = Path.Combine(SystemInfo.Instance.ServerAttachPath,BaseModuleImpl.GetFileServerPath(item.FileNo));
-                    AttachHelper.DownLoadFile(this.Handle, path);
+                    AttachHelper.DownLoadFileTo(this.Handle, path, _currentFilePath);
                 }
                 else
                 {

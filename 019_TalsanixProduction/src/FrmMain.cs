@@ -393,9 +393,9 @@ namespace Talsanix.Production
             _fileComboBox.TextEdit.SelectedIndex = 0;
             _isFilePanelVisble = true;
 
-            // Files are cached in the temp folder under their display name. A file already there
-            // is loaded without downloading.
-            _filePath = PubUtil.FileDownLoadTempPath + _fileComboBox.TextEdit.Text;
+            // Files are cached in the temp folder under their file number and display name. A file
+            // already there is loaded without downloading.
+            _filePath = PubUtil.FileDownLoadTempPath + rows[0]["fileId"] + "_" + _fileComboBox.TextEdit.Text;
 
             if (!File.Exists(_filePath))
             {
@@ -407,7 +407,7 @@ namespace Talsanix.Production
                 if (AttachImpl.CheckAttachOperation(2, "", Convert.ToInt32(rows[0]["fileId"]), "", 0, out isOpen) == 1)
                 {
                     //开启线程下载文件
-                    AttachHelper.DownLoadFile(Handle, serverPath);
+                    AttachHelper.DownLoadFileTo(Handle, serverPath, _filePath);
                 }
             }
             else
@@ -692,13 +692,13 @@ namespace Talsanix.Production
             // server path.
             if (SystemInfo.Instance.AttachOpenType == 1)
             {
-                _filePath = PubUtil.FileDownLoadTempPath + _fileComboBox.TextEdit.Text;
+                _filePath = PubUtil.FileDownLoadTempPath + _fileComboBox.EditValue + "_" + _fileComboBox.TextEdit.Text;
                 var serverPath = Path.Combine(SystemInfo.Instance.ServerAttachPath, BaseModuleImpl.GetFileServerPath(_fileComboBox.TextEdit.Text));
                 //先判断文件是否存在，存在直接加载,不存在就下载
                 if (!File.Exists(_filePath))
                 {
                     //开启线程下载文件
-                    AttachHelper.DownLoadFile(Handle, serverPath);
+                    AttachHelper.DownLoadFileTo(Handle, serverPath, _filePath);
                 }
                 else
                 {

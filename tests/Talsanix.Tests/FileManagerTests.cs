@@ -170,10 +170,23 @@ namespace Talsanix.Tests
                         Assert.Empty(s.Messages);
                         Assert.Equal(new Size(4, 4), preview.Controls.OfType<PictureBox>().Single().Image.Size);
                         preview.Dispose();
-                        File.Delete(PubUtil.FileDownLoadTempPath + names[0]);
+
+                        // A new file of the same name, put in after the first is deleted, shows its own picture.
+                        Menu(form, Tile(form, names[0]), "删除附件");
+                        string file = Path.Combine(Path.GetTempPath(), names[0]);
+                        using (var bmp = new Bitmap(8, 8)) bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                        AttachHelper.UpLoadFiles(MainSession.Get<int>(form, "_directoryId") + "", "0101", new[] { file });
+                        File.Delete(file);
+                        SelectNode(form, "01");
+                        SelectNode(form, "0101");
+                        Menu(form, Tile(form, names[0]), "附件预览");
+                        preview = Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(before).Single();
+                        Assert.Equal(new Size(8, 8), preview.Controls.OfType<PictureBox>().Single().Image.Size);
+                        preview.Dispose();
                     }
                     finally
                     {
+                        foreach (string copy in Directory.GetFiles(PubUtil.FileDownLoadTempPath, "*" + names[0])) File.Delete(copy);
                         PhotoViewTests.CleanUp(maxId);
                     }
                 }

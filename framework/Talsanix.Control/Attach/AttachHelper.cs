@@ -156,6 +156,14 @@ namespace Talsanix.Util
         /// </summary>
         public static void DownLoadFile(IntPtr handle, string serverFile)
         {
+            DownLoadFileTo(handle, serverFile, null);
+        }
+
+        /// <summary>
+        /// 下载一个附件到本地 localFile(为空时为临时目录+文件名)，用于预览
+        /// </summary>
+        public static void DownLoadFileTo(IntPtr handle, string serverFile, string localFile)
+        {
             try
             {
                 string root = AttachRoot;
@@ -169,7 +177,7 @@ namespace Talsanix.Util
                 {
                     relative = serverFile.StartsWith(root, StringComparison.OrdinalIgnoreCase) ? serverFile.Substring(root.Length).TrimStart('/', '\\') : Path.GetFileName(serverFile);
                 }
-                string target = TempRoot.TrimEnd('/', '\\') + Path.DirectorySeparatorChar + Path.GetFileName(relative);
+                string target = localFile ?? TempRoot.TrimEnd('/', '\\') + Path.DirectorySeparatorChar + Path.GetFileName(relative);
                 if (!File.Exists(serverFile))
                 {
                     MessageUtil.Show(ResourceKeys.FileNotFound);
